@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+[Serializable]
+public class UpdateButton : UnityEngine.MonoBehaviour
+{
+	public virtual void Update()
+	{
+	}
+
+	public virtual void Main()
+	{
+	}
+}
