@@ -185,6 +185,18 @@ public class FreeRoamManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// FullScreenCheck calls this after fullscreen was left: free roam has no timer, so only the
+    /// HUD, once there is one, is laid out again for the new screen size.
+    /// </summary>
+    public void SetRes()
+    {
+        if (playerHUD != null)
+        {
+            ((FreeRoamHUD)playerHUD.GetComponent(typeof(FreeRoamHUD))).ReSetRects();
+        }
+    }
+
     public void AllTextOff() 
     {
         centerMessageO.text = "";

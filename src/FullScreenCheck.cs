@@ -163,9 +163,10 @@ public class FullScreenCheck : MonoBehaviour
 			else
 			{
 				GameManager.instance.FadePaneOff();	
-				// WaitForSeconds uses scaled time and time is still 0 here, so this wait completes
-				// only once time runs again.
-				yield return new WaitForSeconds(0.2f);
+				// Time is still stopped here, so the 0.2 s are counted on real time.
+				float resumeAt = Time.realtimeSinceStartup + 0.2f;
+				while (Time.realtimeSinceStartup < resumeAt)
+					yield return null;
 				Time.timeScale = 1;
 			}
 		}

@@ -501,6 +501,29 @@ public class GameManager : MonoBehaviour
 		((Component)mainMusic).audio.Stop();
 	}
 
+	public virtual void FadeInSound()
+	{
+		StartCoroutine_Auto(FadeSound(0f, 1f));
+	}
+
+	public virtual void FadeOutSound()
+	{
+		StartCoroutine_Auto(FadeSound(1f, 0f));
+	}
+
+	public virtual IEnumerator FadeSound(float from, float to)
+	{
+		float t = 0f;
+		// A linear fade of the whole game's sound over 0.4 s of frame time, ending exactly at to.
+		while (t < 0.4f)
+		{
+			AudioListener.volume = Mathf.Lerp(from, to, t / 0.4f);
+			yield return null;
+			t += Time.deltaTime;
+		}
+		AudioListener.volume = to;
+	}
+
 	public virtual void PlaySFX(int sNum)
 	{
 		((Component)this).audio.volume = guiSFXVolume[sNum];
@@ -610,9 +633,14 @@ public class GameManager : MonoBehaviour
 		((PPManager)PPManager.instance).GameToPlayerData();
 	}
 
+	public virtual void SetRes()
+	{
+		// The top bar, fade pane and award banner are laid out from Screen each frame, so there is
+		// nothing kept here to redo; FullScreenCheck re-lays the mode's own panels.
+	}
+
 	public virtual void Main()
 	{
-		// Main is not a Unity callback, so instance stays null until something calls Main.
 		instance = (GameManager)FindObjectOfType(typeof(GameManager));
 		if (instance == null)
 		{

@@ -469,6 +469,19 @@ public class HotDogManager : MonoBehaviour
         }        
     }
     
+    /// <summary>
+    /// FullScreenCheck calls this after fullscreen was left: the timer and, once there is one, the
+    /// HUD are laid out again for the new screen size.
+    /// </summary>
+    public void SetRes()
+    {
+        timer.ReSetRects();
+        if (playerHUD != null)
+        {
+            ((HotDogHUD)playerHUD.GetComponent(typeof(HotDogHUD))).ReSetRects();
+        }
+    }
+
     public void AllTextOff()
     {
         centerMessageO.text = string.Empty;

@@ -494,6 +494,14 @@ public class InterceptorManager : MonoBehaviour {
 		}
 	}
 	
+	// FullScreenCheck calls this after fullscreen was left: the timer and, once there is one, the
+	// HUD are laid out again for the new screen size.
+	public virtual void SetRes () {
+		timer.ReSetRects();
+		if(playerHUD != null)
+			(playerHUD.GetComponent(typeof(InterceptorHUD)) as InterceptorHUD).ReSetRects();
+	}
+	
 	public virtual void AllTextOff () {
 		centerMessageO.text = string.Empty;
 		centerMessageBK1.text = string.Empty;

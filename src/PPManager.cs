@@ -348,8 +348,8 @@ public class PPManager : MonoBehaviour {
         string n = StatusManager.instance.pShadowQ + "\t" + StatusManager.instance.pAaQ + "\t" + StatusManager.instance.pCarFXQ + "\t" + StatusManager.instance.pCameraFXQ + "\t" + StatusManager.instance.pTerrainQ + "\t" + StatusManager.instance.pMusicV + "\t" + StatusManager.instance.pViewQ + "\t" + StatusManager.instance.pLowQ;
         string undo = PPL.DoString(n);
         PlayerPrefs.SetString("Options" + profileNumber, undo);
-        PlayerPrefs.SetInt("Music", StatusManager.instance.pMusic);
-        PlayerPrefs.SetInt("Mute", StatusManager.instance.pMute);
+        PlayerPrefs.SetInt("Music" + profileNumber, StatusManager.instance.pMusic);
+        PlayerPrefs.SetInt("Mute" + profileNumber, StatusManager.instance.pMute);
     }
 
     public virtual void GameToCarPrefs(int carNum) {

@@ -107,7 +107,7 @@ public class RaceManager : MonoBehaviour
         Destroy(temp);
     }
 
-    void SetRes()
+    public void SetRes()
     {
         if (cTrackGUI.enabled == true)
         {
@@ -115,13 +115,13 @@ public class RaceManager : MonoBehaviour
         }
     }
 
-    void SetTrackData(string track, int purse)
+    public void SetTrackData(string track, int purse)
     {
         trackName = track;
         basePurse = purse;
     }
 
-    void CreateTrack(int track, int lapCount)
+    public void CreateTrack(int track, int lapCount)
     {
         currentAward = 0;
 
@@ -267,7 +267,7 @@ public class RaceManager : MonoBehaviour
         }
     }
 
-    void SetPlayerCar(GameObject car, GameObject rim)
+    public void SetPlayerCar(GameObject car, GameObject rim)
     {
         activeCars[0] = (GameObject)Instantiate(car, startPoints[0].position, startPoints[0].rotation);
         activeCars[0].name = "PlayerCar";
@@ -276,19 +276,19 @@ public class RaceManager : MonoBehaviour
         activeCars[0].SendMessage("SetUpgrades");
     }
 
-    void SetAICar1(GameObject car1)
+    public void SetAICar1(GameObject car1)
     {
         activeCars[1] = (GameObject)Instantiate(car1, startPoints[1].position, startPoints[1].rotation);
         activeCars[1].SendMessage("InitRacing", 1);
     }
 
-    void SetAICar2(GameObject car2)
+    public void SetAICar2(GameObject car2)
     {
         activeCars[2] = (GameObject)Instantiate(car2, startPoints[2].position, startPoints[2].rotation);
         activeCars[2].SendMessage("InitRacing", 2);
     }
 
-    void SetCarColors()
+    public void SetCarColors()
     {
         int x;
         int y;
@@ -305,7 +305,7 @@ public class RaceManager : MonoBehaviour
         activeCars[2].SendMessage("SetAltColor", y);
     }
 
-    void InitRace(GameObject pCam, GameObject fCamH, GameObject pHUD)
+    public void InitRace(GameObject pCam, GameObject fCamH, GameObject pHUD)
     {
         followCamHolder = (GameObject)Instantiate(fCamH, startPoints[0].position, startPoints[0].rotation);
         activePlayerCam = (GameObject)Instantiate(pCam, startPoints[0].position, startPoints[0].rotation);
@@ -412,6 +412,50 @@ public class RaceManager : MonoBehaviour
     {
         yield return new WaitForSeconds(10);
         activeCars[1].SendMessage("SetUserInput", true);
+    }
+
+    /// <summary>
+    /// FullScreenCheck calls this after fullscreen was left, with time stopped. A running race
+    /// counts down again as StartRace does, on real time, and time runs from GO. Otherwise time
+    /// runs at once, unless a manual pause is open (its Resume restarts time).
+    /// </summary>
+    public void NewCountDown()
+    {
+        StartCoroutine(CountDownAgain());
+    }
+
+    public IEnumerator CountDownAgain()
+    {
+        if (GameManager.instance.carRunning && !pauseRace.menuVis)
+        {
+            for (int count = 3; count > 0; count--)
+            {
+                RaceSFX(0);
+                centerMessageO.text = count.ToString();
+                centerMessageBK1.text = count.ToString();
+                float resumeAt = Time.realtimeSinceStartup + 1;
+                while (Time.realtimeSinceStartup < resumeAt)
+                {
+                    yield return null;
+                }
+            }
+
+            RaceSFX(1);
+            centerMessageO.text = "GO!";
+            centerMessageBK1.text = "GO!";
+            Time.timeScale = 1;
+            // FullScreenCheck set noReset; as at the first GO, resets are allowed again.
+            noReset = false;
+
+            yield return new WaitForSeconds(1.5f);
+
+            centerMessageO.text = string.Empty;
+            centerMessageBK1.text = string.Empty;
+        }
+        else if (!(pauseRace.menuVis && pauseRace.manualPause))
+        {
+            Time.timeScale = 1;
+        }
     }
     
     public void ResetRace()
@@ -648,12 +692,12 @@ public class RaceManager : MonoBehaviour
         }
     }
 
-    void SetBoost(float surplus)
+    public void SetBoost(float surplus)
     {
         boostSurplus = surplus;
     }
 
-    void SetGimbalBonus(float gimbal)
+    public void SetGimbalBonus(float gimbal)
     {
         // Gimbal values of 140 or less add nothing. Higher values are rounded and added as
         // dollars, so 212.6 adds 213.
@@ -669,7 +713,7 @@ public class RaceManager : MonoBehaviour
         airControlBonus += (int)temp;
     }
 
-    void PlayerHealthGUI(float health)
+    public void PlayerHealthGUI(float health)
     {
         activeRaceHUD.SendMessage("SetHealth", health);
     }
@@ -718,7 +762,7 @@ public class RaceManager : MonoBehaviour
         RacePause(true, true);
     }
 
-    void AICarDestroyed(int car, Vector3 dirP)
+    public void AICarDestroyed(int car, Vector3 dirP)
     {
         miniMap.RemoveCar(car);
 
@@ -793,13 +837,13 @@ public class RaceManager : MonoBehaviour
         centerMessageBK1.text = string.Empty;
     }
 
-    void SetMarkerGUI(int markercount, int hitCount)
+    public void SetMarkerGUI(int markercount, int hitCount)
     {
         activeRaceHUD.SendMessage("TotalMarkers", markercount);
         activeRaceHUD.SendMessage("CurrentMarkers", hitCount);
     }
 
-    void UpdateMarkerGUI(int hitCount)
+    public void UpdateMarkerGUI(int hitCount)
     {
         RaceSFX(3);
         activeRaceHUD.SendMessage("CurrentMarkers", hitCount);
@@ -865,7 +909,7 @@ public class RaceManager : MonoBehaviour
         }
     }
 
-    void AllTextOff()
+    public void AllTextOff()
     {
         centerMessageO.text = string.Empty;
         centerMessageBK1.text = string.Empty;
@@ -953,7 +997,7 @@ public class RaceManager : MonoBehaviour
         }
     }
 
-    void TimerStop()
+    public void TimerStop()
     {
         if (!chicken)
         {
@@ -977,7 +1021,7 @@ public class RaceManager : MonoBehaviour
         }	
     }
 
-    void TimerSetLap(int lap)
+    public void TimerSetLap(int lap)
     {
         if (!chicken)
         {

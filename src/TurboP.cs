@@ -66,7 +66,7 @@ public class TurboP : MonoBehaviour {
 		// 0.2.
 		if(Input.GetButtonDown ("Fire1") && boost > 0 && carScript.queryUserInput) {
 			carScript.boostMod = 2.0f;
-			carScript.maxRPM = boostRPM;
+			carScript.maxRPM = carScript.baseRPM + 1000;
 			exhaust.emit = true;
 			if(boostL) {
 				exhaustLT.enabled = true;
@@ -120,7 +120,7 @@ public class TurboP : MonoBehaviour {
 
 	public void StopBoost () {
 		carScript.boostMod = 1.0f;
-		carScript.maxRPM = baseRPM;
+		carScript.maxRPM = carScript.baseRPM;
 		exhaust.emit = false;
 		if(boostL) {
 			exhaustLT.enabled = false;

@@ -1,0 +1,146 @@
+// The player's command loop: frames at a fixed step, and the commands that click, type, press, wait and show.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+namespace Player
+{
+	public sealed class Runner
+	{
+		public const float FrameTime = 0.02f;
+		readonly TextWriter output;
+
+		public Runner(TextWriter output) { this.output = output; }
+
+		/// <summary>Starts the player: the preferences file, the levels, and level 0 (boot).</summary>
+		public void Boot(string prefsPath)
+		{
+			Engine.Reset();
+			Engine.LogHandler = line => output.WriteLine("[log] " + line);
+			Engine.ScriptAssemblies.Clear();
+			Engine.ScriptAssemblies.Add(typeof(GameManager).Assembly);
+			PlayerPrefs.FilePath = prefsPath;
+			Screen.SetResolution(Screen.windowedWidth, Screen.windowedHeight, false);
+			Levels.Register();
+			Engine.LoadLevelNow(Levels.Boot);
+			Frames(1);
+		}
+
+		public void Frames(int count) { for (int i = 0; i < count; i++) Engine.Step(FrameTime); }
+
+		public void Wait(float seconds) { Frames(Math.Max(1, (int)Math.Round(seconds / FrameTime))); }
+
+		/// <summary>Runs one command; false for quit.</summary>
+		public bool Execute(string line)
+		{
+			string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0 || words[0].StartsWith("#")) return true;
+			string rest = words.Length > 1 ? words[1].Trim() : "";
+			switch (words[0].ToLowerInvariant())
+			{
+				case "quit": case "exit": return false;
+				case "help": output.WriteLine(Help); break;
+				case "show": output.Write(ShowScreen()); break;
+				case "wait": Wait(float.Parse(rest, CultureInfo.InvariantCulture)); break;
+				case "frames": Frames(int.Parse(rest)); break;
+				case "click": Click(rest); break;
+				case "type": TypeText(rest); break;
+				case "press": Input.Press(rest); Frames(2); break;
+				case "hold": Input.Hold(rest); Frames(1); break;
+				case "release": Input.Release(rest); Frames(1); break;
+				case "axis":
+					string[] parts = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+					Input.SetAxis(parts[0], float.Parse(parts[1], CultureInfo.InvariantCulture));
+					Frames(1);
+					break;
+				case "window": LeaveFullScreen(); break;
+				default: output.WriteLine("Unknown command '" + words[0] + "'. Type 'help'."); break;
+			}
+			return true;
+		}
+
+		public const string Help = @"Commands (one a line):
+  show                 the screen: GUI controls of the last frame (clickable ones numbered) and the GUI texts
+  click TEXT | click #N  click the button or toolbar/grid option with that text, or number N of 'show'
+  type TEXT            type TEXT into the first text field (type #N TEXT: the N-th field of 'show')
+  press NAME           press a button or key for one frame (Fire1, Fire2, Fire3, Jump, Pause, CamSwitch, RevCam, i)
+  hold NAME / release NAME   hold a button or key down / let it go
+  axis NAME VALUE      set an axis (Horizontal, Vertical, Flat) to -1..1
+  wait SECONDS         run the game for that long;  frames N: run N frames
+  window               leave fullscreen (the web player's Esc)
+  quit";
+
+		void Click(string target)
+		{
+			int occurrence = 0;
+			if (target.StartsWith("#") && int.TryParse(target.Substring(1), out int number))
+			{
+				var items = Clickables();
+				if (number < 1 || number > items.Length) { output.WriteLine("No control #" + number + "."); return; }
+				target = items[number - 1].text;
+				occurrence = items.Take(number - 1).Count(i => i.text == target);
+			}
+			GUI.Click(target, occurrence);
+			Frames(1);
+			if (!GUI.LastActionUsed) output.WriteLine("Nothing to click named '" + target + "'.");
+			Frames(1);
+		}
+
+		void TypeText(string rest)
+		{
+			int field = 0;
+			if (rest.StartsWith("#"))
+			{
+				string[] parts = rest.Split(' ', 2);
+				int number = int.Parse(parts[0].Substring(1));
+				var fields = Clickables();
+				field = fields.Take(number - 1).Count(i => i.control.Kind == "TextField");
+				rest = parts.Length > 1 ? parts[1] : "";
+			}
+			GUI.Type(rest, field);
+			Frames(1);
+			if (!GUI.LastActionUsed) output.WriteLine("No text field to type into.");
+		}
+
+		void LeaveFullScreen()
+		{
+			if (!Screen.fullScreen) { output.WriteLine("Not fullscreen."); return; }
+			Screen.SetResolution(Screen.windowedWidth, Screen.windowedHeight, false);
+			Frames(1);
+		}
+
+		(GUIControl control, string text)[] Clickables()
+		{
+			return GUI.Controls.Where(c => c.Clickable).SelectMany(c => c.Options != null ? c.Options.Select(o => (c, o)) : new[] { (c, c.Text) }).ToArray();
+		}
+
+		/// <summary>The screen as text: every control of the last frame, and the enabled GUI texts.</summary>
+		public string ShowScreen()
+		{
+			StringBuilder sb = new StringBuilder();
+			int n = 0;
+			sb.AppendLine("--- screen " + Screen.width + "x" + Screen.height + (Screen.fullScreen ? " fullscreen" : "") + ", level " + Application.loadedLevelName + ", time " + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + (Time.timeScale == 0f ? " (paused)" : "") + " ---");
+			foreach (GUIControl c in GUI.Controls)
+			{
+				string state = (c.Enabled ? "" : " (disabled)") + (c.Alpha <= 0.01f ? " (hidden)" : "");
+				if (c.Options != null)
+				{
+					sb.Append("  " + c.Kind + state + ":");
+					for (int i = 0; i < c.Options.Length; i++) sb.Append(" [" + ++n + "] " + (i == c.Selected ? "<" + c.Options[i] + ">" : c.Options[i]));
+					sb.AppendLine();
+				}
+				else if (c.Clickable) sb.AppendLine("  [" + ++n + "] " + c.Kind + ": " + c.Text + state);
+				else if (c.Text != "") sb.AppendLine("  " + c.Kind + ": " + c.Text.Replace("\n", " / ") + state);
+			}
+			foreach (GameObject go in Engine.SceneObjects().Where(g => g.active))
+			{
+				GUIText t = go.GetComponent<GUIText>();
+				if (t != null && t.enabled && !string.IsNullOrEmpty(t.text)) sb.AppendLine("  Text " + go.name + ": " + t.text.Replace("\n", " / "));
+			}
+			return sb.ToString();
+		}
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine: the log goes to the engine's log handler (the console in the player).
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		public static void Log(object message) { Engine.LogHandler?.Invoke(message?.ToString() ?? "Null"); }
+		public static void LogWarning(object message) { Log(message); }
+		public static void LogError(object message) { Log(message); }
+	}
+}

@@ -1,0 +1,310 @@
+// Stand-in for the Unity engine: plain physics. Rigidbodies integrate forces, impulses and torques (mass,
+// a box inertia, gravity, drag); colliders have world bounds; raycasts hit the nearest solid collider;
+// trigger and collision enter/exit messages follow the overlaps of moving bodies. No collision response.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+
+	public class Rigidbody : Component
+	{
+		public float mass = 1f, drag, angularDrag = 0.05f, maxAngularVelocity = 7f;
+		public bool isKinematic, useGravity = true;
+		public Vector3 velocity, angularVelocity;
+		Vector3 centerOfMassLocal;
+		internal Vector3 force, torque;
+
+		public Vector3 centerOfMass { get { return centerOfMassLocal; } set { centerOfMassLocal = value; } }
+		public Vector3 worldCenterOfMass { get { return transform.TransformPoint(centerOfMassLocal); } }
+
+		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
+
+		public void AddForce(Vector3 f, ForceMode mode)
+		{
+			switch (mode)
+			{
+				case ForceMode.Force: force += f; break;
+				case ForceMode.Acceleration: force += f * mass; break;
+				case ForceMode.Impulse: velocity += f / mass; break;
+				case ForceMode.VelocityChange: velocity += f; break;
+			}
+		}
+
+		public void AddForceAtPosition(Vector3 f, Vector3 position) { AddForceAtPosition(f, position, ForceMode.Force); }
+
+		public void AddForceAtPosition(Vector3 f, Vector3 position, ForceMode mode)
+		{
+			AddForce(f, mode);
+			Vector3 t = Vector3.Cross(position - worldCenterOfMass, f);
+			if (mode == ForceMode.Force || mode == ForceMode.Acceleration) torque += mode == ForceMode.Force ? t : t * mass;
+			else angularVelocity += ToWorld(Divide(ToLocal(mode == ForceMode.Impulse ? t : t * mass)));
+		}
+
+		public void AddTorque(Vector3 t) { torque += t; }
+		public void AddRelativeTorque(Vector3 t) { torque += transform.TransformDirection(t); }
+
+		public Vector3 GetPointVelocity(Vector3 worldPoint) { return velocity + Vector3.Cross(angularVelocity, worldPoint - worldCenterOfMass); }
+
+		Vector3 ToLocal(Vector3 v) { return transform.InverseTransformDirection(v); }
+		Vector3 ToWorld(Vector3 v) { return transform.TransformDirection(v); }
+
+		/// <summary>Divides a local torque by the inertia of a solid box the size of the body's colliders.</summary>
+		Vector3 Divide(Vector3 localTorque)
+		{
+			Vector3 s = Physics.BodySize(this);
+			float k = mass / 12f;
+			return new Vector3(localTorque.x / (k * (s.y * s.y + s.z * s.z)), localTorque.y / (k * (s.x * s.x + s.z * s.z)), localTorque.z / (k * (s.x * s.x + s.y * s.y)));
+		}
+
+		internal void Integrate(float dt)
+		{
+			if (isKinematic) { force = torque = Vector3.zero; return; }
+			velocity += (force / mass + (useGravity ? Physics.gravity : Vector3.zero)) * dt;
+			velocity *= Mathf.Clamp01(1f - drag * dt);
+			angularVelocity += ToWorld(Divide(ToLocal(torque))) * dt;
+			angularVelocity *= Mathf.Clamp01(1f - angularDrag * dt);
+			if (angularVelocity.magnitude > maxAngularVelocity) angularVelocity = angularVelocity.normalized * maxAngularVelocity;
+			force = torque = Vector3.zero;
+			Vector3 pivot = worldCenterOfMass;
+			float angle = angularVelocity.magnitude * dt * Mathf.Rad2Deg;
+			if (angle > 0f)
+			{
+				Quaternion turn = Quaternion.AngleAxis(angle, angularVelocity.normalized);
+				transform.rotation = turn * transform.rotation;
+				transform.position = pivot + turn * (transform.position - pivot);
+			}
+			transform.position += velocity * dt;
+		}
+	}
+
+	public class Collider : Component
+	{
+		bool colliderEnabled = true;
+		public bool isTrigger;
+		public PhysicMaterial material;
+
+		public bool enabled { get { return colliderEnabled; } set { colliderEnabled = value; } }
+		public Rigidbody attachedRigidbody
+		{
+			get { for (Transform t = transform; t != null; t = t.parent) if (t.GetComponent<Rigidbody>() is Rigidbody r) return r; return null; }
+		}
+
+		public Bounds bounds
+		{
+			get
+			{
+				Vector3[] corners = LocalCorners().Select(transform.TransformPoint).ToArray();
+				Bounds b = new Bounds(corners[0], Vector3.zero);
+				foreach (Vector3 c in corners) b.Encapsulate(c);
+				return b;
+			}
+		}
+
+		internal virtual Vector3[] LocalCorners() { return new[] { Vector3.zero }; }
+
+		/// <summary>Distance along the (normalised) ray to this collider, or -1.</summary>
+		internal virtual float Cast(Vector3 origin, Vector3 dir, out Vector3 normal) { normal = Vector3.up; return -1f; }
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center, size = new Vector3(1f, 1f, 1f);
+
+		internal override Vector3[] LocalCorners()
+		{
+			Vector3 h = size * 0.5f;
+			List<Vector3> list = new List<Vector3>();
+			for (int i = 0; i < 8; i++) list.Add(center + new Vector3((i & 1) == 0 ? -h.x : h.x, (i & 2) == 0 ? -h.y : h.y, (i & 4) == 0 ? -h.z : h.z));
+			return list.ToArray();
+		}
+
+		internal override float Cast(Vector3 origin, Vector3 dir, out Vector3 normal)
+		{
+			normal = Vector3.up;
+			Vector3 o = transform.InverseTransformPoint(origin) - center;
+			Vector3 d = transform.InverseTransformPoint(origin + dir) - transform.InverseTransformPoint(origin);
+			Vector3 h = size * 0.5f;
+			float tMin = float.NegativeInfinity, tMax = float.PositiveInfinity;
+			int axis = -1;
+			for (int i = 0; i < 3; i++)
+			{
+				float oi = o[i], di = d[i], hi = h[i];
+				if (Mathf.Abs(di) < 1e-9f) { if (oi < -hi || oi > hi) return -1f; continue; }
+				float t1 = (-hi - oi) / di, t2 = (hi - oi) / di;
+				if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
+				if (t1 > tMin) { tMin = t1; axis = i; }
+				if (t2 < tMax) tMax = t2;
+				if (tMin > tMax) return -1f;
+			}
+			if (tMax < 0f || axis < 0) return -1f;
+			if (tMin < 0f) return 0f;
+			Vector3 n = Vector3.zero;
+			n[axis] = d[axis] > 0f ? -1f : 1f;
+			normal = transform.TransformDirection(n).normalized;
+			return tMin;
+		}
+	}
+
+	public class SphereCollider : Collider
+	{
+		public Vector3 center;
+		public float radius = 0.5f;
+
+		float WorldRadius { get { return (transform.TransformPoint(center + new Vector3(radius, 0f, 0f)) - transform.TransformPoint(center)).magnitude; } }
+
+		internal override Vector3[] LocalCorners()
+		{
+			return new[] { center - new Vector3(radius, radius, radius), center + new Vector3(radius, radius, radius) };
+		}
+
+		internal override float Cast(Vector3 origin, Vector3 dir, out Vector3 normal)
+		{
+			Vector3 c = transform.TransformPoint(center);
+			float r = WorldRadius;
+			Vector3 oc = origin - c;
+			float b = Vector3.Dot(oc, dir), q = Vector3.Dot(oc, oc) - r * r;
+			float disc = b * b - q;
+			normal = Vector3.up;
+			if (disc < 0f) return -1f;
+			float t = -b - Mathf.Sqrt(disc);
+			if (t < 0f) t = q < 0f ? 0f : -1f;
+			if (t < 0f) return -1f;
+			normal = (origin + dir * t - c).normalized;
+			return t;
+		}
+	}
+
+	public struct RaycastHit
+	{
+		public Vector3 point { get; set; }
+		public Vector3 normal { get; set; }
+		public float distance { get; set; }
+		public Collider collider { get; set; }
+		public Transform transform { get { return collider == null ? null : collider.transform; } }
+		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
+	}
+
+	public struct ContactPoint
+	{
+		public Vector3 point { get; set; }
+		public Vector3 normal { get; set; }
+		public Collider thisCollider { get; set; }
+		public Collider otherCollider { get; set; }
+	}
+
+	public class Collision
+	{
+		public Vector3 relativeVelocity { get; internal set; }
+		public Collider collider { get; internal set; }
+		public GameObject gameObject { get { return collider.gameObject; } }
+		public Transform transform { get { return collider.transform; } }
+		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
+		public ContactPoint[] contacts { get; internal set; }
+	}
+
+	public static class Physics
+	{
+		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		static HashSet<(Collider, Collider)> overlaps = new HashSet<(Collider, Collider)>();
+		static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
+
+		static List<Collider> Colliders()
+		{
+			return Engine.SceneObjects().Where(g => g.active).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+		}
+
+		internal static Vector3 BodySize(Rigidbody body)
+		{
+			List<Collider> own = body.gameObject.GetComponentsInChildren(typeof(Collider)).Cast<Collider>().Where(c => !c.isTrigger).ToList();
+			if (own.Count == 0) return new Vector3(1f, 1f, 1f);
+			Bounds b = own[0].bounds;
+			foreach (Collider c in own) b.Encapsulate(c.bounds);
+			Vector3 s = b.size;
+			return new Vector3(Mathf.Max(s.x, 0.1f), Mathf.Max(s.y, 0.1f), Mathf.Max(s.z, 0.1f));
+		}
+
+		public static bool Raycast(Vector3 origin, Vector3 direction, float distance)
+		{
+			return Raycast(origin, direction, out RaycastHit hit, distance);
+		}
+
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
+		{
+			return Raycast(origin, direction, out hitInfo, float.PositiveInfinity);
+		}
+
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
+		{
+			hitInfo = new RaycastHit();
+			Vector3 dir = direction.normalized;
+			float best = distance;
+			bool found = false;
+			foreach (Collider c in Colliders())
+			{
+				if (c.isTrigger) continue;
+				float t = c.Cast(origin, dir, out Vector3 normal);
+				if (t < 0f || t > best) continue;
+				best = t;
+				found = true;
+				hitInfo = new RaycastHit { point = origin + dir * t, normal = normal, distance = t, collider = c };
+			}
+			return found;
+		}
+
+		public static void IgnoreCollision(Collider collider1, Collider collider2) { ignored.Add((collider1, collider2)); ignored.Add((collider2, collider1)); }
+
+		/// <summary>One fixed step: moves the bodies, then sends trigger and collision enter/exit messages.</summary>
+		internal static void Simulate(float dt)
+		{
+			List<Rigidbody> bodies = Engine.SceneObjects().Where(g => g.active).SelectMany(g => g.components.OfType<Rigidbody>()).ToList();
+			foreach (Rigidbody r in bodies) r.Integrate(dt);
+			List<Collider> all = Colliders();
+			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+			foreach (Collider mover in all)
+			{
+				Rigidbody body = mover.attachedRigidbody;
+				if (body == null || body.isKinematic && !mover.isTrigger) continue;
+				Bounds mb = mover.bounds;
+				foreach (Collider other in all)
+				{
+					if (other == mover || other.attachedRigidbody == body || ignored.Contains((mover, other))) continue;
+					if (!(mover.isTrigger || other.isTrigger) && other.attachedRigidbody != null && now.Contains((other, mover))) continue;
+					if (!other.isTrigger && mover.isTrigger) continue;
+					if (mb.Intersects(other.bounds)) now.Add((mover, other));
+				}
+			}
+			foreach (var pair in now.Where(p => !overlaps.Contains(p)).ToList()) Send(pair.Item1, pair.Item2, true);
+			foreach (var pair in overlaps.Where(p => !now.Contains(p)).ToList()) Send(pair.Item1, pair.Item2, false);
+			overlaps = now;
+		}
+
+		static void Send(Collider mover, Collider other, bool enter)
+		{
+			if (mover.destroyed || other.destroyed) return;
+			if (other.isTrigger)
+			{
+				string message = enter ? "OnTriggerEnter" : "OnTriggerExit";
+				other.gameObject.SendMessage(message, mover, SendMessageOptions.DontRequireReceiver);
+				mover.gameObject.SendMessage(message, other, SendMessageOptions.DontRequireReceiver);
+				Rigidbody body = mover.attachedRigidbody;
+				if (body != null && body.gameObject != mover.gameObject) body.gameObject.SendMessage(message, other, SendMessageOptions.DontRequireReceiver);
+				return;
+			}
+			if (!enter) return;
+			Vector3 relative = mover.attachedRigidbody.velocity - (other.attachedRigidbody == null ? Vector3.zero : other.attachedRigidbody.velocity);
+			Vector3 point = other.bounds.ClosestPoint(mover.bounds.center);
+			SendCollision(mover, other, relative, point);
+			SendCollision(other, mover, relative, point);
+		}
+
+		static void SendCollision(Collider self, Collider other, Vector3 relative, Vector3 point)
+		{
+			Collision c = new Collision { relativeVelocity = relative, collider = other, contacts = new[] { new ContactPoint { point = point, thisCollider = self, otherCollider = other } } };
+			GameObject target = self.attachedRigidbody != null ? self.attachedRigidbody.gameObject : self.gameObject;
+			target.SendMessage("OnCollisionEnter", c, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+}

@@ -1,0 +1,33 @@
+// Starts the player as the start program does, on a temporary preferences file, and drives it by commands.
+using System;
+using System.IO;
+using Player;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+	public sealed class GameFixture : IDisposable
+	{
+		public readonly StringWriter Output = new StringWriter();
+		public readonly string PrefsPath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+		public Runner Runner;
+
+		public GameFixture() { Start(); }
+
+		/// <summary>Starts (or restarts) the player on the same preferences file.</summary>
+		public void Start()
+		{
+			Runner = new Runner(Output);
+			Runner.Boot(PrefsPath);
+		}
+
+		public void Do(params string[] commands) { foreach (string c in commands) Runner.Execute(c); }
+
+		public string Screen() { return Runner.ShowScreen(); }
+
+		public void Dispose() { if (File.Exists(PrefsPath)) File.Delete(PrefsPath); }
+	}
+}
