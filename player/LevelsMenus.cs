@@ -23,7 +23,7 @@ namespace Player
 			manager.progressBar = Build.Text(Build.Obj("ProgressBar", gm));
 			manager.awardTX = Build.Picture(Build.Obj("AwardTX", gm), "awardTX");
 			manager.awardMessage = Build.Text(Build.Obj("AwardMessage", gm));
-			manager.mainMusic = Build.Audio(Build.Obj("MainMusic", gm));
+			manager.mainMusic = Build.Audio(Build.Obj("MainMusic", gm), "mainMusic");
 			manager.followCamHolder = FollowCamHolder();
 			Fill.Art(manager, 12);
 
@@ -58,7 +58,7 @@ namespace Player
 			mainMenu.instructions = Fill.Art(menu.Add<InstructionsN>());
 			mainMenu.gameOptions = Fill.Art(menu.Add<GameOptionsN>());
 			mainMenu.credits = Fill.Art(menu.Add<Credits>());
-			mainMenu.awards = Fill.Art(menu.Add<Awards>(), 3);
+			mainMenu.awards = Fill.Art(menu.Add<Awards>(a => a.awardTXs = new[] { Build.Tex("awardLocked"), Build.Tex("awardEarned") }));
 			mainMenu.title = Build.Picture(Build.Obj("Title"), "title");
 			mainMenu.splash = Build.Picture(Build.Obj("Splash"), "splash");
 			mainMenu.skidA = Build.Picture(Build.Obj("SkidA"), "skidA");
@@ -73,10 +73,12 @@ namespace Player
 			button.mm = mainMenu;
 		}
 
-		/// <summary>The follow-camera holder prefab the managers instantiate (its parts come with the track level).</summary>
+		/// <summary>The follow-camera holder prefab the managers instantiate (FollowHolder, CarParts.cs).</summary>
 		static GameObject FollowCamHolder()
 		{
-			return Engine.Prefab(Build.Obj("FollowCamHolder"));
+			GameObject holder = Build.Obj("FollowCamHolder");
+			CarParts.AddFollowHolder(holder);
+			return Engine.Prefab(holder);
 		}
 	}
 }

@@ -64,7 +64,8 @@ namespace Player
 
 		public const string Help = @"Commands (one a line):
   show                 the screen: GUI controls of the last frame (clickable ones numbered) and the GUI texts
-  click TEXT | click #N  click the button or toolbar/grid option with that text, or number N of 'show'
+  click TEXT | click #N  click the button or toolbar/grid option with that text (a button without text: its
+                       style as 'show' lists it, e.g. ArrowL), or number N of 'show'
   type TEXT            type TEXT into the first text field (type #N TEXT: the N-th field of 'show')
   press NAME           press a button or key for one frame (Fire1, Fire2, Fire3, Jump, Pause, CamSwitch, RevCam, i)
   hold NAME / release NAME   hold a button or key down / let it go
@@ -76,12 +77,16 @@ namespace Player
 		void Click(string target)
 		{
 			int occurrence = 0;
+			var items = Clickables();
+			// A button with no text (an arrow) is named on the screen by its style.
+			int unnamed = Array.FindIndex(items, i => i.text == "" && i.control.Style == target);
+			if (unnamed >= 0 && !items.Any(i => i.text == target)) target = "#" + (unnamed + 1);
 			if (target.StartsWith("#") && int.TryParse(target.Substring(1), out int number))
 			{
-				var items = Clickables();
 				if (number < 1 || number > items.Length) { output.WriteLine("No control #" + number + "."); return; }
+				if (!items[number - 1].control.Enabled) { output.WriteLine("Control #" + number + " is disabled."); return; }
 				target = items[number - 1].text;
-				occurrence = items.Take(number - 1).Count(i => i.text == target);
+				occurrence = items.Take(number - 1).Count(i => i.text == target && i.control.Enabled);
 			}
 			GUI.Click(target, occurrence);
 			Frames(1);
@@ -132,7 +137,7 @@ namespace Player
 					for (int i = 0; i < c.Options.Length; i++) sb.Append(" [" + ++n + "] " + (i == c.Selected ? "<" + c.Options[i] + ">" : c.Options[i]));
 					sb.AppendLine();
 				}
-				else if (c.Clickable) sb.AppendLine("  [" + ++n + "] " + c.Kind + ": " + c.Text + state);
+				else if (c.Clickable) sb.AppendLine("  [" + ++n + "] " + c.Kind + ": " + (c.Text == "" && c.Kind == "Button" ? c.Style : c.Text) + state);
 				else if (c.Text != "") sb.AppendLine("  " + c.Kind + ": " + c.Text.Replace("\n", " / ") + state);
 			}
 			foreach (GameObject go in Engine.SceneObjects().Where(g => g.active))

@@ -272,13 +272,14 @@ public class ChooseTrackGUI : MonoBehaviour
             GUI.enabled = allStyles;
             GUI.Label(new Rect(5f, 5f, 140f, 26f), "Race Style", "TextXS");
             GUI.Label(new Rect(5f, 5f, 200f, 26f), styleBonusString, "TextXSR");
+            GUI.changed = false;
             styleToolBar = GUI.Toolbar(new Rect(5f, 28f, 200f, 26f), styleToolBar, styleStrings,
                 "ButtonXS");
             GUI.enabled = true;
             GUI.EndGroup();
 
-            // GUI.changed is cleared after each toolbar check, so each block reacts only to its
-            // own toolbar.
+            // GUI.changed is cleared before the style toolbar (a click on Back, an arrow or Select
+            // sets it too) and after each toolbar check, so each block reacts only to its own toolbar.
             if (GUI.changed)
             {
                 trackStyleSet[track] = styleToolBar;

@@ -202,7 +202,13 @@ namespace UnityEngine
 		}
 		static bool isFull;
 
-		public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; isFull = fullscreen; }
+		/// <summary>Fullscreen cannot be larger than the display: a larger request gets the display's size.</summary>
+		public static void SetResolution(int width, int height, bool fullscreen)
+		{
+			Screen.width = fullscreen ? Math.Min(width, displayWidth) : width;
+			Screen.height = fullscreen ? Math.Min(height, displayHeight) : height;
+			isFull = fullscreen;
+		}
 	}
 
 	public static class Gizmos

@@ -50,6 +50,7 @@ namespace UnityEngine
 			try { level.Value(); }
 			finally { building = false; }
 			LoadObjects(objects.Where(g => !g.loaded && !g.isPrefab).ToList());
+			FlushDestroys(); // the load ends its frame: what Awake destroyed goes before any Start
 		}
 
 		/// <summary>Marks an object (and its children) as a prefab: kept out of the level, it gets no callbacks.</summary>

@@ -262,18 +262,17 @@ namespace UnityEngine
 			List<Rigidbody> bodies = Engine.SceneObjects().Where(g => g.active).SelectMany(g => g.components.OfType<Rigidbody>()).ToList();
 			foreach (Rigidbody r in bodies) r.Integrate(dt);
 			List<Collider> all = Colliders();
+			Dictionary<Collider, Bounds> box = all.ToDictionary(c => c, c => c.bounds);
+			Dictionary<Collider, Rigidbody> bodyOf = all.ToDictionary(c => c, c => c.attachedRigidbody);
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			foreach (Collider mover in all)
 			{
-				Rigidbody body = mover.attachedRigidbody;
+				Rigidbody body = bodyOf[mover];
 				if (body == null || body.isKinematic && !mover.isTrigger) continue;
-				Bounds mb = mover.bounds;
 				foreach (Collider other in all)
 				{
-					if (other == mover || other.attachedRigidbody == body || ignored.Contains((mover, other))) continue;
-					if (!(mover.isTrigger || other.isTrigger) && other.attachedRigidbody != null && now.Contains((other, mover))) continue;
-					if (!other.isTrigger && mover.isTrigger) continue;
-					if (mb.Intersects(other.bounds)) now.Add((mover, other));
+					if (other == mover || bodyOf[other] == body || ignored.Contains((mover, other)) || now.Contains((other, mover))) continue;
+					if (box[mover].Intersects(box[other])) now.Add((mover, other));
 				}
 			}
 			foreach (var pair in now.Where(p => !overlaps.Contains(p)).ToList()) Send(pair.Item1, pair.Item2, true);
@@ -281,16 +280,16 @@ namespace UnityEngine
 			overlaps = now;
 		}
 
+		/// <summary>A trigger overlap is told to both colliders' objects and to their bodies' objects (a trigger on a
+		/// body also meets solid colliders without one); a solid pair gets OnCollisionEnter.</summary>
 		static void Send(Collider mover, Collider other, bool enter)
 		{
 			if (mover.destroyed || other.destroyed) return;
-			if (other.isTrigger)
+			if (mover.isTrigger || other.isTrigger)
 			{
 				string message = enter ? "OnTriggerEnter" : "OnTriggerExit";
-				other.gameObject.SendMessage(message, mover, SendMessageOptions.DontRequireReceiver);
-				mover.gameObject.SendMessage(message, other, SendMessageOptions.DontRequireReceiver);
-				Rigidbody body = mover.attachedRigidbody;
-				if (body != null && body.gameObject != mover.gameObject) body.gameObject.SendMessage(message, other, SendMessageOptions.DontRequireReceiver);
+				Deliver(other, mover, message);
+				Deliver(mover, other, message);
 				return;
 			}
 			if (!enter) return;
@@ -298,6 +297,13 @@ namespace UnityEngine
 			Vector3 point = other.bounds.ClosestPoint(mover.bounds.center);
 			SendCollision(mover, other, relative, point);
 			SendCollision(other, mover, relative, point);
+		}
+
+		static void Deliver(Collider self, Collider other, string message)
+		{
+			self.gameObject.SendMessage(message, other, SendMessageOptions.DontRequireReceiver);
+			Rigidbody body = self.attachedRigidbody;
+			if (body != null && body.gameObject != self.gameObject) body.gameObject.SendMessage(message, other, SendMessageOptions.DontRequireReceiver);
 		}
 
 		static void SendCollision(Collider self, Collider other, Vector3 relative, Vector3 point)

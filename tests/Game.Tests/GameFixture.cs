@@ -26,6 +26,17 @@ namespace Game.Tests
 
 		public void Do(params string[] commands) { foreach (string c in commands) Runner.Execute(c); }
 
+		/// <summary>Boots a fresh player and logs in as name on profile slot 1-3, up to the main menu.</summary>
+		public static GameFixture LoggedIn(string name, int slot = 1)
+		{
+			GameFixture game = new GameFixture();
+			game.LogIn(name, slot);
+			return game;
+		}
+
+		/// <summary>From the boot: waits for the login window, types the name into slot 1-3 and selects it.</summary>
+		public void LogIn(string name, int slot = 1) { Do("wait 10", "type #" + (2 * slot - 1) + " " + name, "click #" + 2 * slot, "wait 2"); }
+
 		public string Screen() { return Runner.ShowScreen(); }
 
 		public void Dispose() { if (File.Exists(PrefsPath)) File.Delete(PrefsPath); }

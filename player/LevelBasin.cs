@@ -1,0 +1,153 @@
+// Level 3 "BASIN": the flat ground, the shared effect objects the cars find by path, the race manager with its
+// menus, timers, map, ragdolls and explosion rigs, and the 19 race tracks, all one generated layout: a circle
+// of radius R round the origin with the finish gate at (R, 0, 0). The other modes' managers: LevelBasinModes.cs.
+using System.Linq;
+using UnityEngine;
+
+namespace Player
+{
+	public static partial class Levels
+	{
+		public const float TrackRadius = 80f;
+		const int WayPointCount = 12;
+		/// <summary>Reverse tracks (the player and AI drive clockwise) and chicken tracks (only the AI does).</summary>
+		static readonly int[] ReverseTracks = { 1, 4, 7, 11, 14 }, ChickenTracks = { 2, 5, 8, 12, 15 };
+
+		/// <summary>Shared with the other modes' managers (LevelBasinModes.cs).</summary>
+		static GameObject basinPlaceHolder;
+		static GameObject[] basinRagDolls, basinExplosionRigs;
+
+		static partial void BuildModeManagers();
+
+		static partial void BuildBasinLevel()
+		{
+			GameObject ground = CarParts.Box(null, "Terrain", new Vector3(0f, -5f, 0f), new Vector3(4000f, 10f, 4000f), false);
+			ground.tag = "Ground";
+			ground.Add<Terrain>();
+			Fill.Art(ground.Add<QualityManager>());
+			GameObject fx = Build.Obj("VehicleFX");
+			foreach (string name in new[] { "DirtFX", "SmokeFX", "BitFX", "SparkFX" }) Build.Obj(name, fx).Add<ParticleEmitter>();
+			Build.Obj("Skids").Add<Skidmarks>();
+			Build.Obj("RewardFX").Add<ParticleEmitter>();
+			Build.Obj("MapCam", (Transform)null, new Vector3(0f, 600f, 0f)).Add<Camera>();
+			basinPlaceHolder = Build.Obj("PlaceHolder", (Transform)null, new Vector3(0f, -100f, 0f));
+			basinRagDolls = Enumerable.Range(0, 2).Select(i => RagDoll("RagDoll" + i)).ToArray();
+			basinExplosionRigs = Enumerable.Range(0, 3).Select(i => ExplosionRig("ExplosionRig" + i)).ToArray();
+
+			GameObject rmGO = Build.Obj("RaceManager");
+			Build.Audio(rmGO);
+			RaceManager rm = Fill.Art(rmGO.Add<RaceManager>(), 7);
+			rm.pauseRace = Fill.Art(rmGO.Add<PauseRace>());
+			rm.endRace = Fill.Art(rmGO.Add<EndRace>());
+			rm.cTrackGUI = Fill.Art(rmGO.Add<QuickChooseTrackGUI>(), 10);
+			rm.timer = Fill.Art(rmGO.Add<RaceTimer>());
+			rm.cTimer = Fill.Art(rmGO.Add<RaceTimerChicken>());
+			rm.miniMap = RaceMap();
+			rm.placeHolder = rm.currentTrack = basinPlaceHolder;
+			rm.ragDolls = basinRagDolls;
+			rm.explosionRigs = basinExplosionRigs;
+			rm.tracks = Enumerable.Range(0, 19).Select(Track).ToArray();
+			rm.startPoints = new Transform[3];
+			rm.activeCars = new[] { basinPlaceHolder, basinPlaceHolder, basinPlaceHolder };
+			GameObject check = Build.Obj("FullScreenCheck");
+			Fill.Art(check.Add<FullScreenCheck>());
+			BuildModeManagers();
+		}
+
+		/// <summary>/MiniMap/MiniMapAI: the race map, with its blips and the pointers to them.</summary>
+		static MiniMap RaceMap()
+		{
+			MiniMap map = Build.Obj("MiniMapAI", Build.Obj("MiniMap")).Add<MiniMap>();
+			map.mapCam = GameObject.Find("/MapCam").transform;
+			map.placeHolder = basinPlaceHolder.transform;
+			map.pointersGO = Build.Obj("Pointers");
+			Transform[] blips = new[] { "AIBlip1", "AIBlip2", "CPBlip" }.Select(n => Build.Obj(n, map.gameObject).transform).ToArray();
+			GameObject[] pointers = blips.Select(b => Build.Obj(b.name + "Pointer", map.pointersGO)).ToArray();
+			map.aiBlip1 = blips[0]; map.aiBlip2 = blips[1]; map.cpBlip = blips[2];
+			map.aiPointer1 = pointers[0]; map.aiPointer2 = pointers[1]; map.cpPointer = pointers[2];
+			return map;
+		}
+
+		static GameObject RagDoll(string name)
+		{
+			GameObject doll = Build.Obj(name);
+			doll.Add<Rigidbody>(r => r.mass = 1000f);
+			doll.Add<BoxCollider>(b => b.size = new Vector3(1.8f, 0.9f, 4.2f));
+			doll.Add<Ragdoll>();
+			return Engine.Prefab(doll);
+		}
+
+		static GameObject ExplosionRig(string name)
+		{
+			GameObject rig = Build.Obj(name);
+			Build.Audio(rig, "explosion");
+			rig.Add<ParticleEmitter>();
+			Build.Obj("Debris", rig).Add<ParticleEmitter>();
+			rig.Add<ExplosionFX>();
+			rig.SetActiveRecursively(false);
+			return rig;
+		}
+
+		/// <summary>Point on the circle at the angle (degrees, counter-clockwise from +X seen from above), and the
+		/// rotation facing the forward (counter-clockwise) way there.</summary>
+		static Vector3 OnCircle(float degrees, float radius, float y = 0f)
+		{
+			float a = degrees * Mathf.Deg2Rad;
+			return new Vector3(radius * Mathf.Cos(a), y, radius * Mathf.Sin(a));
+		}
+
+		static Quaternion Facing(float degrees, int dir) { return Quaternion.Euler(0f, -degrees + (dir < 0 ? 180f : 0f), 0f); }
+
+		/// <summary>One track prefab. Waypoints (30 high, as RestartToTrack expects) face the forward way on every
+		/// track, so the 180 degree reset turn of reverse tracks faces the way driven; their crimps (the AI line)
+		/// lie 6 outside the centre line, the pro markers 4 inside it (the inside lane).</summary>
+		static GameObject Track(int index)
+		{
+			int playerDir = ReverseTracks.Contains(index) ? -1 : 1, aiDir = ChickenTracks.Contains(index) ? -1 : playerDir;
+			const float R = TrackRadius;
+			GameObject root = Build.Obj("Track" + index);
+			TrackManager tm = Fill.Art(root.Add<TrackManager>());
+			root.Add<BoxCollider>(b => { b.isTrigger = true; b.center = new Vector3(R, 0f, 0f); b.size = new Vector3(30f, 20f, 2f); });
+			tm.halo1 = Build.Obj("Halo", root).transform;
+			tm.borderMarkers = Mesh(root, "BorderMarkers");
+			Mesh(root, "iRing");
+			Mesh(root, "oRing");
+			Build.Obj("SP1", root, new Vector3(R - 4f, 0.58f, -playerDir * 10f)).transform.rotation = Facing(0f, playerDir);
+			Build.Obj("SP2", root, new Vector3(R + 3f, 0.58f, -aiDir * 18f)).transform.rotation = Facing(0f, aiDir);
+			Build.Obj("SP3", root, new Vector3(R + 9f, 0.58f, -aiDir * 18f)).transform.rotation = Facing(0f, aiDir);
+
+			WayPoint[] wps = Enumerable.Range(0, WayPointCount).Select(k =>
+			{
+				float deg = aiDir * (15f + 360f / WayPointCount * k);
+				GameObject go = CarParts.Box(root, "WayPoint" + k, OnCircle(deg, R), new Vector3(30f, 30f, 4f), true);
+				go.transform.rotation = Facing(deg, 1);
+				WayPoint wp = go.Add<WayPoint>();
+				wp.crimp = Build.Obj("Crimp", go, new Vector3(6f, 0f, 0f)).transform;
+				wp.spawnPoint = wp.spawnPointAI = k % 2 == 0;
+				return wp;
+			}).ToArray();
+			for (int k = 0; k < wps.Length; k++) wps[k].next = wps[(k + 1) % wps.Length];
+			tm.startWP = wps[0];
+
+			tm.checkPoints = new[] { 90f, 180f, 270f }.Select((deg, i) =>
+			{
+				GameObject go = CarParts.Box(root, "CheckPoint" + (i + 1), OnCircle(playerDir * deg, R), new Vector3(30f, 20f, 2f), true);
+				go.transform.rotation = Facing(playerDir * deg, 1);
+				CheckPoint cp = go.Add<CheckPoint>();
+				cp.cpNumber = i + 1;
+				cp.halo1 = Mesh(go, "Halo").transform;
+				return go.transform;
+			}).ToArray();
+			tm.proMarkers = new[] { 45f, 135f, 225f, 315f }.Select((deg, i) =>
+			{
+				GameObject go = CarParts.Box(root, "ProMarker" + i, OnCircle(playerDir * deg, R - 4f, 1f), new Vector3(6f, 6f, 6f), true);
+				go.Add<ProMarker>();
+				Mesh(go, "Icon");
+				return go;
+			}).ToArray();
+			return Engine.Prefab(root);
+		}
+
+		static Renderer Mesh(GameObject parent, string name) { return Build.Obj(name, parent).Add<MeshRenderer>(); }
+	}
+}
