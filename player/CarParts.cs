@@ -24,6 +24,7 @@ namespace Player
 		static Transform Chassis(GameObject car, out BoxCollider downTrigger)
 		{
 			car.tag = "Vehicles";
+			car.layer = Physics.IgnoreRaycastLayer; // the wheel rays of cars passing through each other miss the body
 			car.Add<Rigidbody>(r => r.mass = 1000f);
 			car.Add<BoxCollider>(b => { b.center = new Vector3(0f, 0.25f, 0f); b.size = new Vector3(1.8f, 0.9f, 4.2f); });
 			Transform rig = Build.Obj("SuspensionRig", car).transform;

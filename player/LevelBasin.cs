@@ -46,7 +46,8 @@ namespace Player
 			rm.placeHolder = rm.currentTrack = basinPlaceHolder;
 			rm.ragDolls = basinRagDolls;
 			rm.explosionRigs = basinExplosionRigs;
-			rm.tracks = Enumerable.Range(0, 19).Select(Track).ToArray();
+			GameObject[] layouts = { Track(0), Track(ReverseTracks[0]), Track(ChickenTracks[0]) };
+			rm.tracks = Enumerable.Range(0, 19).Select(i => layouts[ReverseTracks.Contains(i) ? 1 : ChickenTracks.Contains(i) ? 2 : 0]).ToArray();
 			rm.startPoints = new Transform[3];
 			rm.activeCars = new[] { basinPlaceHolder, basinPlaceHolder, basinPlaceHolder };
 			GameObject check = Build.Obj("FullScreenCheck");
@@ -98,14 +99,14 @@ namespace Player
 
 		static Quaternion Facing(float degrees, int dir) { return Quaternion.Euler(0f, -degrees + (dir < 0 ? 180f : 0f), 0f); }
 
-		/// <summary>One track prefab. Waypoints (30 high, as RestartToTrack expects) face the forward way on every
+		/// <summary>The track prefab for this index (forward, reverse or chicken). Waypoints (30 high, as RestartToTrack expects) face the forward way on every
 		/// track, so the 180 degree reset turn of reverse tracks faces the way driven; their crimps (the AI line)
 		/// lie 6 outside the centre line, the pro markers 4 inside it (the inside lane).</summary>
 		static GameObject Track(int index)
 		{
 			int playerDir = ReverseTracks.Contains(index) ? -1 : 1, aiDir = ChickenTracks.Contains(index) ? -1 : playerDir;
 			const float R = TrackRadius;
-			GameObject root = Build.Obj("Track" + index);
+			GameObject root = Build.Obj("Track" + (playerDir < 0 ? "Reverse" : aiDir < 0 ? "Chicken" : "Forward"));
 			TrackManager tm = Fill.Art(root.Add<TrackManager>());
 			root.Add<BoxCollider>(b => { b.isTrigger = true; b.center = new Vector3(R, 0f, 0f); b.size = new Vector3(30f, 20f, 2f); });
 			tm.halo1 = Build.Obj("Halo", root).transform;

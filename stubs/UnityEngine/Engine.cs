@@ -57,6 +57,7 @@ namespace UnityEngine
 		public static GameObject Prefab(GameObject go)
 		{
 			go.isPrefab = true;
+			objects.Remove(go);
 			foreach (Transform child in go.transform.children) Prefab(child.gameObject);
 			return go;
 		}
@@ -195,6 +196,7 @@ namespace UnityEngine
 			{
 				if (!Runs(b)) continue;
 				if (!b.started) { if (!b.awoken) continue; b.started = true; Invoke(b, "Start"); if (!Runs(b)) continue; }
+				if (callback == "OnGUI") GUI.BeginScript();
 				Invoke(b, callback);
 			}
 		}

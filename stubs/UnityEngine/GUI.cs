@@ -64,6 +64,14 @@ namespace UnityEngine
 			color = Color.white;
 		}
 
+		/// <summary>Each script's OnGUI starts with the GUI state reset, as in Unity.</summary>
+		internal static void BeginScript()
+		{
+			changed = false;
+			enabled = true;
+			color = contentColor = backgroundColor = Color.white;
+		}
+
 		internal static void EndFrame()
 		{
 			Controls = drawing;

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: plain physics. Rigidbodies integrate forces, impulses and torques (mass,
-// a box inertia, gravity, drag); colliders have world bounds; raycasts hit the nearest solid collider;
-// trigger and collision enter/exit messages follow the overlaps of moving bodies. No collision response.
+// a box inertia, gravity, drag); colliders have world bounds; raycasts hit the nearest solid collider (not
+// on the Ignore Raycast layer); trigger and collision enter/exit messages follow the overlaps of moving
+// bodies, a trigger on a body also meeting solid colliders without one. No collision response.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -208,12 +209,24 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		/// <summary>Rays pass through colliders on this layer ("Ignore Raycast", left out of the default layers).</summary>
+		public const int IgnoreRaycastLayer = 2;
 		static HashSet<(Collider, Collider)> overlaps = new HashSet<(Collider, Collider)>();
 		static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
 
+		static List<Collider> gathered = new List<Collider>();
+		static (int, float) gatheredAt = (-1, -1f);
+
+		/// <summary>The enabled colliders of active scene objects. The scene is searched once a frame and fixed step;
+		/// an object made since then is found at the next one.</summary>
 		static List<Collider> Colliders()
 		{
-			return Engine.SceneObjects().Where(g => g.active).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+			if (gatheredAt != (Time.frameCount, Time.fixedTime))
+			{
+				gathered = Engine.SceneObjects().SelectMany(g => g.components.OfType<Collider>()).ToList();
+				gatheredAt = (Time.frameCount, Time.fixedTime);
+			}
+			return gathered.Where(c => !c.destroyed && c.enabled && c.gameObject.active && !c.gameObject.destroyed).ToList();
 		}
 
 		internal static Vector3 BodySize(Rigidbody body)
@@ -244,7 +257,7 @@ namespace UnityEngine
 			bool found = false;
 			foreach (Collider c in Colliders())
 			{
-				if (c.isTrigger) continue;
+				if (c.isTrigger || c.gameObject.layer == IgnoreRaycastLayer) continue;
 				float t = c.Cast(origin, dir, out Vector3 normal);
 				if (t < 0f || t > best) continue;
 				best = t;

@@ -24,6 +24,7 @@ namespace UnityEngine
 				value?.children.Add(this);
 				position = p;
 				rotation = r;
+				if (value != null && value.gameObject.isPrefab) Engine.Prefab(gameObject);
 			}
 		}
 
