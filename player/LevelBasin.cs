@@ -21,7 +21,7 @@ namespace Player
 
 		static partial void BuildBasinLevel()
 		{
-			GameObject ground = CarParts.Box(null, "Terrain", new Vector3(0f, -5f, 0f), new Vector3(4000f, 10f, 4000f), false);
+			GameObject ground = CarParts.Box(null, "Terrain", new Vector3(0f, -5f, 0f), new Vector3(4200f, 10f, 4200f), false);
 			ground.tag = "Ground";
 			ground.Add<Terrain>();
 			Fill.Art(ground.Add<QualityManager>());
@@ -30,6 +30,7 @@ namespace Player
 			Build.Obj("Skids").Add<Skidmarks>();
 			Build.Obj("RewardFX").Add<ParticleEmitter>();
 			Build.Obj("MapCam", (Transform)null, new Vector3(0f, 600f, 0f)).Add<Camera>();
+			Jump(new Vector3(TrackRadius - 6f, 0f, 130f), 125f, 35f);
 			basinPlaceHolder = Build.Obj("PlaceHolder", (Transform)null, new Vector3(0f, -100f, 0f));
 			basinRagDolls = Enumerable.Range(0, 2).Select(i => RagDoll("RagDoll" + i)).ToArray();
 			basinExplosionRigs = Enumerable.Range(0, 3).Select(i => ExplosionRig("ExplosionRig" + i)).ToArray();
@@ -53,6 +54,20 @@ namespace Player
 			GameObject check = Build.Obj("FullScreenCheck");
 			Fill.Art(check.Add<FullScreenCheck>());
 			BuildModeManagers();
+		}
+
+		/// <summary>A jump off the track: an arc of track surface (boxes 5 degrees apart) rising northwards from the
+		/// start to the given angle, straight ahead of the forward start; it throws a car for air control.</summary>
+		static void Jump(Vector3 start, float radius, float degrees)
+		{
+			for (float a = 2.5f; a < degrees; a += 5f)
+			{
+				float r = a * Mathf.Deg2Rad;
+				Vector3 center = start + new Vector3(0f, radius * (1f - Mathf.Cos(r)) - Mathf.Cos(r), radius * Mathf.Sin(r) + Mathf.Sin(r));
+				GameObject part = CarParts.Box(null, "Jump", center, new Vector3(12f, 2f, radius * 5f * Mathf.Deg2Rad + 1f), false);
+				part.transform.rotation = Quaternion.Euler(-a, 0f, 0f);
+				part.tag = "SceneMesh";
+			}
 		}
 
 		/// <summary>/MiniMap/MiniMapAI: the race map, with its blips and the pointers to them.</summary>
@@ -101,7 +116,7 @@ namespace Player
 
 		/// <summary>The track prefab for this index (forward, reverse or chicken). Waypoints (30 high, as RestartToTrack expects) face the forward way on every
 		/// track, so the 180 degree reset turn of reverse tracks faces the way driven; their crimps (the AI line)
-		/// lie 6 outside the centre line, the pro markers 4 inside it (the inside lane).</summary>
+		/// lie 8 outside the centre line, the start of the player and the pro markers 6 inside it.</summary>
 		static GameObject Track(int index)
 		{
 			int playerDir = ReverseTracks.Contains(index) ? -1 : 1, aiDir = ChickenTracks.Contains(index) ? -1 : playerDir;
@@ -113,9 +128,9 @@ namespace Player
 			tm.borderMarkers = Mesh(root, "BorderMarkers");
 			Mesh(root, "iRing");
 			Mesh(root, "oRing");
-			Build.Obj("SP1", root, new Vector3(R - 4f, 0.58f, -playerDir * 10f)).transform.rotation = Facing(0f, playerDir);
-			Build.Obj("SP2", root, new Vector3(R + 3f, 0.58f, -aiDir * 18f)).transform.rotation = Facing(0f, aiDir);
-			Build.Obj("SP3", root, new Vector3(R + 9f, 0.58f, -aiDir * 18f)).transform.rotation = Facing(0f, aiDir);
+			Build.Obj("SP1", root, new Vector3(R - 6f, 0.58f, -playerDir * 10f)).transform.rotation = Facing(0f, playerDir);
+			Build.Obj("SP2", root, new Vector3(R + 6f, 0.58f, -aiDir * 18f)).transform.rotation = Facing(0f, aiDir);
+			Build.Obj("SP3", root, new Vector3(R + 11f, 0.58f, -aiDir * 18f)).transform.rotation = Facing(0f, aiDir);
 
 			WayPoint[] wps = Enumerable.Range(0, WayPointCount).Select(k =>
 			{
@@ -123,7 +138,7 @@ namespace Player
 				GameObject go = CarParts.Box(root, "WayPoint" + k, OnCircle(deg, R), new Vector3(30f, 30f, 4f), true);
 				go.transform.rotation = Facing(deg, 1);
 				WayPoint wp = go.Add<WayPoint>();
-				wp.crimp = Build.Obj("Crimp", go, new Vector3(6f, 0f, 0f)).transform;
+				wp.crimp = Build.Obj("Crimp", go, new Vector3(8f, 0f, 0f)).transform;
 				wp.spawnPoint = wp.spawnPointAI = k % 2 == 0;
 				return wp;
 			}).ToArray();
@@ -141,7 +156,7 @@ namespace Player
 			}).ToArray();
 			tm.proMarkers = new[] { 45f, 135f, 225f, 315f }.Select((deg, i) =>
 			{
-				GameObject go = CarParts.Box(root, "ProMarker" + i, OnCircle(playerDir * deg, R - 4f, 1f), new Vector3(6f, 6f, 6f), true);
+				GameObject go = CarParts.Box(root, "ProMarker" + i, OnCircle(playerDir * deg, R - 6f, 1f), new Vector3(6f, 6f, 6f), true);
 				go.Add<ProMarker>();
 				Mesh(go, "Icon");
 				return go;

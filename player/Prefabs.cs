@@ -31,6 +31,6 @@ namespace Player
 		public static GameObject PlayerCam() { return Engine.Prefab(CarParts.AddPlayerCam(Build.Obj("PlayerCam"))); }
 
 		/// <summary>The HUD of mode 0..3 (race, hot dog, interceptor, free roam): ChooseModeGUI.playerHUDs.</summary>
-		public static GameObject Hud(int mode) { GameObject hud = Build.Obj("HUD" + mode); return Engine.Prefab(mode == 0 ? CarParts.AddRaceHud(hud) : hud); }
+		public static GameObject Hud(int mode) { GameObject hud = Build.Obj("HUD" + mode); return Engine.Prefab(mode == 0 ? CarParts.AddRaceHud(hud) : Levels.ModeHud(hud, mode)); }
 	}
 }

@@ -274,18 +274,18 @@ namespace UnityEngine
 		{
 			List<Rigidbody> bodies = Engine.SceneObjects().Where(g => g.active).SelectMany(g => g.components.OfType<Rigidbody>()).ToList();
 			foreach (Rigidbody r in bodies) r.Integrate(dt);
-			List<Collider> all = Colliders();
-			Dictionary<Collider, Bounds> box = all.ToDictionary(c => c, c => c.bounds);
-			Dictionary<Collider, Rigidbody> bodyOf = all.ToDictionary(c => c, c => c.attachedRigidbody);
+			Collider[] all = Colliders().ToArray();
+			Bounds[] box = all.Select(c => c.bounds).ToArray();
+			Rigidbody[] bodyOf = all.Select(c => c.attachedRigidbody).ToArray();
+			bool[] moves = all.Select((c, i) => bodyOf[i] != null && (!bodyOf[i].isKinematic || c.isTrigger)).ToArray();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
-			foreach (Collider mover in all)
+			for (int i = 0; i < all.Length; i++)
 			{
-				Rigidbody body = bodyOf[mover];
-				if (body == null || body.isKinematic && !mover.isTrigger) continue;
-				foreach (Collider other in all)
+				if (!moves[i]) continue;
+				for (int j = 0; j < all.Length; j++)
 				{
-					if (other == mover || bodyOf[other] == body || ignored.Contains((mover, other)) || now.Contains((other, mover))) continue;
-					if (box[mover].Intersects(box[other])) now.Add((mover, other));
+					if (j == i || moves[j] && j < i || !box[i].Intersects(box[j]) || ReferenceEquals(bodyOf[i], bodyOf[j]) || ignored.Contains((all[i], all[j]))) continue;
+					now.Add((all[i], all[j]));
 				}
 			}
 			foreach (var pair in now.Where(p => !overlaps.Contains(p)).ToList()) Send(pair.Item1, pair.Item2, true);
