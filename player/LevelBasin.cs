@@ -104,19 +104,20 @@ namespace Player
 			return rig;
 		}
 
-		/// <summary>Point on the circle at the angle (degrees, counter-clockwise from +X seen from above), and the
-		/// rotation facing the forward (counter-clockwise) way there.</summary>
+		/// <summary>The point of the circle at the angle (degrees, counter-clockwise from +X seen from above).</summary>
 		static Vector3 OnCircle(float degrees, float radius, float y = 0f)
 		{
 			float a = degrees * Mathf.Deg2Rad;
 			return new Vector3(radius * Mathf.Cos(a), y, radius * Mathf.Sin(a));
 		}
 
+		/// <summary>The rotation facing along the circle at the angle, counter-clockwise (dir 1) or clockwise (-1).</summary>
 		static Quaternion Facing(float degrees, int dir) { return Quaternion.Euler(0f, -degrees + (dir < 0 ? 180f : 0f), 0f); }
 
-		/// <summary>The track prefab for this index (forward, reverse or chicken). Waypoints (30 high, as RestartToTrack expects) face the forward way on every
-		/// track, so the 180 degree reset turn of reverse tracks faces the way driven; their crimps (the AI line)
-		/// lie 8 outside the centre line, the start of the player and the pro markers 6 inside it.</summary>
+		/// <summary>The track prefab for this index (forward, reverse or chicken: there the AI drive the other way).
+		/// Waypoints (30 high, as RestartToTrack expects) face the forward way on every track, so the 180 degree
+		/// reset turn of reverse tracks faces the way driven; their crimps (the AI line) lie 8 outside the centre
+		/// line, the player's start and the pro markers 6 inside it. SP2 and SP3 start the AI behind the gate.</summary>
 		static GameObject Track(int index)
 		{
 			int playerDir = ReverseTracks.Contains(index) ? -1 : 1, aiDir = ChickenTracks.Contains(index) ? -1 : playerDir;

@@ -1,7 +1,9 @@
 // Stand-in for the Unity engine: plain physics. Rigidbodies integrate forces, impulses and torques (mass,
 // a box inertia, gravity, drag); colliders have world bounds; raycasts hit the nearest solid collider (not
 // on the Ignore Raycast layer); trigger and collision enter/exit messages follow the overlaps of moving
-// bodies, a trigger on a body also meeting solid colliders without one. No collision response.
+// bodies, a trigger on a body also meeting solid colliders without one. No collision response: instead a
+// ray that starts inside a solid hits where its line entered it, at a negative distance, so a wheel sunk
+// into the ground is sprung back out the harder the deeper it is.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -106,8 +108,9 @@ namespace UnityEngine
 
 		internal virtual Vector3[] LocalCorners() { return new[] { Vector3.zero }; }
 
-		/// <summary>Distance along the (normalised) ray to this collider, or -1.</summary>
-		internal virtual float Cast(Vector3 origin, Vector3 dir, out Vector3 normal) { normal = Vector3.up; return -1f; }
+		/// <summary>Distance along the (normalised) ray to this collider, or NaN. From inside, the (negative) distance
+		/// back to where the ray's line entered it.</summary>
+		internal virtual float Cast(Vector3 origin, Vector3 dir, out Vector3 normal) { normal = Vector3.up; return float.NaN; }
 	}
 
 	public class BoxCollider : Collider
@@ -133,15 +136,14 @@ namespace UnityEngine
 			for (int i = 0; i < 3; i++)
 			{
 				float oi = o[i], di = d[i], hi = h[i];
-				if (Mathf.Abs(di) < 1e-9f) { if (oi < -hi || oi > hi) return -1f; continue; }
+				if (Mathf.Abs(di) < 1e-9f) { if (oi < -hi || oi > hi) return float.NaN; continue; }
 				float t1 = (-hi - oi) / di, t2 = (hi - oi) / di;
 				if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
 				if (t1 > tMin) { tMin = t1; axis = i; }
 				if (t2 < tMax) tMax = t2;
-				if (tMin > tMax) return -1f;
+				if (tMin > tMax) return float.NaN;
 			}
-			if (tMax < 0f || axis < 0) return -1f;
-			if (tMin < 0f) return 0f;
+			if (tMax < 0f || axis < 0) return float.NaN;
 			Vector3 n = Vector3.zero;
 			n[axis] = d[axis] > 0f ? -1f : 1f;
 			normal = transform.TransformDirection(n).normalized;
@@ -169,10 +171,9 @@ namespace UnityEngine
 			float b = Vector3.Dot(oc, dir), q = Vector3.Dot(oc, oc) - r * r;
 			float disc = b * b - q;
 			normal = Vector3.up;
-			if (disc < 0f) return -1f;
+			if (disc < 0f) return float.NaN;
 			float t = -b - Mathf.Sqrt(disc);
-			if (t < 0f) t = q < 0f ? 0f : -1f;
-			if (t < 0f) return -1f;
+			if (t < 0f && q >= 0f) return float.NaN;
 			normal = (origin + dir * t - c).normalized;
 			return t;
 		}
@@ -259,7 +260,7 @@ namespace UnityEngine
 			{
 				if (c.isTrigger || c.gameObject.layer == IgnoreRaycastLayer) continue;
 				float t = c.Cast(origin, dir, out Vector3 normal);
-				if (t < 0f || t > best) continue;
+				if (float.IsNaN(t) || t > best) continue;
 				best = t;
 				found = true;
 				hitInfo = new RaycastHit { point = origin + dir * t, normal = normal, distance = t, collider = c };
