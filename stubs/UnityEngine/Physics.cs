@@ -1,9 +1,9 @@
 // Stand-in for the Unity engine: plain physics. Rigidbodies integrate forces, impulses and torques (mass,
 // a box inertia, gravity, drag); colliders have world bounds; raycasts hit the nearest solid collider (not
 // on the Ignore Raycast layer); trigger and collision enter/exit messages follow the overlaps of moving
-// bodies, a trigger on a body also meeting solid colliders without one. No collision response: instead a
-// ray that starts inside a solid hits where its line entered it, at a negative distance, so a wheel sunk
-// into the ground is sprung back out the harder the deeper it is.
+// bodies, a trigger on a body also meeting solid colliders without one. The only collision response: a body
+// sunk into a solid without a body (the ground) is moved back out. A ray that starts inside a solid hits where
+// its line entered it, at a negative distance, so a sunk wheel is sprung back out the harder the deeper it is.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -108,6 +108,8 @@ namespace UnityEngine
 
 		internal virtual Vector3[] LocalCorners() { return new[] { Vector3.zero }; }
 
+		internal virtual bool PushOut(Vector3 point, out Vector3 push) { push = Vector3.zero; return false; }
+
 		/// <summary>Distance along the (normalised) ray to this collider, or NaN. From inside, the (negative) distance
 		/// back to where the ray's line entered it.</summary>
 		internal virtual float Cast(Vector3 origin, Vector3 dir, out Vector3 normal) { normal = Vector3.up; return float.NaN; }
@@ -123,6 +125,25 @@ namespace UnityEngine
 			List<Vector3> list = new List<Vector3>();
 			for (int i = 0; i < 8; i++) list.Add(center + new Vector3((i & 1) == 0 ? -h.x : h.x, (i & 2) == 0 ? -h.y : h.y, (i & 4) == 0 ? -h.z : h.z));
 			return list.ToArray();
+		}
+
+		/// <summary>How far, and which way out, a point inside this box must move to leave it by its nearest face.</summary>
+		internal override bool PushOut(Vector3 point, out Vector3 push)
+		{
+			push = Vector3.zero;
+			Vector3 q = transform.InverseTransformPoint(point) - center, h = size * 0.5f;
+			int axis = -1;
+			float depth = float.PositiveInfinity;
+			for (int i = 0; i < 3; i++)
+			{
+				float d = h[i] - Mathf.Abs(q[i]);
+				if (d <= 0f) return false;
+				if (d < depth) { depth = d; axis = i; }
+			}
+			Vector3 local = Vector3.zero;
+			local[axis] = q[axis] < 0f ? -depth : depth;
+			push = transform.TransformDirection(local);
+			return true;
 		}
 
 		internal override float Cast(Vector3 origin, Vector3 dir, out Vector3 normal)
@@ -279,6 +300,8 @@ namespace UnityEngine
 			Bounds[] box = all.Select(c => c.bounds).ToArray();
 			Rigidbody[] bodyOf = all.Select(c => c.attachedRigidbody).ToArray();
 			bool[] moves = all.Select((c, i) => bodyOf[i] != null && (!bodyOf[i].isKinematic || c.isTrigger)).ToArray();
+			for (int i = 0; i < all.Length; i++)
+				if (moves[i] && !all[i].isTrigger && !bodyOf[i].isKinematic) Rest(all[i], bodyOf[i], all, box, bodyOf);
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Length; i++)
 			{
@@ -292,6 +315,27 @@ namespace UnityEngine
 			foreach (var pair in now.Where(p => !overlaps.Contains(p)).ToList()) Send(pair.Item1, pair.Item2, true);
 			foreach (var pair in overlaps.Where(p => !now.Contains(p)).ToList()) Send(pair.Item1, pair.Item2, false);
 			overlaps = now;
+		}
+
+		/// <summary>The one contact the bodies get: a solid collider of a body sunk into a solid without a body (the
+		/// ground) is moved back out and loses its speed into it, so a hard landing cannot pass through.</summary>
+		static void Rest(Collider mover, Rigidbody body, Collider[] all, Bounds[] box, Rigidbody[] bodyOf)
+		{
+			Vector3 push = Vector3.zero;
+			foreach (Vector3 corner in mover.LocalCorners())
+			{
+				Vector3 p = mover.transform.TransformPoint(corner);
+				for (int j = 0; j < all.Length; j++)
+				{
+					if (bodyOf[j] != null || all[j].isTrigger || !box[j].Contains(p) || !all[j].PushOut(p, out Vector3 out1)) continue;
+					for (int k = 0; k < 3; k++) if (Mathf.Abs(out1[k]) > Mathf.Abs(push[k])) push[k] = out1[k];
+				}
+			}
+			if (push == Vector3.zero) return;
+			body.transform.position += push;
+			Vector3 n = push.normalized;
+			float into = Vector3.Dot(body.velocity, n);
+			if (into < 0f) body.velocity -= n * into;
 		}
 
 		/// <summary>A trigger overlap is told to both colliders' objects and to their bodies' objects (a trigger on a
