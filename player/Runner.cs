@@ -44,6 +44,7 @@ namespace Player
 				case "quit": case "exit": return false;
 				case "help": output.WriteLine(Help); break;
 				case "show": output.Write(ShowScreen()); break;
+				case "look": output.Write(Look()); break;
 				case "wait": Wait(float.Parse(rest, CultureInfo.InvariantCulture)); break;
 				case "frames": Frames(int.Parse(rest)); break;
 				case "click": Click(rest); break;
@@ -64,6 +65,7 @@ namespace Player
 
 		public const string Help = @"Commands (one a line):
   show                 the screen: GUI controls of the last frame (clickable ones numbered) and the GUI texts
+  look                 the world from the car: position, speed, cameras on, the nearest cars, markers, secrets, gates
   click TEXT | click #N  click the button or toolbar/grid option with that text (a button without text: its
                        style as 'show' lists it, e.g. ArrowL), or number N of 'show'
   type TEXT            type TEXT into the first text field (type #N TEXT: the N-th field of 'show')
@@ -138,13 +140,39 @@ namespace Player
 					sb.AppendLine();
 				}
 				else if (c.Clickable) sb.AppendLine("  [" + ++n + "] " + c.Kind + ": " + (c.Text == "" && c.Kind == "Button" ? c.Style : c.Text) + state);
-				else if (c.Text != "") sb.AppendLine("  " + c.Kind + ": " + c.Text.Replace("\n", " / ") + state);
+				else if (c.Text != "") sb.AppendLine("  " + c.Kind + ": " + c.Text.Replace("\n", " / ") + state + (c.Kind == "Image" ? Tint(c.Tint) : ""));
 			}
 			foreach (GameObject go in Engine.SceneObjects().Where(g => g.active))
 			{
 				GUIText t = go.GetComponent<GUIText>();
 				if (t != null && t.enabled && !string.IsNullOrEmpty(t.text)) sb.AppendLine("  Text " + go.name + ": " + t.text.Replace("\n", " / "));
+				GUITexture p = go.GetComponent<GUITexture>();
+				if (p != null && p.enabled && p.color.a > 0.01f && p.texture != null) sb.AppendLine("  Picture " + go.name + ": " + p.texture.name + Tint(p.color));
 			}
+			return sb.ToString();
+		}
+
+		static string Tint(Color c)
+		{
+			return c.r == c.g && c.g == c.b ? "" : string.Format(CultureInfo.InvariantCulture, " (tint {0:0.00},{1:0.00},{2:0.00})", c.r, c.g, c.b);
+		}
+
+		static readonly Type[] Landmarks = { typeof(CarAI1), typeof(HotDogMarker), typeof(Secrets), typeof(ProMarker), typeof(CheckPoint), typeof(TrackManager), typeof(WayPoint) };
+
+		/// <summary>The world as the camera would show it: the player's car, the enabled cameras, and the nearest
+		/// landmarks (other cars, markers, secrets, checkpoints, the finish gate, waypoints) seen from the car.</summary>
+		public string Look()
+		{
+			CarP car = (CarP)UnityEngine.Object.FindObjectOfType(typeof(CarP));
+			if (car == null) return "No car in this level.\n";
+			Transform t = car.transform;
+			StringBuilder sb = new StringBuilder();
+			sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "--- car at ({0:0}, {1:0}, {2:0}) heading {3:0} deg, {4:0} km/h; cameras on: {5} ---", t.position.x, t.position.y, t.position.z, t.eulerAngles.y, car.kmPerH,
+				string.Join(", ", Engine.SceneObjects().Where(g => g.active && g.GetComponent<Camera>() is Camera cam && cam.enabled).Select(g => g.name))));
+			var seen = Engine.SceneObjects().Where(g => g.active && g.transform.root != t && Landmarks.Any(k => g.GetComponent(k) != null))
+				.Select(g => (g, local: t.InverseTransformPoint(g.transform.position))).OrderBy(x => x.local.magnitude).Take(12);
+			foreach (var (g, local) in seen)
+				sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "  {0}: {1:0} m {2}, {3:0} m {4}", g.name, Math.Abs(local.z), local.z >= 0 ? "ahead" : "behind", Math.Abs(local.x), local.x >= 0 ? "right" : "left"));
 			return sb.ToString();
 		}
 	}

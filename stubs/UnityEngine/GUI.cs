@@ -14,6 +14,7 @@ namespace UnityEngine
 		public int Selected = -1;
 		public bool Enabled = true;
 		public float Alpha = 1f;
+		public Color Tint = Color.white;
 		public Rect Position;
 		public bool Clickable { get { return Kind == "Button" || Options != null || Kind == "TextField"; } }
 	}
@@ -84,7 +85,7 @@ namespace UnityEngine
 			GUIControl c = new GUIControl
 			{
 				Kind = kind, Text = text ?? "", Style = style?.name ?? "", Options = options, Selected = selected,
-				Enabled = enabled, Alpha = color.a, Position = new Rect(position.x + offset.x, position.y + offset.y, position.width, position.height)
+				Enabled = enabled, Alpha = color.a, Tint = color, Position = new Rect(position.x + offset.x, position.y + offset.y, position.width, position.height)
 			};
 			drawing.Add(c);
 			return c;
