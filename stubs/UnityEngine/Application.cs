@@ -12,10 +12,7 @@ namespace UnityEngine
 		public static string srcValue { get { return absoluteURL; } }
 
 		public static void LoadLevel(string name) { Engine.RequestLevel(name); }
-		public static void LoadLevel(int index) { Engine.RequestLevel(Engine.LevelName(index)); }
 		public static bool CanStreamedLevelBeLoaded(int levelIndex) { return true; }
-		public static bool CanStreamedLevelBeLoaded(string levelName) { return true; }
 		public static float GetStreamProgressForLevel(int levelIndex) { return 1f; }
-		public static float GetStreamProgressForLevel(string levelName) { return 1f; }
 	}
 }

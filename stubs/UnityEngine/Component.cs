@@ -57,7 +57,7 @@ namespace UnityEngine
 		public bool enabled
 		{
 			get { return isEnabled; }
-			set { isEnabled = value; if (value) Engine.OnEnabled(this); }
+			set { isEnabled = value; }
 		}
 
 		internal bool enabledRaw { set { isEnabled = value; } }

@@ -11,13 +11,11 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f;
-		public bool loop, playOnAwake;
 		public bool isPlaying { get; private set; }
 
 		public void Play() { isPlaying = clip != null; }
 		public void Play(ulong delay) { Play(); }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { }
 	}
 
 	public class AudioListener : Behaviour
@@ -65,10 +63,9 @@ namespace UnityEngine
 	{
 		public Color color = Color.white;
 		public Shader shader;
-		public Texture mainTexture;
 
 		public Material() { }
-		public Material(Material source) { name = source.name; color = source.color; shader = source.shader; mainTexture = source.mainTexture; }
+		public Material(Material source) { name = source.name; color = source.color; shader = source.shader; }
 	}
 
 	public class PhysicMaterial : Object { }
@@ -146,8 +143,6 @@ namespace UnityEngine
 		public int emitted;
 
 		public void Emit() { emitted++; }
-		public void Emit(int count) { emitted += count; }
-		public void ClearParticles() { }
 	}
 
 	public class GUIElement : Behaviour { }
@@ -156,7 +151,6 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Material material = new Material();
-		public Vector2 pixelOffset;
 	}
 
 	public class GUITexture : GUIElement

@@ -4,7 +4,5 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.LogHandler?.Invoke(message?.ToString() ?? "Null"); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 	}
 }

@@ -23,7 +23,6 @@ namespace UnityEngine
 		static float fixedAccumulator;
 
 		public static Action<string> LogHandler = Console.WriteLine;
-		public static Action BeforeFrame;
 		public static readonly List<Assembly> ScriptAssemblies = new List<Assembly>();
 
 		/// <summary>Registers the builder of a level; LoadLevel(name) runs it in place of the current level.</summary>
@@ -65,7 +64,6 @@ namespace UnityEngine
 		/// <summary>Runs one frame of dt seconds of real time.</summary>
 		public static void Step(float dt)
 		{
-			BeforeFrame?.Invoke();
 			RunStarts();
 			float scaled = dt * Time.timeScale;
 			fixedAccumulator += scaled;
@@ -109,7 +107,6 @@ namespace UnityEngine
 			pendingLevel = name;
 		}
 
-		internal static int LevelIndex(string name) { return levels.TryGetValue(name, out var l) ? l.Key : -1; }
 		internal static string LevelName(int index) { return levels.FirstOrDefault(l => l.Value.Key == index).Key; }
 
 		internal static Type FindType(string name)
@@ -166,8 +163,6 @@ namespace UnityEngine
 		{
 			coroutines.RemoveAll(c => c.owner.gameObject == go);
 		}
-
-		internal static void OnEnabled(Behaviour b) { }
 
 		static bool Runs(MonoBehaviour b)
 		{

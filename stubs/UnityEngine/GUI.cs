@@ -39,7 +39,6 @@ namespace UnityEngine
 		public static bool enabled { get; set; } = true;
 		public static Color color { get; set; } = Color.white;
 		public static Color contentColor { get; set; } = Color.white;
-		public static Color backgroundColor { get; set; } = Color.white;
 		public static GUISkin skin { get; set; }
 		public static int depth { get; set; }
 		public static string tooltip { get; set; } = "";
@@ -70,7 +69,7 @@ namespace UnityEngine
 		{
 			changed = false;
 			enabled = true;
-			color = contentColor = backgroundColor = Color.white;
+			color = contentColor = Color.white;
 		}
 
 		internal static void EndFrame()
@@ -187,12 +186,9 @@ namespace UnityEngine
 	public class GUIContent
 	{
 		public string text = "", tooltip = "";
-		public Texture image;
 
 		public GUIContent() { }
-		public GUIContent(string text) { this.text = text; }
 		public GUIContent(string text, string tooltip) { this.text = text; this.tooltip = tooltip; }
-		public GUIContent(Texture image) { this.image = image; text = image == null ? "" : image.name; }
 	}
 
 	public class GUIStyle

@@ -34,8 +34,6 @@ namespace UnityEngine
 		public static bool GetButton(string buttonName) { return held.Contains(buttonName); }
 		public static bool GetButtonDown(string buttonName) { return down.Contains(buttonName); }
 		public static bool GetButtonUp(string buttonName) { return up.Contains(buttonName); }
-		public static bool GetKey(string name) { return held.Contains(name); }
 		public static bool GetKeyDown(string name) { return down.Contains(name); }
-		public static bool GetKeyUp(string name) { return up.Contains(name); }
 	}
 }

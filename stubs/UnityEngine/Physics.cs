@@ -46,7 +46,6 @@ namespace UnityEngine
 			else angularVelocity += ToWorld(Divide(ToLocal(mode == ForceMode.Impulse ? t : t * mass)));
 		}
 
-		public void AddTorque(Vector3 t) { torque += t; }
 		public void AddRelativeTorque(Vector3 t) { torque += transform.TransformDirection(t); }
 
 		public Vector3 GetPointVelocity(Vector3 worldPoint) { return velocity + Vector3.Cross(angularVelocity, worldPoint - worldCenterOfMass); }
