@@ -116,45 +116,27 @@ namespace Boo.Lang.Runtime
         static bool IsNumber(object v) => v is sbyte || v is byte || v is short || v is ushort || v is int || v is uint
             || v is long || v is ulong || v is float || v is double || v is decimal;
 
+        // The game multiplies only: boxed numbers (promoted as C# does) and types with their own operator (Quaternion).
         public static object InvokeBinaryOperator(string operatorName, object lhs, object rhs)
         {
-            if (IsNumber(lhs) && IsNumber(rhs))
+            if (operatorName == "op_Multiply" && IsNumber(lhs) && IsNumber(rhs))
             {
-                if (lhs is double || rhs is double || lhs is decimal || rhs is decimal)
-                    return Arith(operatorName, Convert.ToDouble(lhs), Convert.ToDouble(rhs));
-                if (lhs is float || rhs is float)
-                    return (float)Arith(operatorName, Convert.ToSingle(lhs), Convert.ToSingle(rhs));
-                if (lhs is long || rhs is long || lhs is ulong || rhs is ulong || lhs is uint || rhs is uint)
-                    return (long)Arith(operatorName, Convert.ToInt64(lhs), Convert.ToInt64(rhs), true);
-                return (int)Arith(operatorName, Convert.ToInt64(lhs), Convert.ToInt64(rhs), true);
+                if (lhs is double || rhs is double || lhs is decimal || rhs is decimal) return Convert.ToDouble(lhs) * Convert.ToDouble(rhs);
+                if (lhs is float || rhs is float) return Convert.ToSingle(lhs) * Convert.ToSingle(rhs);
+                if (lhs is long || rhs is long || lhs is ulong || rhs is ulong || lhs is uint || rhs is uint) return Convert.ToInt64(lhs) * Convert.ToInt64(rhs);
+                return Convert.ToInt32(lhs) * Convert.ToInt32(rhs);
             }
-            if (operatorName == "op_Addition" && (lhs is string || rhs is string)) return op_Addition(lhs?.ToString(), rhs?.ToString());
-            object[] args = { lhs, rhs };
             foreach (var t in new[] { lhs?.GetType(), rhs?.GetType() })
             {
                 if (t == null) continue;
                 foreach (var m in t.GetMethods(BindingFlags.Public | BindingFlags.Static))
                 {
-                    if (m.Name != operatorName) continue;
                     var ps = m.GetParameters();
-                    if (ps.Length == 2 && ps[0].ParameterType.IsInstanceOfType(lhs) && ps[1].ParameterType.IsInstanceOfType(rhs))
-                        return m.Invoke(null, args);
+                    if (m.Name == operatorName && ps.Length == 2 && ps[0].ParameterType.IsInstanceOfType(lhs) && ps[1].ParameterType.IsInstanceOfType(rhs))
+                        return m.Invoke(null, new[] { lhs, rhs });
                 }
             }
             throw new InvalidOperationException(operatorName + " is not defined for " + lhs?.GetType() + " and " + rhs?.GetType() + ".");
-        }
-
-        static double Arith(string op, double a, double b, bool integer = false)
-        {
-            switch (op)
-            {
-                case "op_Multiply": return a * b;
-                case "op_Addition": return a + b;
-                case "op_Subtraction": return a - b;
-                case "op_Division": return integer ? (long)a / (long)b : a / b;
-                case "op_Modulus": return integer ? (long)a % (long)b : a % b;
-                default: throw new InvalidOperationException(op + " is not supported on numbers.");
-            }
         }
 
         public static string op_Addition(string lhs, string rhs) => string.Concat(lhs, rhs);
