@@ -1,6 +1,6 @@
 // The car, rim, camera and HUD prefabs the menus hand to GameManager and the track level instantiates.
-// For now each holds only what the menu level touches (nothing but its name); the track level's driving
-// parts (wheels, rigidbody, CarP/CarAI1, HUD scripts) are added in these same methods.
+// The cars get their driving parts from CarParts, the HUDs their scripts from CarParts and LevelBasinModes;
+// rims are bare named objects.
 using UnityEngine;
 
 namespace Player
