@@ -1,6 +1,5 @@
 // The driving parts of the car prefabs (player and AI), the player camera, the race HUD and the follow-camera
-// holder, as the car scripts reach them (SCENES.md "Components that must sit together"). The car body is a
-// 1.8 x 0.9 x 4.2 box above four wheel rays; at rest on the suspension the root sits 0.58 above the ground.
+// holder, as the car scripts reach them. The car body is a 1.8 x 0.9 x 4.2 box above four wheel rays; at rest on the suspension the root sits 0.58 above the ground.
 using UnityEngine;
 
 namespace Player

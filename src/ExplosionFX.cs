@@ -19,10 +19,7 @@ public class ExplosionFX : MonoBehaviour
 		{
 			((ParticleEmitter)emitter).Emit();
 		}
-		if (audio != null)
-		{
-			audio.Play();
-		}
+		audio.Play();
 	}
 
 	public virtual void Main()

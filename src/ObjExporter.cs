@@ -14,26 +14,19 @@ public class ObjExporter : MonoBehaviour
 	public static string MeshToString(MeshFilter mf)
 	{
 		Mesh m = mf.sharedMesh;
-		if (m == null)
-		{
-			m = mf.mesh;
-		}
 		Vector3[] vertices = m.vertices;
 		Vector3[] normals = m.normals;
 		Vector2[] uv = m.uv;
 		int[] triangles = m.triangles;
 		// Normals and UVs go into the faces only when the mesh has one per vertex.
-		bool hasNormals = normals != null && vertices != null && normals.Length == vertices.Length && normals.Length > 0;
-		bool hasUV = uv != null && vertices != null && uv.Length == vertices.Length && uv.Length > 0;
+		bool hasNormals = normals.Length == vertices.Length && normals.Length > 0;
+		bool hasUV = uv.Length == vertices.Length && uv.Length > 0;
 
 		StringBuilder sb = new StringBuilder();
 		sb.Append("g ").Append(mf.name).Append("\n");
-		if (vertices != null)
+		foreach (Vector3 v in vertices)
 		{
-			foreach (Vector3 v in vertices)
-			{
-				sb.Append("v ").Append(Num(v.x)).Append(" ").Append(Num(v.y)).Append(" ").Append(Num(v.z)).Append("\n");
-			}
+			sb.Append("v ").Append(Num(v.x)).Append(" ").Append(Num(v.y)).Append(" ").Append(Num(v.z)).Append("\n");
 		}
 		if (hasNormals)
 		{
@@ -49,26 +42,18 @@ public class ObjExporter : MonoBehaviour
 				sb.Append("vt ").Append(Num(t.x)).Append(" ").Append(Num(t.y)).Append("\n");
 			}
 		}
-		if (triangles != null)
+		// OBJ indices start at 1.
+		for (int i = 0; i + 2 < triangles.Length; i += 3)
 		{
-			// OBJ indices start at 1; a trailing partial triangle is left out.
-			for (int i = 0; i + 2 < triangles.Length; i += 3)
-			{
-				sb.Append("f ").Append(Corner(triangles[i] + 1, hasUV, hasNormals));
-				sb.Append(" ").Append(Corner(triangles[i + 1] + 1, hasUV, hasNormals));
-				sb.Append(" ").Append(Corner(triangles[i + 2] + 1, hasUV, hasNormals)).Append("\n");
-			}
+			sb.Append("f ").Append(Corner(triangles[i] + 1, hasUV, hasNormals));
+			sb.Append(" ").Append(Corner(triangles[i + 1] + 1, hasUV, hasNormals));
+			sb.Append(" ").Append(Corner(triangles[i + 2] + 1, hasUV, hasNormals)).Append("\n");
 		}
 		return sb.ToString();
 	}
 
 	public static void MeshToFile(MeshFilter mf, string filename)
 	{
-		if (mf == null || (mf.sharedMesh == null && mf.mesh == null))
-		{
-			Debug.Log("ObjExporter: no mesh to write to " + filename);
-			return;
-		}
 		using (StreamWriter sw = new StreamWriter(filename))
 		{
 			sw.Write(MeshToString(mf));

@@ -31,10 +31,6 @@ public class Skidmarks : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		if (maxMarks < 1)
-		{
-			maxMarks = 1024;
-		}
 		markPositions = new Vector3[maxMarks];
 		markNormals = new Vector3[maxMarks];
 		markIntensities = new float[maxMarks];
@@ -50,14 +46,10 @@ public class Skidmarks : MonoBehaviour
 	/// </summary>
 	public virtual int AddSkidMark(Vector3 pos, Vector3 normal, float intensity, int lastIndex)
 	{
-		if (markPositions == null || markPositions.Length == 0)
-		{
-			Awake();
-		}
 		int size = markPositions.Length;
 		int curIndex = nextIndex % size;
-		// An index outside the ring, or the slot being overwritten now, cannot be joined to.
-		if (lastIndex < 0 || lastIndex >= size || lastIndex == curIndex)
+		// The slot being overwritten now cannot be joined to.
+		if (lastIndex == curIndex)
 		{
 			lastIndex = -1;
 		}

@@ -14,7 +14,6 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 
 		public void Play() { isPlaying = clip != null; }
-		public void Play(ulong delay) { Play(); }
 		public void Stop() { isPlaying = false; }
 	}
 
@@ -82,7 +81,6 @@ namespace UnityEngine
 		bool rendererEnabled = true;
 		Material ownMaterial;
 		public Material sharedMaterial;
-		public Material[] materials = new Material[0];
 
 		public bool enabled { get { return rendererEnabled; } set { rendererEnabled = value; } }
 

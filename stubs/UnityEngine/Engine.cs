@@ -14,7 +14,6 @@ namespace UnityEngine
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<Object> toDestroy = new List<Object>();
-		static readonly List<KeyValuePair<float, Object>> timedDestroys = new List<KeyValuePair<float, Object>>();
 		static readonly Dictionary<string, KeyValuePair<int, Action>> levels = new Dictionary<string, KeyValuePair<int, Action>>();
 		static readonly Dictionary<Type, Dictionary<string, MethodInfo[]>> methodCache = new Dictionary<Type, Dictionary<string, MethodInfo[]>>();
 		static bool building;
@@ -32,7 +31,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in objects) go.destroyed = true;
-			objects.Clear(); coroutines.Clear(); toDestroy.Clear(); timedDestroys.Clear(); levels.Clear();
+			objects.Clear(); coroutines.Clear(); toDestroy.Clear(); levels.Clear();
 			pendingLevel = null; building = false; fixedAccumulator = 0f;
 			Time.Reset(); Input.Reset(); GUI.Reset(); AudioListener.volume = 1f;
 			Application.loadedLevel = 0; Application.loadedLevelName = "";
@@ -86,8 +85,6 @@ namespace UnityEngine
 			Call("OnGUI");
 			GUI.EndFrame();
 			Input.EndFrame();
-			for (int i = timedDestroys.Count - 1; i >= 0; i--)
-				if (timedDestroys[i].Key <= Time.time) { Destroy(timedDestroys[i].Value); timedDestroys.RemoveAt(i); }
 			FlushDestroys();
 			if (pendingLevel != null)
 			{
@@ -315,8 +312,6 @@ namespace UnityEngine
 			if (obj is GameObject go) foreach (Transform child in go.transform.children) Destroy(child.gameObject);
 			toDestroy.Add(obj);
 		}
-
-		internal static void DestroyLater(Object obj, float t) { timedDestroys.Add(new KeyValuePair<float, Object>(Time.time + t, obj)); }
 
 		static void FlushDestroys()
 		{

@@ -34,8 +34,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Engine.Destroy(obj); }
 
-		public static void Destroy(Object obj, float t) { Engine.DestroyLater(obj, t); }
-
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -57,12 +55,6 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			return Engine.Instantiate(original, position, rotation);
-		}
-
-		public static Object Instantiate(Object original)
-		{
-			GameObject go = original as GameObject ?? (original as Component)?.gameObject;
-			return Engine.Instantiate(original, go.transform.position, go.transform.rotation);
 		}
 	}
 }

@@ -171,34 +171,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f;
-
-		float WorldRadius { get { return (transform.TransformPoint(center + new Vector3(radius, 0f, 0f)) - transform.TransformPoint(center)).magnitude; } }
-
-		internal override Vector3[] LocalCorners()
-		{
-			return new[] { center - new Vector3(radius, radius, radius), center + new Vector3(radius, radius, radius) };
-		}
-
-		internal override float Cast(Vector3 origin, Vector3 dir, out Vector3 normal)
-		{
-			Vector3 c = transform.TransformPoint(center);
-			float r = WorldRadius;
-			Vector3 oc = origin - c;
-			float b = Vector3.Dot(oc, dir), q = Vector3.Dot(oc, oc) - r * r;
-			float disc = b * b - q;
-			normal = Vector3.up;
-			if (disc < 0f) return float.NaN;
-			float t = -b - Mathf.Sqrt(disc);
-			if (t < 0f && q >= 0f) return float.NaN;
-			normal = (origin + dir * t - c).normalized;
-			return t;
-		}
-	}
-
 	public struct RaycastHit
 	{
 		public Vector3 point { get; set; }

@@ -113,6 +113,8 @@ namespace Game.Tests
 				Assert.Contains("Big Spender I Award", game.Screen());
 				Reload();
 				Assert.Equal(new[] { 1, 10000 }, new[] { SM.cPurchased1, SM.pBank });
+				Assert.StartsWith("1\t0\t", PPL.UndoString(PlayerPrefs.GetString("Car1p1")));
+				Assert.DoesNotContain("\t", PlayerPrefs.GetString("Car1p1"));
 
 				SM.pBank = 1000000;
 				game.Do("click ArrowR", "wait 1", "click ArrowR", "wait 1", "click Locked");

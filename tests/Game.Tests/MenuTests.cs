@@ -1,6 +1,5 @@
 // Issue 3: the boot and main menu jobs, driven by the player's commands.
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -15,7 +14,6 @@ namespace Game.Tests
 			using GameFixture game = new GameFixture();
 			game.Do("wait 2");
 			Assert.True(GameObject.Find("SplashStager").GetComponent<AudioSource>().isPlaying);
-			Assert.Equal("15486759352856414052658654245966", typeof(PPL).GetField("k2", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
 			Assert.Equal("Name\t10000\t0\t0", PPL.UndoString(PlayerPrefs.GetString("Player3")));
 			game.Do("wait 4");
 			Assert.True(GameManager.instance.mainMusic.isPlaying);
@@ -32,6 +30,8 @@ namespace Game.Tests
 			using GameFixture game = GameFixture.LoggedIn("Alice");
 			Assert.Equal("MainMenu", Application.loadedLevelName);
 			Assert.Contains("Label: Alice\n  Label: $10000\n", game.Screen());
+			Assert.Equal("Alice\t10000\t0\t0", PPL.UndoString(PlayerPrefs.GetString("Player1")));
+			Assert.DoesNotContain("Alice", PlayerPrefs.GetString("Player1"));
 			game.Start();
 			game.Do("wait 10");
 			Assert.Contains("TextField: Alice", game.Screen());

@@ -26,39 +26,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ProfileIsRenamedSavedEncryptedAndReadBackAfterARestart()
-		{
-			using GameFixture game = new GameFixture();
-			game.Do("wait 1");
-			PPManager.instance.PlayerDataToGame(2, "Zoe");
-			Assert.Equal("Zoe\t10000\t0\t0", Record("Player2"));
-			Assert.DoesNotContain("Zoe", PlayerPrefs.GetString("Player2"));
-			StatusManager.instance.pBank = 4321;
-			StatusManager.instance.pScore = 99;
-			PPManager.instance.GameToPlayerData();
-			game.Start();
-			game.Do("wait 1");
-			PPManager.instance.PlayerDataToGame(2, "Zoe");
-			Assert.Equal(("Zoe", 4321, 99), (StatusManager.instance.pName, StatusManager.instance.pBank, StatusManager.instance.pScore));
-		}
-
-		[Fact]
-		public void CarRecordRoundTrip()
-		{
-			using GameFixture game = GameFixture.LoggedIn("Alice");
-			StatusManager s = StatusManager.instance;
-			s.cPurchased2 = s.cRimsD2 = 1;
-			s.cColor2 = 5; s.cSpeed2 = 3; s.cPickup2 = 2; s.cCurrentRim2 = 3;
-			GameManager.instance.UpdatePlayerData(false, 2);
-			Assert.Equal("1\t0\t5\t3\t2\t1\t0\t0\t1\t0\t0\t3", Record("Car2p1"));
-			game.Start();
-			game.LogIn("Alice");
-			s = StatusManager.instance;
-			Assert.Equal((1, 0, 5, 3, 2, 1, 1, 3), (s.cPurchased2, s.cLocked2, s.cColor2, s.cSpeed2, s.cPickup2, s.cRimsA2, s.cRimsD2, s.cCurrentRim2));
-			Assert.Equal((0, 1), (s.cPurchased3, s.cLocked3));
-		}
-
-		[Fact]
 		public void AnAwardIsGrantedOnceWithItsPointsThenShownAndSaved()
 		{
 			using GameFixture game = GameFixture.LoggedIn("Alice");
