@@ -121,9 +121,13 @@ namespace UnityEngine
 		static void LoadObjects(List<GameObject> list)
 		{
 			foreach (GameObject go in list) go.loaded = true;
-			List<MonoBehaviour> behaviours = list.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-			foreach (MonoBehaviour b in behaviours) Awaken(b);
-			foreach (MonoBehaviour b in behaviours) RunMain(b);
+			// An object is loaded at a time: its behaviours' Awake, then their Main (top-level script code).
+			foreach (GameObject go in list.Where(g => g.activeSelf))
+			{
+				List<MonoBehaviour> behaviours = go.components.OfType<MonoBehaviour>().ToList();
+				foreach (MonoBehaviour b in behaviours) Awaken(b);
+				foreach (MonoBehaviour b in behaviours) RunMain(b);
+			}
 		}
 
 		static void Awaken(MonoBehaviour b)
