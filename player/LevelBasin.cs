@@ -21,15 +21,8 @@ namespace Player
 
 		static partial void BuildBasinLevel()
 		{
-			GameObject ground = CarParts.Box(null, "Terrain", new Vector3(0f, -5f, 0f), new Vector3(4200f, 10f, 4200f), false);
-			ground.tag = "Ground";
-			ground.Add<Terrain>();
-			Fill.Art(ground.Add<QualityManager>());
-			GameObject fx = Build.Obj("VehicleFX");
-			foreach (string name in new[] { "DirtFX", "SmokeFX", "BitFX", "SparkFX" }) Build.Obj(name, fx).Add<ParticleEmitter>();
-			Build.Obj("Skids").Add<Skidmarks>();
+			BasinGround();
 			Build.Obj("RewardFX").Add<ParticleEmitter>();
-			Build.Obj("MapCam", (Transform)null, new Vector3(0f, 600f, 0f)).Add<Camera>();
 			Jump(new Vector3(TrackRadius - 6f, 0f, 130f), 125f, 35f);
 			basinPlaceHolder = Build.Obj("PlaceHolder", (Transform)null, new Vector3(0f, -100f, 0f));
 			basinRagDolls = Enumerable.Range(0, 2).Select(i => RagDoll("RagDoll" + i)).ToArray();
@@ -54,6 +47,19 @@ namespace Player
 			GameObject check = Build.Obj("FullScreenCheck");
 			Fill.Art(check.Add<FullScreenCheck>());
 			BuildModeManagers();
+		}
+
+		/// <summary>The ground, and what the cars and HUDs find by path: tyre dust and smoke, skid marks, the map camera.</summary>
+		static void BasinGround()
+		{
+			GameObject ground = CarParts.Box(null, "Terrain", new Vector3(0f, -5f, 0f), new Vector3(4200f, 10f, 4200f), false);
+			ground.tag = "Ground";
+			ground.Add<Terrain>();
+			Fill.Art(ground.Add<QualityManager>());
+			GameObject fx = Build.Obj("VehicleFX");
+			foreach (string name in new[] { "DirtFX", "SmokeFX", "BitFX", "SparkFX" }) Build.Obj(name, fx).Add<ParticleEmitter>();
+			Build.Obj("Skids").Add<Skidmarks>();
+			Build.Obj("MapCam", (Transform)null, new Vector3(0f, 600f, 0f)).Add<Camera>();
 		}
 
 		/// <summary>A jump off the track: an arc of track surface (boxes 5 degrees apart) rising northwards from the

@@ -13,6 +13,7 @@ namespace Player
 			Engine.RegisterLevel(1, "MainMenu", BuildMainMenu);
 			Engine.RegisterLevel(2, "MenuTemp", BuildMenuTemp);
 			Engine.RegisterLevel(3, "BASIN", BuildBasin);
+			RegisterTestLevels();
 		}
 
 		static partial void BuildBootLevel();

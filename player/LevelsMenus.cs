@@ -7,26 +7,7 @@ namespace Player
 	{
 		static partial void BuildBootLevel()
 		{
-			GameObject gm = Build.Obj("GM");
-			AudioSource sfx = Build.Audio(gm);
-			GameManager manager = gm.Add<GameManager>();
-			gm.Add<PPManager>();
-			gm.Add<StatusManager>();
-			GameObject cam = Build.Obj("GameCam", gm);
-			cam.Add<Camera>();
-			manager.gcListener = cam.Add<AudioListener>();
-			manager.gameCam = cam;
-			GameObject texts = Build.Obj("GUI Texts", gm);
-			foreach (string name in new[] { "A-CenterMessageO", "B-CenterMessageBK1", "C-LowMessage" }) Build.Text(Build.Obj(name, texts));
-			manager.fadePane = Fill.Art(gm.Add<FadePane>());
-			manager.displayPlayerGUI = Fill.Art(gm.Add<DisplayPlayerGUI>());
-			manager.progressBar = Build.Text(Build.Obj("ProgressBar", gm));
-			manager.awardTX = Build.Picture(Build.Obj("AwardTX", gm), "awardTX");
-			manager.awardMessage = Build.Text(Build.Obj("AwardMessage", gm));
-			manager.mainMusic = Build.Audio(Build.Obj("MainMusic", gm), "mainMusic");
-			manager.followCamHolder = FollowCamHolder();
-			Fill.Art(manager, 12);
-
+			BuildGM();
 			Build.Obj("PPL").Add<PPL>();
 
 			GameObject stager = Build.Obj("SplashStager");
@@ -49,6 +30,31 @@ namespace Player
 			splash.smoke2 = smoke2.Add<ParticleEmitter>();
 			splash.smokeRen2 = smoke2.Add<ParticleRenderer>();
 			splash.loginGUI = Fill.Art(Build.Obj("LoginGUI").Add<LoginGUI>());
+		}
+
+		/// <summary>GM: the game, profile and status managers with their GUI texts, camera and music.</summary>
+		static GameManager BuildGM()
+		{
+			GameObject gm = Build.Obj("GM");
+			AudioSource sfx = Build.Audio(gm);
+			GameManager manager = gm.Add<GameManager>();
+			gm.Add<PPManager>();
+			gm.Add<StatusManager>();
+			GameObject cam = Build.Obj("GameCam", gm);
+			cam.Add<Camera>();
+			manager.gcListener = cam.Add<AudioListener>();
+			manager.gameCam = cam;
+			GameObject texts = Build.Obj("GUI Texts", gm);
+			foreach (string name in new[] { "A-CenterMessageO", "B-CenterMessageBK1", "C-LowMessage" }) Build.Text(Build.Obj(name, texts));
+			manager.fadePane = Fill.Art(gm.Add<FadePane>());
+			manager.displayPlayerGUI = Fill.Art(gm.Add<DisplayPlayerGUI>());
+			manager.progressBar = Build.Text(Build.Obj("ProgressBar", gm));
+			manager.awardTX = Build.Picture(Build.Obj("AwardTX", gm), "awardTX");
+			manager.awardMessage = Build.Text(Build.Obj("AwardMessage", gm));
+			manager.mainMusic = Build.Audio(Build.Obj("MainMusic", gm), "mainMusic");
+			manager.followCamHolder = FollowCamHolder();
+			Fill.Art(manager, 12);
+			return manager;
 		}
 
 		static partial void BuildMainMenuLevel()

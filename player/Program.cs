@@ -10,9 +10,14 @@ namespace Player
 		public static int Main(string[] args)
 		{
 			string prefs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "racing-player", "PlayerPrefs.txt");
-			for (int i = 0; i + 1 < args.Length; i++) if (args[i] == "--prefs") prefs = args[i + 1];
+			string level = Levels.Boot;
+			for (int i = 0; i + 1 < args.Length; i++)
+			{
+				if (args[i] == "--prefs") prefs = args[i + 1];
+				if (args[i] == "--level") level = args[i + 1];
+			}
 			Runner runner = new Runner(Console.Out);
-			runner.Boot(prefs);
+			runner.Boot(prefs, level);
 			Console.WriteLine("Type 'help' for the commands.");
 			string line;
 			while ((line = Console.ReadLine()) != null)

@@ -15,8 +15,8 @@ namespace Player
 
 		public Runner(TextWriter output) { this.output = output; }
 
-		/// <summary>Starts the player: the preferences file, the levels, and level 0 (boot).</summary>
-		public void Boot(string prefsPath)
+		/// <summary>Starts the player: the preferences file, the levels, and level 0 (boot) or the named level.</summary>
+		public void Boot(string prefsPath, string level = Levels.Boot)
 		{
 			Engine.Reset();
 			Engine.LogHandler = line => output.WriteLine("[log] " + line);
@@ -25,7 +25,7 @@ namespace Player
 			PlayerPrefs.FilePath = prefsPath;
 			Screen.SetResolution(Screen.windowedWidth, Screen.windowedHeight, false);
 			Levels.Register();
-			Engine.LoadLevelNow(Levels.Boot);
+			Engine.LoadLevelNow(level);
 			Frames(1);
 		}
 

@@ -48,7 +48,7 @@ public class cartester : MonoBehaviour {
 	
 		// Non-asphalt tracks need the alternate suspension before the trigger is lowered.
 		if(!asphalt)
-		car.SendMessage("ChangeSuspension");
+		car.SendMessage("ChangeSuspension", false);
 		car.SendMessage("LowerDownTrigger");
 		
 		car.SendMessage("SetRims", rim);
@@ -76,7 +76,7 @@ public class cartester : MonoBehaviour {
 	public void StartAI(){
 	
 		if(!asphalt)
-		aIcar.SendMessage("ChangeSuspension");
+		aIcar.SendMessage("ChangeSuspension", false);
 		aIcar.SendMessage("LowerDownTrigger");
 	
 	}
@@ -84,7 +84,7 @@ public class cartester : MonoBehaviour {
 	public IEnumerator StartAI2(){
 	
 		if(!asphalt)
-		aIcar2.SendMessage("ChangeSuspension");
+		aIcar2.SendMessage("ChangeSuspension", false);
 		aIcar2.SendMessage("LowerDownTrigger");
 	
 		// Freezes the second AI car for one second so it starts behind the others.
@@ -109,7 +109,7 @@ public class cartester : MonoBehaviour {
 		pCamHolder.active = false;
 	
 		if(!asphalt)
-		aIcar.SendMessage("ChangeSuspension");
+		aIcar.SendMessage("ChangeSuspension", false);
 		aIcar.SendMessage("LowerDownTrigger");
 	
 		pCamHolderAI.SendMessage("InitHolder", aIcar);

@@ -20,6 +20,8 @@ public class CarTesterSolo : MonoBehaviour {
 	public void StartPlayer(){
 		car.name = "PlayerCar";
 		car.SendMessage("InitHotDog");
+		// InitHotDog holds the car for the hot dog countdown; with no countdown here it is released at once.
+		car.SendMessage("SetUserInput", true);
 		car.SendMessage("SetRims", rim);
 		
 		// Holder must get its target before the camera so the follow logic has a car to track.

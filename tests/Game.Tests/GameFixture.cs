@@ -17,11 +17,11 @@ namespace Game.Tests
 
 		public GameFixture() { Start(); }
 
-		/// <summary>Starts (or restarts) the player on the same preferences file.</summary>
-		public void Start()
+		/// <summary>Starts (or restarts) the player on the same preferences file, on level 0 or as `--level` does.</summary>
+		public void Start(string level = Levels.Boot)
 		{
 			Runner = new Runner(Output);
-			Runner.Boot(PrefsPath);
+			Runner.Boot(PrefsPath, level);
 		}
 
 		public void Do(params string[] commands) { foreach (string c in commands) Runner.Execute(c); }
