@@ -25,6 +25,7 @@ namespace Player
 			car.tag = "Vehicles";
 			car.layer = Physics.IgnoreRaycastLayer; // the wheel rays of cars passing through each other miss the body
 			car.Add<Rigidbody>(r => r.mass = 1000f);
+			Build.Obj("BlobShadow", car).Add<BlobShadowMover>(m => { m.target = car.transform; m.targetOffset = Vector3.up * 3f; });
 			car.Add<BoxCollider>(b => { b.center = new Vector3(0f, 0.25f, 0f); b.size = new Vector3(1.8f, 0.9f, 4.2f); });
 			Transform rig = Build.Obj("SuspensionRig", car).transform;
 			for (int i = 0; i < 4; i++) Build.Obj("Graphic", Build.Obj(WheelNames[i], rig, WheelSpots[i]));
@@ -39,7 +40,7 @@ namespace Player
 			CarP carP = Fill.Art(car.Add<CarP>());
 			carP.suspensionRig = rig;
 			carP.downTrigger = down;
-			carP.blobShadow = Build.Obj("BlobShadow", car);
+			carP.blobShadow = car.transform.Find("BlobShadow").gameObject;
 			carP.brakeGO = Mesh(car, "BrakeLights");
 			carP.carBody = Mesh(car, "Body");
 			carP.tireFX = new Transform[2];
@@ -94,7 +95,7 @@ namespace Player
 			ai.engineSFX = Build.Audio(car, "engine");
 			ai.suspensionRig = rig;
 			ai.downTrigger = down;
-			ai.blobShadow = Build.Obj("BlobShadow", car);
+			ai.blobShadow = car.transform.Find("BlobShadow").gameObject;
 			ai.brakeGO = Mesh(car, "BrakeLights");
 			ai.carBody = Mesh(car, "Body");
 			ai.tireFX = new Transform[2];

@@ -24,6 +24,7 @@ namespace Player
 			BasinGround();
 			Build.Obj("RewardFX").Add<ParticleEmitter>();
 			Jump(new Vector3(TrackRadius - 6f, 0f, 130f), 125f, 35f);
+			Build.Obj("Sun", (Transform)null, new Vector3(0f, 500f, 0f)).Add<Light>().gameObject.Add<LightQuality>();
 			basinPlaceHolder = Build.Obj("PlaceHolder", (Transform)null, new Vector3(0f, -100f, 0f));
 			basinRagDolls = Enumerable.Range(0, 2).Select(i => RagDoll("RagDoll" + i)).ToArray();
 			basinExplosionRigs = Enumerable.Range(0, 3).Select(i => ExplosionRig("ExplosionRig" + i)).ToArray();
@@ -59,7 +60,15 @@ namespace Player
 			GameObject fx = Build.Obj("VehicleFX");
 			foreach (string name in new[] { "DirtFX", "SmokeFX", "BitFX", "SparkFX" }) Build.Obj(name, fx).Add<ParticleEmitter>();
 			Build.Obj("Skids").Add<Skidmarks>();
-			Build.Obj("MapCam", (Transform)null, new Vector3(0f, 600f, 0f)).Add<Camera>();
+			GameObject mapCam = Build.Obj("MapCam", (Transform)null, new Vector3(0f, 600f, 0f));
+			mapCam.Add<MiniMapRes>().mapCam = mapCam.Add<Camera>();
+			// The basin's rim: a wall 60 high along each edge of the ground, so no car leaves it.
+			for (int side = 0; side < 4; side++)
+			{
+				Vector3 along = side % 2 == 0 ? Vector3.right : Vector3.forward, across = side % 2 == 0 ? Vector3.forward : Vector3.right;
+				float sign = side < 2 ? 1f : -1f;
+				CarParts.Box(null, "Rim", across * (2110f * sign) + Vector3.up * 30f, along * 4240f + across * 20f + Vector3.up * 60f, false).tag = "SceneMesh";
+			}
 		}
 
 		/// <summary>A jump off the track: an arc of track surface (boxes 5 degrees apart) rising northwards from the
@@ -151,6 +160,7 @@ namespace Player
 			}).ToArray();
 			for (int k = 0; k < wps.Length; k++) wps[k].next = wps[(k + 1) % wps.Length];
 			tm.startWP = wps[0];
+			Fork(root, wps, 3, aiDir);
 
 			tm.checkPoints = new[] { 90f, 180f, 270f }.Select((deg, i) =>
 			{
@@ -165,10 +175,34 @@ namespace Player
 			{
 				GameObject go = CarParts.Box(root, "ProMarker" + i, OnCircle(playerDir * deg, R - 6f, 1f), new Vector3(6f, 6f, 6f), true);
 				go.Add<ProMarker>();
-				Mesh(go, "Icon");
+				Mesh(go, "Icon").gameObject.Add<ProMarkerIcon>();
 				return go;
 			}).ToArray();
 			return Engine.Prefab(root);
+		}
+
+		/// <summary>A fork after waypoint k: a branch of two waypoints on a wider line that rejoins the loop at
+		/// k + 1, and the switch before k that sends the AI cars down either.</summary>
+		static void Fork(GameObject root, WayPoint[] wps, int k, int aiDir)
+		{
+			WayPoint[] branch = new[] { 10f, 20f }.Select((step, i) =>
+			{
+				float deg = aiDir * (15f + 360f / WayPointCount * k + step);
+				GameObject go = CarParts.Box(root, "ForkWayPoint" + i, OnCircle(deg, TrackRadius + 6f), new Vector3(42f, 30f, 4f), true);
+				go.transform.rotation = Facing(deg, 1);
+				WayPoint wp = go.Add<WayPoint>();
+				wp.crimp = Build.Obj("Crimp", go, new Vector3(16f, 0f, 0f)).transform;
+				wp.spawnPoint = wp.spawnPointAI = false;
+				return wp;
+			}).ToArray();
+			branch[0].next = branch[1];
+			branch[1].next = wps[k + 1];
+			float at = aiDir * (360f / WayPointCount * k + 5f);
+			GameObject trigger = CarParts.Box(root, "WayPointSwitch", OnCircle(at, TrackRadius), new Vector3(40f, 20f, 4f), true);
+			trigger.transform.rotation = Facing(at, 1);
+			WayPointSwitch fork = trigger.Add<WayPointSwitch>();
+			fork.endWP = wps[k];
+			fork.nextWP = new[] { wps[k + 1], branch[0] };
 		}
 
 		static Renderer Mesh(GameObject parent, string name) { return Build.Obj(name, parent).Add<MeshRenderer>(); }

@@ -158,6 +158,8 @@ namespace Player
 			c.endWP.next = c.startWP;
 			Trigger(At("LegSelect", leg, LegRadius, a + 0.25f * LegStep), new Vector3(60f, 30f, 4f)).Add<LegSelect>().legC = c;
 			Trigger(At("LegEnd", leg, LegRadius, a + LegStep), new Vector3(60f, 30f, 4f)).Add<LegEnd>().legC = c;
+			// Every eighth leg gives the AI cars passing its middle a short engine boost.
+			if (n % 8 == 4) Trigger(At("EngineMod", leg, LegRadius, a + 0.5f * LegStep), new Vector3(60f, 30f, 4f)).Add<EngineModAI>().modTime = 3f;
 			return leg;
 		}
 

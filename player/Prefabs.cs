@@ -1,6 +1,6 @@
 // The car, rim, camera and HUD prefabs the menus hand to GameManager and the track level instantiates.
 // The cars get their driving parts from CarParts, the HUDs their scripts from CarParts and LevelBasinModes;
-// rims are bare named objects.
+// rims are a renderer with a material.
 using UnityEngine;
 
 namespace Player
@@ -22,10 +22,19 @@ namespace Player
 		public static GameObject HotDogCar(bool lowQ) { return Engine.Prefab(CarParts.AddPlayerDriving(Build.Obj("HotDogCar" + Q(lowQ)))); }
 
 		/// <summary>Race rim 0..5 (A..F) fitted to the player's wheels: ChooseCarGUI.carRim(LQ).</summary>
-		public static GameObject Rim(int index, bool lowQ) { return Engine.Prefab(Build.Obj("Rim" + index + Q(lowQ))); }
+		public static GameObject Rim(int index, bool lowQ) { return RimPrefab("Rim" + index, lowQ); }
 
 		/// <summary>The rim of the hot dog and interceptor cars: ChooseModeGUI.intRim(LQ).</summary>
-		public static GameObject InterceptorRim(bool lowQ) { return Engine.Prefab(Build.Obj("InterceptorRim" + Q(lowQ))); }
+		public static GameObject InterceptorRim(bool lowQ) { return RimPrefab("InterceptorRim", lowQ); }
+
+		/// <summary>A rim mesh; the low quality one switches itself to an unlit shader (LowQRimMat).</summary>
+		static GameObject RimPrefab(string name, bool lowQ)
+		{
+			GameObject rim = Build.Obj(name + Q(lowQ));
+			rim.Add<MeshRenderer>().sharedMaterial = Build.Mat("rim");
+			if (lowQ) rim.Add<LowQRimMat>();
+			return Engine.Prefab(rim);
+		}
 
 		/// <summary>The player camera: ChooseModeGUI.playerCam.</summary>
 		public static GameObject PlayerCam() { return Engine.Prefab(CarParts.AddPlayerCam(Build.Obj("PlayerCam"))); }

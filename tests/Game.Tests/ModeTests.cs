@@ -103,6 +103,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AnInterceptorAICarPassingAnEngineModBoxIsBoostedForItsTime()
+		{
+			Random.seed = 3;
+			using GameFixture game = Mode("Interceptor");
+			CarAI1[] ai = InterceptorManager.instance.activeCars.Skip(1).Select(c => c.GetComponent<CarAI1>()).ToArray();
+			for (int i = 0; i < 400 && !ai.Any(a => a.maxTorque == 820); i++) game.Do("wait 0.1");
+			CarAI1 modded = ai.First(a => a.maxTorque == 820);
+			Assert.Equal(8200, modded.maxRPM);
+			game.Do("wait 3.1");
+			Assert.Equal(740, modded.maxTorque);
+		}
+
+		[Fact]
 		public void FreeRoamSecretsAreCollectedSavedAndStayFoundNextTime()
 		{
 			Random.seed = 2;

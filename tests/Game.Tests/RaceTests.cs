@@ -340,5 +340,17 @@ namespace Game.Tests
 				Assert.False(RM.noReset);
 			}
 		}
+
+		[Fact]
+		public void TheWayPointSwitchSendsTheAICarsDownEitherBranchOfTheFork()
+		{
+			using (GameFixture game = Race())
+			{
+				WayPointSwitch fork = (WayPointSwitch)Object.FindObjectOfType(typeof(WayPointSwitch));
+				fork.endWP.next = null;
+				WaitFor(game, () => fork.endWP.next != null, 40f);
+				Assert.Contains(fork.endWP.next, fork.nextWP);
+			}
+		}
 	}
 }
