@@ -1,9 +1,10 @@
 // Stand-in for the Unity engine: plain physics. Rigidbodies integrate forces, impulses and torques (mass,
 // a box inertia, gravity, drag); colliders have world bounds; raycasts hit the nearest solid collider (not
 // on the Ignore Raycast layer); trigger and collision enter/exit messages follow the overlaps of moving
-// bodies, a trigger on a body also meeting solid colliders without one. The only collision response: a body
-// sunk into a solid without a body (the ground) is moved back out. A ray that starts inside a solid hits where
-// its line entered it, at a negative distance, so a sunk wheel is sprung back out the harder the deeper it is.
+// bodies, a trigger on a body also meeting solid colliders without one. The only collision responses: a body
+// sunk into a solid without a body (the ground) is moved back out, and two bodies' boxes sunk into each other
+// are pushed apart and lose their closing speed. A ray that starts inside a solid hits where its line entered
+// it, at a negative distance, so a sunk wheel is sprung back out the harder the deeper it is.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -273,6 +274,10 @@ namespace UnityEngine
 			bool[] moves = all.Select((c, i) => bodyOf[i] != null && (!bodyOf[i].isKinematic || c.isTrigger)).ToArray();
 			for (int i = 0; i < all.Length; i++)
 				if (moves[i] && !all[i].isTrigger && !bodyOf[i].isKinematic) Rest(all[i], bodyOf[i], all, box, bodyOf);
+			Collider[] solid = all.Where((c, i) => bodyOf[i] != null && !c.isTrigger).ToArray();
+			for (int i = 0; i < solid.Length; i++)
+				for (int j = i + 1; j < solid.Length; j++)
+					if (solid[i].attachedRigidbody != solid[j].attachedRigidbody && !ignored.Contains((solid[i], solid[j]))) Part(solid[i], solid[j]);
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Length; i++)
 			{
@@ -307,6 +312,33 @@ namespace UnityEngine
 			Vector3 n = push.normalized;
 			float into = Vector3.Dot(body.velocity, n);
 			if (into < 0f) body.velocity -= n * into;
+		}
+
+		/// <summary>Two bodies' boxes sunk into each other are pushed apart along the face axis (of either box) they
+		/// overlap least on, shared by mass (a kinematic body does not move), and lose their closing speed along it.</summary>
+		static void Part(Collider a, Collider b)
+		{
+			Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+			float wa = ra.isKinematic ? 0f : 1f / ra.mass, wb = rb.isKinematic ? 0f : 1f / rb.mass;
+			if (wa + wb == 0f) return;
+			Vector3[] ca = a.LocalCorners().Select(a.transform.TransformPoint).ToArray(), cb = b.LocalCorners().Select(b.transform.TransformPoint).ToArray();
+			Vector3 push = Vector3.zero;
+			float least = float.PositiveInfinity;
+			foreach (Vector3[] c in new[] { ca, cb })
+				foreach (int k in new[] { 1, 2, 4 })
+				{
+					Vector3 axis = (c[k] - c[0]).normalized;
+					float up = cb.Max(p => Vector3.Dot(p, axis)) - ca.Min(p => Vector3.Dot(p, axis)), down = ca.Max(p => Vector3.Dot(p, axis)) - cb.Min(p => Vector3.Dot(p, axis));
+					if (up <= 0f || down <= 0f) return;
+					if (Mathf.Min(up, down) < least) { least = Mathf.Min(up, down); push = up < down ? axis * up : axis * -down; }
+				}
+			ra.transform.position += push * (wa / (wa + wb));
+			rb.transform.position -= push * (wb / (wa + wb));
+			Vector3 n = push.normalized;
+			float closing = Vector3.Dot(ra.velocity - rb.velocity, n);
+			if (closing >= 0f) return;
+			ra.velocity -= n * (closing * wa / (wa + wb));
+			rb.velocity += n * (closing * wb / (wa + wb));
 		}
 
 		/// <summary>A trigger overlap is told to both colliders' objects and to their bodies' objects (a trigger on a

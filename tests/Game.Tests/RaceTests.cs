@@ -182,7 +182,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void JumpResetsToTheLastSpawnWaypointOutsideChickenAndAStuckAICarIsPutBack()
+		public void JumpResetsToTheLastSpawnWaypointOutsideChicken()
 		{
 			using (GameFixture game = Race("click 1  Lap"))
 			{
@@ -193,16 +193,6 @@ namespace Game.Tests
 				Assert.True(Car.rigidbody.velocity.magnitude < 1f);
 				Assert.True(Vector3.Angle(spawn.forward, Car.transform.forward) < 1f);
 
-				CarAI1 ai = RM.activeCars[1].GetComponent<CarAI1>();
-				Vector3 reset = ai.resetPosition;
-				ai.rigidbody.velocity = Vector3.zero;
-				ai.rigidbody.isKinematic = true;
-				WaitFor(game, () => ai.transform.position == reset, 6f);
-				ai.rigidbody.isKinematic = false;
-				Assert.Equal(ai.resetWayPoint, ai.activeWayPoint);
-				game.Do("wait 3");
-				Assert.True(ai.carVelo > 25f);
-
 				game.Do("press Pause", "wait 1", "click Choose Track", "wait 1", "click Chicken!", "click Select", "wait 3");
 				Assert.Equal(2, GameManager.instance.track);
 				WaitFor(game, () => RM.activeCars[0].GetComponent<CarP>().queryUserInput, 10f);
@@ -210,6 +200,31 @@ namespace Game.Tests
 				game.Do("press Jump");
 				Assert.Contains("No Resets in Chicken!", game.Screen());
 				Assert.True((at - Car.transform.position).magnitude < 0.1f);
+			}
+		}
+
+		[Fact]
+		public void AnAICarHeldBackByTheCarStoppedOnItsLineIsPutBackAtItsLastSpawnWaypointAndDrivesOn()
+		{
+			using (GameFixture game = Race())
+			{
+				CarAI1 ai = RM.activeCars[1].GetComponent<CarAI1>();
+				WayPoint spawn = TrackManager.instance.startWP;
+				WaitFor(game, () => Car.GetComponent<CarP>().queryUserInput, 8f);
+				// The reset from the start (10 along +X) lands on the AI line ahead of the AI car: lead it through the
+				// first spawn waypoint, let it close up, then stop on its line.
+				game.Do("press Jump");
+				Drive(game, 1f, target: () => spawn.crimp.position);
+				Drive(game, 3f, until: () => Vector3.Distance(ai.transform.position, Car.transform.position) < 5f, throttle: 0f, target: () => spawn.crimp.position);
+				Drive(game, 3f, until: () => Car.GetComponent<RestartToTrack>().activeWayPoint == spawn.next, throttle: 0f, target: () => spawn.crimp.position);
+				game.Do("hold Fire2");
+				Drive(game, 1f, throttle: -1f, target: () => spawn.next.crimp.position);
+				Assert.True(ai.carVelo < 25f && Vector3.Distance(ai.transform.position, Car.transform.position) < 5f);
+				Drive(game, 5f, until: () => Vector3.Distance(ai.transform.position, ai.resetPosition) < 1f, throttle: -1f, target: () => spawn.next.crimp.position);
+				Assert.Equal(spawn.transform.position + Vector3.up * 3f, ai.resetPosition);
+				Assert.True(Vector3.Distance(ai.transform.position, ai.resetPosition) < 1f);
+				Assert.Equal(spawn.next, ai.activeWayPoint);
+				WaitFor(game, () => ai.activeWayPoint == spawn.next.next, 5f);
 			}
 		}
 
