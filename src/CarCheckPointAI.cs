@@ -19,11 +19,11 @@ public class CarCheckPointAI : MonoBehaviour
 
     public virtual void TrackStatus()
     {
-        // Each lap crossing adds one; once totalLaps is reached the track manager places the car
-        // instead.
+        // Each lap crossing adds one; the crossing that finishes the last lap has the track manager
+        // place the car, once (later laps only count on).
         if (currentLap < RaceManager.totalLaps)
             currentLap = checked(currentLap + 1);
-        else
+        else if (currentLap++ == RaceManager.totalLaps)
             TrackManager.instance.PlaceAICar();
     }
 

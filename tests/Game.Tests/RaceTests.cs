@@ -111,6 +111,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AICarsLappingOnAfterTheirFinishLeaveTheSlowPlayerThirdPlace()
+		{
+			using (GameFixture game = Race("click 1  Lap"))
+			{
+				game.Do("wait 20");
+				Drive(game, 25f, 1, () => game.Screen().Contains("PLACE!"));
+				Assert.Equal(3, TrackManager.instance.playerPlace);
+				Assert.Contains("3rd PLACE!", game.Screen());
+			}
+		}
+
+		[Fact]
 		public void ChickenShowsTheTimeToBeatWinsInTimeAndFailsWhenItRunsOut()
 		{
 			using (GameFixture game = Race("click Chicken!"))
