@@ -65,7 +65,8 @@ namespace Player
 
 		public const string Help = @"Commands (one a line):
   show                 the screen: GUI controls of the last frame (clickable ones numbered) and the GUI texts
-  look                 the world from the car: position, speed, cameras on, the nearest cars, markers, secrets, gates
+  look                 the world from the car: position, speed, cameras on, the main camera's place, heading and
+                       field of view, the nearest cars, markers, secrets, gates
   click TEXT | click #N  click the button or toolbar/grid option with that text (a button without text: its
                        style as 'show' lists it, e.g. ArrowL), or number N of 'show'
   type TEXT            type TEXT into the first text field (type #N TEXT: the N-th field of 'show')
@@ -159,8 +160,9 @@ namespace Player
 
 		static readonly Type[] Landmarks = { typeof(CarAI1), typeof(HotDogMarker), typeof(Secrets), typeof(ProMarker), typeof(CheckPoint), typeof(TrackManager), typeof(WayPoint) };
 
-		/// <summary>The world as the camera would show it: the player's car, the enabled cameras, and the nearest
-		/// landmarks (other cars, markers, secrets, checkpoints, the finish gate, waypoints) seen from the car.</summary>
+		/// <summary>The world as the camera would show it: the player's car, the enabled cameras, where the main camera
+		/// sits and looks (from the car) and its field of view, and the nearest landmarks (other cars, markers, secrets,
+		/// checkpoints, the finish gate, waypoints) seen from the car.</summary>
 		public string Look()
 		{
 			CarP car = (CarP)UnityEngine.Object.FindObjectOfType(typeof(CarP));
@@ -169,6 +171,14 @@ namespace Player
 			StringBuilder sb = new StringBuilder();
 			sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "--- car at ({0:0}, {1:0}, {2:0}) heading {3:0} deg, {4:0} km/h; cameras on: {5} ---", t.position.x, t.position.y, t.position.z, t.eulerAngles.y, car.kmPerH,
 				string.Join(", ", Engine.SceneObjects().Where(g => g.active && g.GetComponent<Camera>() is Camera cam && cam.enabled).Select(g => g.name))));
+			Camera main = Camera.main;
+			if (main != null)
+			{
+				Vector3 c = t.InverseTransformPoint(main.transform.position);
+				sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "  main camera {0}: {1:0.0} m {2}, {3:0.0} m {4}, {5:0.0} m {6} the car; heading {7:0} deg ({8:0} from the car's), field of view {9:0}",
+					main.name, Math.Abs(c.z), c.z >= 0 ? "ahead of" : "behind", Math.Abs(c.x), c.x >= 0 ? "right of" : "left of", Math.Abs(c.y), c.y >= 0 ? "above" : "below",
+					main.transform.eulerAngles.y, Mathf.DeltaAngle(t.eulerAngles.y, main.transform.eulerAngles.y), main.fieldOfView));
+			}
 			var seen = Engine.SceneObjects().Where(g => g.active && g.transform.root != t && Landmarks.Any(k => g.GetComponent(k) != null))
 				.Select(g => (g, local: t.InverseTransformPoint(g.transform.position))).OrderBy(x => x.local.magnitude).Take(12);
 			foreach (var (g, local) in seen)
