@@ -26,7 +26,8 @@ namespace Player
 			return c;
 		}
 
-		public static Texture2D Tex(string name) { return new Texture2D { name = name }; }
+		/// <summary>A blank texture 256 px square, the size the HUDs draw their art at in the groups they size by it.</summary>
+		public static Texture2D Tex(string name) { return new Texture2D { name = name, width = 256, height = 256 }; }
 		public static Texture2D[] Texs(string name, int count) { return Enumerable.Range(0, count).Select(i => Tex(name + i)).ToArray(); }
 		public static AudioClip Clip(string name) { return new AudioClip { name = name }; }
 		public static AudioClip[] Clips(string name, int count) { return Enumerable.Range(0, count).Select(i => Clip(name + i)).ToArray(); }

@@ -64,7 +64,8 @@ namespace Player
 		}
 
 		public const string Help = @"Commands (one a line):
-  show                 the screen: GUI controls of the last frame (clickable ones numbered) and the GUI texts
+  show                 the screen: GUI controls of the last frame (clickable ones numbered, bars by their width)
+                       and the GUI texts
   look                 the world from the car: position, speed, cameras on, the main camera's place, heading and
                        field of view, the nearest cars, markers, secrets, gates
   click TEXT | click #N  click the button or toolbar/grid option with that text (a button without text: its
@@ -125,7 +126,8 @@ namespace Player
 			return GUI.Controls.Where(c => c.Clickable).SelectMany(c => c.Options != null ? c.Options.Select(o => (c, o)) : new[] { (c, c.Text) }).ToArray();
 		}
 
-		/// <summary>The screen as text: every control of the last frame, and the enabled GUI texts.</summary>
+		/// <summary>The screen as text: every control of the last frame (a label without text, such as a bar, by its
+		/// style and width; a picture cut by its group with the width left shown), and the enabled GUI texts.</summary>
 		public string ShowScreen()
 		{
 			StringBuilder sb = new StringBuilder();
@@ -141,7 +143,8 @@ namespace Player
 					sb.AppendLine();
 				}
 				else if (c.Clickable) sb.AppendLine("  [" + ++n + "] " + c.Kind + ": " + (c.Text == "" && c.Kind == "Button" ? c.Style : c.Text) + state);
-				else if (c.Text != "") sb.AppendLine("  " + c.Kind + ": " + c.Text.Replace("\n", " / ") + state + (c.Kind == "Image" ? Tint(c.Tint) : ""));
+				else if (c.Text != "") sb.AppendLine("  " + c.Kind + ": " + c.Text.Replace("\n", " / ") + state + (c.Kind == "Image" ? Tint(c.Tint) : "") + (c.Shown < c.Position.width ? " (" + Px(c.Shown) + " of " + Px(c.Position.width) + " px shown)" : ""));
+				else if (c.Kind == "Label" && c.Style != "") sb.AppendLine("  " + c.Kind + " " + c.Style + ": " + Px(c.Shown) + " px wide" + state);
 			}
 			foreach (GameObject go in Engine.SceneObjects().Where(g => g.active))
 			{
@@ -152,6 +155,8 @@ namespace Player
 			}
 			return sb.ToString();
 		}
+
+		static string Px(float width) { return width.ToString("0", CultureInfo.InvariantCulture); }
 
 		static string Tint(Color c)
 		{

@@ -1,12 +1,14 @@
 // Stand-in for the Unity engine: immediate-mode GUI. Each frame's OnGUI calls are recorded as a list of
 // controls; Button, Toolbar, SelectionGrid and TextField answer what the player was told to do this frame.
+// A group clips what is drawn in it to its width, as in Unity: each control keeps the width left shown.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-	/// <summary>One control drawn in a frame: its kind, text (or texture name), style and options.</summary>
+	/// <summary>One control drawn in a frame: its kind, text (or texture name), style and options, its place on the
+	/// screen and the width of it left shown by the groups it is drawn in.</summary>
 	public sealed class GUIControl
 	{
 		public string Kind, Text, Style;
@@ -16,13 +18,15 @@ namespace UnityEngine
 		public float Alpha = 1f;
 		public Color Tint = Color.white;
 		public Rect Position;
+		public float Shown;
 		public bool Clickable { get { return Kind == "Button" || Options != null || Kind == "TextField"; } }
 	}
 
 	public static class GUI
 	{
 		static List<GUIControl> drawing = new List<GUIControl>();
-		static readonly Stack<Vector2> groups = new Stack<Vector2>();
+		/// <summary>The open groups: each one's screen origin and the span (left, right) it shows.</summary>
+		static readonly Stack<(Vector2 origin, float left, float right)> groups = new Stack<(Vector2, float, float)>();
 		static string clickTarget;
 		static int clickOccurrence;
 		static string typedText;
@@ -78,13 +82,17 @@ namespace UnityEngine
 			if (clickTarget != null || typedText != null) { clickTarget = null; typedText = null; }
 		}
 
+		static (Vector2 origin, float left, float right) Group() { return groups.Count > 0 ? groups.Peek() : (Vector2.zero, float.NegativeInfinity, float.PositiveInfinity); }
+
 		static GUIControl Record(string kind, Rect position, string text, GUIStyle style, string[] options = null, int selected = -1)
 		{
-			Vector2 offset = groups.Count > 0 ? groups.Peek() : Vector2.zero;
+			var group = Group();
+			Rect at = new Rect(position.x + group.origin.x, position.y + group.origin.y, position.width, position.height);
 			GUIControl c = new GUIControl
 			{
 				Kind = kind, Text = text ?? "", Style = style?.name ?? "", Options = options, Selected = selected,
-				Enabled = enabled, Alpha = color.a, Tint = color, Position = new Rect(position.x + offset.x, position.y + offset.y, position.width, position.height)
+				Enabled = enabled, Alpha = color.a, Tint = color, Position = at,
+				Shown = Mathf.Max(0f, Mathf.Min(at.x + at.width, group.right) - Mathf.Max(at.x, group.left))
 			};
 			drawing.Add(c);
 			return c;
@@ -151,8 +159,9 @@ namespace UnityEngine
 		public static void BeginGroup(Rect position, string text, GUIStyle style)
 		{
 			if (!string.IsNullOrEmpty(text)) Record("Group", position, text, style);
-			Vector2 offset = groups.Count > 0 ? groups.Peek() : Vector2.zero;
-			groups.Push(new Vector2(offset.x + position.x, offset.y + position.y));
+			var group = Group();
+			float x = group.origin.x + position.x;
+			groups.Push((new Vector2(x, group.origin.y + position.y), Mathf.Max(x, group.left), Mathf.Min(x + position.width, group.right)));
 		}
 
 		public static void EndGroup() { if (groups.Count > 0) groups.Pop(); }
