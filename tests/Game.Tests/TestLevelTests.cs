@@ -90,6 +90,7 @@ namespace Game.Tests
 			game.Start("TestChooseTrack");
 			game.Do("click ArrowL");
 			Assert.Contains("Label: The Scenic Route", game.Screen());
+			Assert.Contains("Image: barTicksO (140 of 256 px shown)", game.Screen());
 			game.Do("click ArrowR", "click #2", "wait 1", "click 5 Laps", "click Chicken Run");
 			Assert.Contains("Label: + $1800", game.Screen());
 			game.Do("click Done", "wait 1", "click Brackets");
