@@ -50,14 +50,14 @@ namespace Player
 		/// camera and its holders, and cartester (two AI cars, chicken run, interceptor wait) or CarTesterSolo.</summary>
 		static void BuildTestCar(bool solo)
 		{
-			BuildGM();
+			GameManager gm = BuildGM();
 			BasinGround();
 			GameObject track = Place(Track(0));
 			GameObject car = Place(Prefabs.PlayerCar(0, false), track.transform.Find("SP1"));
 			GameObject rim = Prefabs.Rim(0, false);
 			GameObject hud = Place(Prefabs.Hud(0));
 			GameObject cam = Place(Prefabs.PlayerCam(), car.transform);
-			GameObject holder = Place(GameObject.Find("GM").GetComponent<GameManager>().followCamHolder, car.transform);
+			GameObject holder = Place(gm.followCamHolder, car.transform);
 			FollowHolder follow = holder.GetComponent<FollowHolder>(); // the camera is set in the inspector: InitHolder is sent first
 			(follow.playerCam, follow.playerCamT) = (cam.GetComponent<Camera>(), cam.transform);
 			if (solo)
