@@ -182,7 +182,7 @@ namespace Player
 		}
 
 		/// <summary>A fork after waypoint k: a branch of two waypoints on a wider line that rejoins the loop at
-		/// k + 1, and the switch before k that sends the AI cars down either.</summary>
+		/// k + 1 (its trigger widened to reach the branch line), and the switch before k that sends the AI cars down either.</summary>
 		static void Fork(GameObject root, WayPoint[] wps, int k, int aiDir)
 		{
 			WayPoint[] branch = new[] { 10f, 20f }.Select((step, i) =>
@@ -197,6 +197,7 @@ namespace Player
 			}).ToArray();
 			branch[0].next = branch[1];
 			branch[1].next = wps[k + 1];
+			((BoxCollider)wps[k + 1].collider).size = new Vector3(60f, 30f, 4f);
 			float at = aiDir * (360f / WayPointCount * k + 5f);
 			GameObject trigger = CarParts.Box(root, "WayPointSwitch", OnCircle(at, TrackRadius), new Vector3(40f, 20f, 4f), true);
 			trigger.transform.rotation = Facing(at, 1);

@@ -17,9 +17,11 @@ namespace Game.Tests
 
 		public GameFixture() { Start(); }
 
-		/// <summary>Starts (or restarts) the player on the same preferences file, on level 0 or as `--level` does.</summary>
+		/// <summary>Starts (or restarts) the player on the same preferences file, on level 0 or as `--level` does,
+		/// from the same random state each time.</summary>
 		public void Start(string level = Levels.Boot)
 		{
+			UnityEngine.Random.seed = 0;
 			Runner = new Runner(Output);
 			Runner.Boot(PrefsPath, level);
 		}

@@ -38,7 +38,6 @@ namespace Game.Tests
 		[Fact]
 		public void HotDogMarkersPayTimeAndMoneyUntilTheResultsBankThePurse()
 		{
-			Random.seed = 6;
 			using GameFixture game = Mode("Hot Dog");
 			game.Do("wait 6");
 			HotDogManager hd = HotDogManager.instance;
@@ -72,7 +71,6 @@ namespace Game.Tests
 		[Fact]
 		public void InterceptorWrecksTheFleeingCarsRoundByRoundUntilCashOut()
 		{
-			Random.seed = 3;
 			using GameFixture game = Mode("Interceptor");
 			InterceptorManager im = InterceptorManager.instance;
 			game.Do("wait 9");
@@ -105,7 +103,6 @@ namespace Game.Tests
 		[Fact]
 		public void AnInterceptorAICarPassingAnEngineModBoxIsBoostedForItsTime()
 		{
-			Random.seed = 3;
 			using GameFixture game = Mode("Interceptor");
 			CarAI1[] ai = InterceptorManager.instance.activeCars.Skip(1).Select(c => c.GetComponent<CarAI1>()).ToArray();
 			for (int i = 0; i < 400 && !ai.Any(a => a.maxTorque == 820); i++) game.Do("wait 0.1");
@@ -118,7 +115,6 @@ namespace Game.Tests
 		[Fact]
 		public void FreeRoamSecretsAreCollectedSavedAndStayFoundNextTime()
 		{
-			Random.seed = 2;
 			using GameFixture game = Mode("Free Roam");
 			game.Do("wait 1.5");
 			FreeRoamManager fr = FreeRoamManager.instance;

@@ -377,6 +377,10 @@ namespace Game.Tests
 				fork.endWP.next = null;
 				WaitFor(game, () => fork.endWP.next != null, 40f);
 				Assert.Contains(fork.endWP.next, fork.nextWP);
+				WayPoint branchEnd = fork.nextWP[1].next, rejoin = branchEnd.next;
+				CarAI1 onBranch = null;
+				WaitFor(game, () => (onBranch = RM.activeCars.Skip(1).Select(c => c.GetComponent<CarAI1>()).FirstOrDefault(a => a.activeWayPoint == branchEnd)) != null, 60f);
+				WaitFor(game, () => onBranch.activeWayPoint == rejoin.next, 2f);
 			}
 		}
 	}
