@@ -131,6 +131,7 @@ namespace Player
 			m.startPoints = new[] { At("StartPoint0", go, LegRadius - 30f, -3f, 0.6f).transform }
 				.Concat(Points(14, i => At("StartPoint" + (i + 1), go, LegRadius + (i % 3 - 0.5f) * 12f, startLegs[i / 3] * LegStep - 1.5f, 0.6f))).ToArray();
 			m.aiCarPrefabs = new GameObject[3];
+			m.carAI2 = 1; // the first rounds' opponents are prefabs 0 and 1, as after a restart
 			m.activeCars = new GameObject[3];
 			m.pointer = Enumerable.Range(1, 2).Select(i => { GameObject b = Build.Obj("BeaconAI" + i, go); Build.Picture(b, "beacon"); return b.Add<BeaconAI>(); }).ToArray();
 			m.explosionRigs = basinExplosionRigs;

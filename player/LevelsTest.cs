@@ -88,12 +88,13 @@ namespace Player
 			};
 		}
 
-		/// <summary>MeshCombineNew on an object off the origin, over three children with placeholder meshes; and
-		/// BorderMarkers, the mesh the combiner writes out as an OBJ file.</summary>
+		/// <summary>MeshCombineNew on an object off the origin that holds a placeholder mesh of its own (replaced by
+		/// the merge), over three children with placeholder meshes; and BorderMarkers, the mesh the combiner writes
+		/// out as an OBJ file.</summary>
 		static void BuildTestMesh()
 		{
 			GameObject combined = Build.Obj("Combined", (Transform)null, new Vector3(10f, 0f, 5f));
-			combined.Add<MeshFilter>();
+			combined.Add<MeshFilter>().sharedMesh = Square(1f);
 			combined.Add<MeshRenderer>();
 			for (int i = 0; i < 3; i++)
 			{

@@ -526,8 +526,9 @@ public class Awards : MonoBehaviour
         guiColorB.a = 0;
 
         // menuVis is cleared only after the fade finishes, so the window stays drawn, and Done
-        // stays clickable, until then.
+        // stays clickable, until then. The contents wait for the next open to finish.
         menuVis = false;
+        buttonVis = false;
     }
 	
 	public virtual void Main () { }

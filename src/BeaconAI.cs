@@ -35,6 +35,8 @@ public class BeaconAI : MonoBehaviour {
 	public void StopPointer( Transform pH){ 
 		guiTexture.enabled = false;
 		running = false;
+		// A StartPointer still waiting out its four seconds ends here, so it cannot show the marker.
+		StopAllCoroutines();
 		// Stopping also hands the marker a new target, so a later restart has a valid transform.
 		targetCar = pH;
 	}

@@ -1631,6 +1631,8 @@ public class ChooseCarGUI : MonoBehaviour
     /// </summary>
     public virtual void SetSelection(int cColor)
     {
+        // Select is off from here until SetCurrent, so the player is opened once.
+        this.nextActive = false;
         // The low-quality path takes the colour from GameManager's own list at the same index.
         // Both colour lists must therefore line up with the swatches.
         if (!GameManager.instance.lowQ)

@@ -113,6 +113,7 @@ public class ChooseModeGUI : MonoBehaviour
 		modeWindowR = new Rect(startPosX, startPosY, 2, 2);
 		
 		menuBack = false;
+		nextActive = true;
 		StartCoroutine(OpenStart(0.15f));
 	}
 	
@@ -136,6 +137,9 @@ public class ChooseModeGUI : MonoBehaviour
 			GUI.Label(labelWindowR, "Choose your mode . . .", "Titles");
 			
 			GUI.BeginGroup(selectWindowR, "", "Empty");
+			// Back and Select are off from the first click until the panel opens again, so the
+			// fade-out and the next step run once.
+			GUI.enabled = nextActive;
 			if (GUI.Button(new Rect(10, 3, 50, 26), "Back", "ButtonXS")){
 				// This must be set before MenuOff, because FadeOutGUI reads it only after the fade
 				// is done to decide where to go next.
@@ -146,6 +150,7 @@ public class ChooseModeGUI : MonoBehaviour
 			if (GUI.Button(new Rect(310, 3, 80, 26), "Select", "ButtonXS")){
 				SetSelection();
 			}
+			GUI.enabled = true;
 			GUI.EndGroup();
 			
 			GUI.BeginGroup(modeWindowR, "", "brackets");
@@ -242,6 +247,7 @@ public class ChooseModeGUI : MonoBehaviour
 	}
 	
 	public virtual void MenuOff (){
+		nextActive = false;
 		GameManager.instance.PlaySFX(3);
 		StartCoroutine(FadeOutGUI(0.3f));
 	}

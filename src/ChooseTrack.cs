@@ -215,9 +215,10 @@ public class ChooseTrack : MonoBehaviour
 	/// </summary>
 	public virtual void SetBarDisplay()
 	{
-		// Style 2 sets neither branch, so the difficulty bar keeps the width from the previous
-		// style.
-		if (currentStyle == 0)
+		// The bar follows the style saved for this track; Chicken Run (2) shows the forward
+		// rating, as its purse does.
+		currentStyle = trackStyleSet[track];
+		if (currentStyle != 1)
 		{
 			barDisplayDiff = checked(trackDiff[track] * 20);
 		}

@@ -147,6 +147,7 @@ public class ChooseTrackGUI : MonoBehaviour
             // animation. MenuOn later switches to track 0.
             track = 9;
             menuBack = false;
+            nextActive = true;
 
             // moneySpent is still nonzero when the player comes back to this menu after buying in,
             // so the entry fee goes back to the bank.
@@ -216,7 +217,7 @@ public class ChooseTrackGUI : MonoBehaviour
             SetCurrent();
         }
 
-        // nextActive is never changed in this class.
+        // nextActive is cleared once a buy-in is taken, so the fee is charged once.
         GUI.enabled = nextActive;
         if (GUI.Button(new Rect(310f, 3f, 80f, 26f), selectButton, "ButtonXS"))
             SetSelection();
@@ -224,7 +225,8 @@ public class ChooseTrackGUI : MonoBehaviour
         GUI.enabled = true;
         if (GUI.Button(new Rect(400f, 0.0f, 32f, 32f), string.Empty, "ArrowR"))
         {
-            if (track == 8)
+            // From 8, or from blank slot 9 while the panel opens, it wraps to track 0.
+            if (track >= 8)
                 track = 0;
             else
                 checked {track++;}
@@ -469,13 +471,13 @@ public class ChooseTrackGUI : MonoBehaviour
     }
 
     /// <summary>
-    /// For Chicken (style 2) the difficulty bar keeps its previous width.
+    /// Chicken (style 2) shows the forward difficulty, as its purse does.
     /// </summary>
     public void SetBarDisplay()
     {
         checked
         {
-            if (currentStyle == 0)
+            if (currentStyle != 1)
                 barDisplayDiff = trackDiff[track] * 20;
             else if (currentStyle == 1)
                 barDisplayDiff = trackDiffRev[track] * 20;
@@ -498,6 +500,7 @@ public class ChooseTrackGUI : MonoBehaviour
             {
                 StatusManager.instance.pBank -= trackPrices[track];
                 moneySpent = trackPrices[track];
+                nextActive = false;
                 GameManager.instance.UpdatePlayerData(true, 0);
 
                 // Half the entry fee, with the fraction truncated: 700 gives 350.

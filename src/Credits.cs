@@ -193,6 +193,7 @@ public class Credits : MonoBehaviour {
 		guiColorB.a = 0;
 		// Cleared only after the fade, so the pane keeps drawing until it is invisible.
 		menuVis = false;
+		buttonVis = false;
 	}
 
 }

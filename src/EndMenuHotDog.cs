@@ -104,6 +104,7 @@ public class EndMenuHotDog : MonoBehaviour {
 					PauseOff(true);
 				}
 				if(GUI.Button(new Rect(93, 175, 150,40), "Main Menu", "PlayButton")){
+					buttonVis = false;
 					GameManager.instance.FadePaneBlack(true);
 					HotDogManager.instance.CleanUpCar();
 					GameManager.instance.StartCoroutine(GameManager.instance.OpenMenu());

@@ -104,6 +104,7 @@ public class EndMenuInterceptor : MonoBehaviour {
 					PauseOff(true);
 				}
 				if(GUI.Button(new Rect(93, 175, 150,40), "Main Menu", "PlayButton")){
+					buttonVis = false;
 					GameManager.instance.FadePaneBlack(true);
 					// Cars are cleaned up before the main menu opens.
 					InterceptorManager.instance.CleanUpCars();

@@ -128,8 +128,8 @@ public class EndRace : MonoBehaviour
 				if (GUI.Button( new Rect(93,185,150,40), restartString, "PlayButton" ))
 				{ 
 					// Requires strictly more than the buy-in, so a bank exactly equal to it cannot
-					// restart.
-					if (StatusManager.instance.pBank > GameManager.instance.restartBuyIn)
+					// restart; a free restart always can.
+					if (StatusManager.instance.pBank > GameManager.instance.restartBuyIn || GameManager.instance.restartBuyIn == 0)
 					{
 						StatusManager.instance.pBank = StatusManager.instance.pBank - GameManager.instance.restartBuyIn;
 						GameManager.instance.UpdatePlayerData(true, 0);
@@ -148,6 +148,7 @@ public class EndRace : MonoBehaviour
 				
 				if (GUI.Button( new Rect(93,285,150,40), "Main Menu", "PlayButton" ))
 				{
+					buttonVis = false;
 					GameManager.instance.FadePaneBlack(true);
 					RaceManager.instance.CleanUpCars();
 					GameManager.instance.StartCoroutine_Auto(GameManager.instance.OpenMenu());

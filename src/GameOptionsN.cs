@@ -394,6 +394,7 @@ public class GameOptionsN : MonoBehaviour {
 		guiColorM.a = 0;
 		guiColorB.a = 0;
 		menuVis = false;
+		buttonVis = false;
 		
 
 		// Runs after the fade and after Done has stored the values, so the player's options are

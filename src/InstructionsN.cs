@@ -514,7 +514,7 @@ public class InstructionsN : MonoBehaviour {
 		guiColorM.a = 0;	guiColorB.a = 0;
 		// menuVis is cleared only after the fade, so OnGUI keeps drawing the panel while its alpha
 		// drops.
-		menuVis = false;
+		menuVis = false;	buttonVis = false;
 
 	}
 

@@ -133,7 +133,7 @@ public class InterceptorManager : MonoBehaviour {
 		CleanUpCars();
 		roundCount = 1;
 		carAI1 = 0;
-		carAI2 = 0;	
+		carAI2 = 1;	
 		purse = 0;
 		carsDestroyed = 0;
 		firstStart = true;

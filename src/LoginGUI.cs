@@ -33,8 +33,8 @@ public class LoginGUI : MonoBehaviour {
 
 
 	public void SetRects(){	
-		// Centres a 660x210 window, e.g. on 1280x720 it sits at x 320, y 255.
-		loginWindowR.x = Screen.width /2 - 320;
+		// Centres a 660x210 window, e.g. on 1280x720 it sits at x 310, y 255.
+		loginWindowR.x = Screen.width /2 - 330;
 		loginWindowR.y = Screen.height /2 - 105;
 		loginWindowR.width = 660;
 		loginWindowR.height = 210;

@@ -125,6 +125,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
 	public virtual void ReSetRects()
 	{
 		menuRect = new Rect((float)(checked(Screen.width/2 - 193)), (float)(checked(Screen.height/2 + 140)), 386f, 120f);
+		fsRect = new Rect(5f, (float)(checked(Screen.height - 78)), 150f, 50f);
 	}
 
 	public virtual void OnGUI()
@@ -138,6 +139,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
 			GUI.color = guiColorU;
 			if (GUI.Button(new Rect(60f, 14f, 76f, 42f), "Play", "hBrackets"))
 			{
+				canClick = false;
 				MenuOff();
 			}
 			if (GUI.Button(new Rect(144f, 14f, 190f, 42f), "Instructions", "hBrackets"))

@@ -22,18 +22,19 @@ public class MeshCombineNew : MonoBehaviour {
 		  
 		MeshFilter[] meshFilters = GetComponentsInChildren<MeshFilter>();
 		  
-		// Avoid empty meshFilter in combiner index array:
+		// Avoid empty meshFilter in combiner index array: this object's own filter gets the result.
 		var combine = new CombineInstance[meshFilters.Length - 1];
 		var j = 0;
 		for (int i=0;i<meshFilters.Length;i++){
 			// Filters with no mesh are skipped; j counts only the slots actually filled.
-			if (meshFilters[i].sharedMesh == null) continue;
+			if (meshFilters[i].sharedMesh == null || meshFilters[i].transform == transform) continue;
 			    
 		    combine[j].mesh = meshFilters[i].sharedMesh as Mesh;
 			combine[j++].transform = meshFilters[i].transform.localToWorldMatrix;
 			// Hides each source renderer so only the merged mesh is drawn.
 			meshFilters[i].renderer.enabled = false;
 		}
+		System.Array.Resize(ref combine, j);
 		 
 		(GetComponent(typeof(MeshFilter))as MeshFilter).mesh = new Mesh();
 		(GetComponent(typeof(MeshFilter))as MeshFilter).mesh.CombineMeshes(combine);

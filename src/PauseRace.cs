@@ -63,8 +63,8 @@ public class PauseRace : MonoBehaviour
 			if (GUI.Button(new Rect(10, 60, 150, 40), this.restartString, "PlayButton"))
 			{
 				// The bank must be strictly greater than the buy-in, so a bank equal to it is
-				// refused with a sound.
-				if (StatusManager.instance.pBank > GameManager.instance.restartBuyIn)
+				// refused with a sound; a free restart is never refused.
+				if (StatusManager.instance.pBank > GameManager.instance.restartBuyIn || GameManager.instance.restartBuyIn == 0)
 				{
 					StatusManager.instance.pBank -= GameManager.instance.restartBuyIn;
 					GameManager.instance.UpdatePlayerData(true, 0);

@@ -99,6 +99,7 @@ public class QuickChooseTrackGUI : MonoBehaviour
         // Track 9 is out of range for every per-track table; it is set back to 0 in MenuOn before
         // anything reads it.
         track = 9;
+        nextActive = true;
         StartCoroutine(OpenStart(0.15f));
     }
 
@@ -181,7 +182,8 @@ public class QuickChooseTrackGUI : MonoBehaviour
             GUI.enabled = true;
             if (GUI.Button(new Rect(200, 0, 32, 32), "", "ArrowR"))
             {
-                if (track == 8)
+                // From 8, or from track 9 while the panel opens, it wraps to track 0.
+                if (track >= 8)
                     track = 0;
                 else
                     track = track + 1;
@@ -374,9 +376,9 @@ public class QuickChooseTrackGUI : MonoBehaviour
     public virtual void SetBarDisplay()
     {
         // This uses currentStyle, which only changes when the player clicks the style toolbar, so
-        // it may differ from the style stored for the current track. For Chicken (2) the
-        // difficulty bar keeps its last width.
-        if (currentStyle == 0)
+        // it may differ from the style stored for the current track. Chicken (2) shows the forward
+        // difficulty, as its purse does.
+        if (currentStyle != 1)
             barDisplayDiff = trackDiff[track] * 20;
         else if (currentStyle == 1)
             barDisplayDiff = trackDiffRev[track] * 20;
@@ -391,6 +393,8 @@ public class QuickChooseTrackGUI : MonoBehaviour
         if (StatusManager.instance.pBank >= trackPrices[track])
         {
             StatusManager.instance.pBank = StatusManager.instance.pBank - trackPrices[track];
+            // Select is off once the buy-in is taken, so the fee is charged and the race reset once.
+            nextActive = false;
             GameManager.instance.UpdatePlayerData(true, 0);
             // A restart costs half the buy-in, rounded down; for example 500 gives 250.
             GameManager.instance.restartBuyIn = (int)(trackPrices[track] * 0.5f);
@@ -410,13 +414,14 @@ public class QuickChooseTrackGUI : MonoBehaviour
     {
         float t = 0;
         // t goes up after the yield, so the first frame draws fully transparent and the loop ends
-        // before reaching full colour. guiColorB is never set to guiColor at the end.
+        // before reaching full colour; guiColorB is set to guiColor at the end.
         while (t < fadeTime)
         {
             guiColorB = Color.Lerp(guiColorF, guiColor, t / fadeTime);
             yield return null;
             t += Time.deltaTime;
         }
+        guiColorB = guiColor;
     }
 
     public virtual IEnumerator FadeOutGUI(float fadeTime)

@@ -7,7 +7,7 @@ public class SpeedGauge : MonoBehaviour {
 	public GUISkin mySkin;     //Contains the GUISkin for the gauge.
 	
 	
-	private bool running = true;     //To stop the character stats from updating if it doesn't need to
+	private bool running = false;     //To stop the character stats from updating if it doesn't need to
 	
 	
 	public CarP carScript;     //Used to get info on the car, in case going to display different stats
@@ -72,8 +72,7 @@ public class SpeedGauge : MonoBehaviour {
 	public virtual void Update(){
 		
 		
-		// carScript is only valid between InitHUD and StopHUD; running starts true, so Update
-		// reads carScript before InitHUD assigns it unless it is set in the inspector.
+		// carScript is only valid between InitHUD and StopHUD, while running is set.
 		if (running)
 			carKPM = carScript.kmPerH.ToString("000");
 		

@@ -77,6 +77,8 @@ public class TrackOptions : MonoBehaviour {
 		styleToolBar = style;
 		lapsToolBar = laps;
 		aiToolBar = aiDiff;
+		// Chicken Run keeps the laps and opponent panels disabled, as choosing it does.
+		options2 = style != 2;
 	}
 
 	public void OnGUI () {

@@ -10,6 +10,9 @@ namespace Game.Tests
 		static GameManager GM { get { return GameManager.instance; } }
 		static string Sound { get { return GM.audio.clip.name; } }
 		static T Find<T>() where T : Component { return (T)Object.FindObjectOfType(typeof(T)); }
+		/// <summary>How often level BASIN was loaded: its interceptor manager logs its absence at each load outside
+		/// that mode.</summary>
+		static int BasinLoads(GameFixture game) { return game.Output.ToString().Split("Could not locate a InterceptorManager").Length - 1; }
 
 		/// <summary>Boots, logs in as Alice and clicks Play: the mode screen.</summary>
 		static GameFixture Modes()
@@ -55,8 +58,9 @@ namespace Game.Tests
 			}
 			using (GameFixture game = Modes())
 			{
-				game.Do("click Hot Dog", "click Select", "wait 2");
+				game.Do("click Hot Dog", "click Select", "click Select", "wait 2");
 				Assert.Equal("BASIN", Application.loadedLevelName);
+				Assert.Equal(1, BasinLoads(game));
 				Assert.Equal(1, GM.gameMode);
 				Assert.Equal("HotDogCar", GM.pCar.name);
 				Assert.Equal("InterceptorRim", GM.pCarRim.name);
@@ -68,7 +72,9 @@ namespace Game.Tests
 		{
 			using (GameFixture game = Modes())
 			{
-				game.Do("click Race", "click Select", "wait 2", "click ArrowL");
+				// The right arrow clicked while the panel opens (on its blank slot) wraps to the first track.
+				game.Do("click Race", "click Select", "wait 0.7", "click ArrowR", "wait 1.3", "click ArrowL");
+				Assert.DoesNotContain("IndexOutOfRange", game.Output.ToString());
 				ChooseTrackGUI tracks = Find<ChooseTrackGUI>();
 				Assert.Contains("Eye Of The Needle", game.Screen());
 				game.Do("click Reverse");
@@ -189,8 +195,9 @@ namespace Game.Tests
 				game.Do("click Back", "wait 2");
 				Assert.Contains("Choose a track", game.Screen());
 				Assert.Equal(10000, SM.pBank);
-				game.Do("click ArrowR", "click Buy In", "wait 2", "click Select", "wait 2");
+				game.Do("click ArrowR", "click Buy In", "click Buy In", "wait 2", "click Select", "click Select", "wait 2");
 				Assert.Equal("BASIN", Application.loadedLevelName);
+				Assert.Equal(1, BasinLoads(game));
 				Assert.Equal(new[] { "PlayerCar0", "colorMaterial3", "Rim0", "AICar0", "AICar1" },
 					new[] { GM.pCar.name, GM.pCarColor.name, GM.pCarRim.name, GM.aiCars.name, GM.aiCarsAlt.name });
 				Assert.Equal(new[] { 0, 0, 9800 }, new[] { GM.pCarSpeedU, GM.pCarPickupU, SM.pBank });

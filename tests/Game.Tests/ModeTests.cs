@@ -63,8 +63,10 @@ namespace Game.Tests
 			hd.timer.timeLeft = 1f;
 			game.Do("wait 5");
 			Assert.Contains("Play Again", game.Screen());
-			game.Do("click Main Menu", "wait 2");
+			int shown = game.Output.ToString().Length;
+			game.Do("click Main Menu", "click Main Menu", "wait 2");
 			Assert.Equal("MainMenu", Application.loadedLevelName);
+			Assert.DoesNotContain("no receiver", game.Output.ToString().Substring(shown));
 			Assert.Equal(10000 + take, SM.pBank);
 		}
 	
@@ -94,7 +96,12 @@ namespace Game.Tests
 			game.Do("wait 0.1");
 			Assert.Equal((12, 4400, 0), (im.roundCount, im.purse, SM.cLocked3));
 			Assert.StartsWith("0\t0\t", Saved("Car3p"));
-			game.Do("wait 2", "press Pause", "wait 0.5", "click Cash Out", "wait 4");
+			// A car wrecked before its pointer's four-second wait is over leaves the pointer hidden.
+			game.Do("wait 1.6");
+			Ram(game, im.activeCars[1], Vector3.right * 40f);
+			game.Do("wait 4.5");
+			Assert.False(im.pointer[0].guiTexture.enabled);
+			game.Do("press Pause", "wait 0.5", "click Cash Out", "wait 4");
 			int take = 4400 + Mathf.RoundToInt(im.timer.timeLeft);
 			Assert.Contains("$" + take, game.Screen());
 			Assert.StartsWith("Alice\t" + (10000 + take) + "\t", Saved("Player"));

@@ -294,13 +294,14 @@ namespace Game.Tests
 				Assert.Equal(9700, SM.pBank);
 
 				WaitFor(game, () => RM.pauseRace.enabled, 8f);
-				game.Do("press Pause", "wait 1", "click Choose Track", "wait 1", "click ArrowR", "click ArrowR", "click ArrowR");
+				game.Do("press Pause", "wait 1", "click Choose Track", "wait 0.3", "click ArrowR", "wait 1", "click ArrowR", "click ArrowR", "click ArrowR");
+				Assert.DoesNotContain("IndexOutOfRange", game.Output.ToString());
 				Assert.Contains("Buy In", game.Screen());
 				SM.pBank = 300;
 				game.Do("click Buy In", "wait 1");
 				Assert.Equal(300, SM.pBank);
 				SM.pBank = 9700;
-				game.Do("click Buy In", "wait 3");
+				game.Do("click Buy In", "click Buy In", "wait 3");
 				Assert.Equal(new[] { 9300, 9, 200 }, new[] { SM.pBank, GameManager.instance.track, GameManager.instance.restartBuyIn });
 				Assert.Equal("PlayerCar0(Clone)", GameManager.instance.pCar.name + "(Clone)");
 				Assert.NotNull(Car.GetComponent<CarP>());

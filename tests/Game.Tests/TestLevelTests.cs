@@ -96,6 +96,8 @@ namespace Game.Tests
 			game.Do("click Done", "wait 1", "click Brackets");
 			Assert.Contains("Label: Dirt Speed . Chicken Run . 3 Laps . Standard Skills", game.Screen());
 			Assert.Contains("Label: $3000", game.Screen());
+			game.Do("click ArrowR", "click #2", "wait 1", "click 5 Laps", "click Done", "wait 1");
+			Assert.Contains("Label: Dirt Speed . Forward . 5 Laps . Standard Skills", game.Screen());
 		}
 	}
 }
