@@ -1,4 +1,4 @@
-// Issue 3: the boot and main menu jobs, driven by the player's commands.
+// The boot and main menu jobs, driven by the player's commands.
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;

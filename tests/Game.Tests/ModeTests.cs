@@ -1,4 +1,4 @@
-// Issue 6: the hot dog, interceptor and free roam modes in level "BASIN", driven by the player's commands.
+// The hot dog, interceptor and free roam modes in level "BASIN", driven by the player's commands.
 // The player's car is put next to a marker, secret or AI car and the physics' trigger does the rest.
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Issue 2: profiles kept through PPManager and PPL's encryption, and StatusManager's award rules.
+// Profiles kept through PPManager and PPL's encryption, and StatusManager's award rules.
 using UnityEngine;
 using Xunit;
 
