@@ -1,6 +1,4 @@
 using System;
-using UnityEngine;
-using Boo.Lang.Runtime;
 [Serializable]
 public class PPL : UnityEngine.MonoBehaviour
 {
@@ -10,9 +8,9 @@ public class PPL : UnityEngine.MonoBehaviour
 	{
 	}
 
-	private static string k1 = "IV-PLACEHOLDER16";
+	private static string iv = "IV-PLACEHOLDER16";
 
-	private static string k2 = "KEY-PLACEHOLDER-32-CHARACTERS-XX";
+	private static string key = "KEY-PLACEHOLDER-32-CHARACTERS-XX";
 
 	public virtual void Awake()
 	{
@@ -28,10 +26,10 @@ public class PPL : UnityEngine.MonoBehaviour
 		}
 	}
 
-	public virtual void DoIt(string d1, string d2)
+	public virtual void SetIvAndKey(string newIv, string newKey)
 	{
-		k1 = d1;
-		k2 = d2;
+		iv = newIv;
+		key = newKey;
 	}
 
 	public static string DoString(string data)
@@ -45,17 +43,17 @@ public class PPL : UnityEngine.MonoBehaviour
 		{
 			System.Security.Cryptography.Rijndael rijndael = System.Security.Cryptography.Rijndael.Create();
 			rijndael.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
-			rijndael.IV = System.Text.Encoding.ASCII.GetBytes(k1);
-			rijndael.Key = System.Text.Encoding.ASCII.GetBytes(k2);
-			byte[] bytes = System.Text.Encoding.Unicode.GetBytes(data);
+			rijndael.IV = System.Text.Encoding.ASCII.GetBytes(iv);
+			rijndael.Key = System.Text.Encoding.ASCII.GetBytes(key);
+			byte[] plainBytes = System.Text.Encoding.Unicode.GetBytes(data);
 			System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
 			System.Security.Cryptography.CryptoStream cryptoStream = new System.Security.Cryptography.CryptoStream(memoryStream, rijndael.CreateEncryptor(), System.Security.Cryptography.CryptoStreamMode.Write);
-			cryptoStream.Write(bytes, 0, bytes.Length);
+			cryptoStream.Write(plainBytes, 0, plainBytes.Length);
 			cryptoStream.FlushFinalBlock();
 			cryptoStream.Close();
-			byte[] value = memoryStream.ToArray();
+			byte[] cipherBytes = memoryStream.ToArray();
 			memoryStream.Close();
-			result = Convert.ToBase64String(value);
+			result = Convert.ToBase64String(cipherBytes);
 		}
 		return result;
 	}
@@ -69,23 +67,23 @@ public class PPL : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			byte[] array = Convert.FromBase64String(data);
-			if (array.Length < 8)
+			byte[] cipherBytes = Convert.FromBase64String(data);
+			if (cipherBytes.Length < 8)
 			{
 				throw new ArgumentException("Invalid input data");
 			}
 			System.Security.Cryptography.Rijndael rijndael = System.Security.Cryptography.Rijndael.Create();
 			rijndael.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
-			rijndael.IV = System.Text.Encoding.ASCII.GetBytes(k1);
-			rijndael.Key = System.Text.Encoding.ASCII.GetBytes(k2);
+			rijndael.IV = System.Text.Encoding.ASCII.GetBytes(iv);
+			rijndael.Key = System.Text.Encoding.ASCII.GetBytes(key);
 			System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
 			System.Security.Cryptography.CryptoStream cryptoStream = new System.Security.Cryptography.CryptoStream(memoryStream, rijndael.CreateDecryptor(), System.Security.Cryptography.CryptoStreamMode.Write);
-			cryptoStream.Write(array, 0, array.Length);
+			cryptoStream.Write(cipherBytes, 0, cipherBytes.Length);
 			cryptoStream.FlushFinalBlock();
 			cryptoStream.Close();
-			byte[] value = memoryStream.ToArray();
+			byte[] plainBytes = memoryStream.ToArray();
 			memoryStream.Close();
-			result = System.Text.Encoding.Unicode.GetString(value);
+			result = System.Text.Encoding.Unicode.GetString(plainBytes);
 		}
 		return result;
 	}

@@ -15,18 +15,18 @@ public class SetMusic : MonoBehaviour
 		first = "0";
 	}
 
-	public virtual void Music1(string typeA)
+	public virtual void Music1(string iv)
 	{
-		first = typeA;
+		first = iv;
 	}
 
 	/// <summary>
 	/// Uses whatever Music1 stored last, so Music1 must run first; otherwise the default "0" is
 	/// sent.
 	/// </summary>
-	public virtual void Music2(string typeB)
+	public virtual void Music2(string key)
 	{
-		PPL.instance.DoIt(first, typeB);
+		PPL.instance.SetIvAndKey(first, key);
 	}
 
 	public virtual void Main()
