@@ -81,27 +81,27 @@ public class PPManager : MonoBehaviour {
     public virtual void SetNewPlayerData(int pNumber) {
         // The stored record is decoded, split, and re-encoded. The key is deleted before it is
         // written again, so there is only ever one "Player" entry per profile.
-        string undo = PlayerPrefs.GetString("Player" + pNumber);
-        string de = PPL.UndoString(undo);
+        string encrypted = PlayerPrefs.GetString("Player" + pNumber);
+        string record = PPL.UndoString(encrypted);
         // "\t"[0] is the tab character, used as the field separator for every stored record in
         // this class.
-        string[] stats = de.Split("\t"[0]);
+        string[] fields = record.Split("\t"[0]);
         PlayerPrefs.DeleteKey("Player" + pNumber);
         // The player record always grows to four tab-separated fields here; the fourth field is
         // written as 0, and the first three are carried over unchanged from the stored record.
-        string n = stats[0] + "\t" + stats[1] + "\t" + stats[2] + "\t" + 0;
-        string undo2 = PPL.DoString(n);
-        PlayerPrefs.SetString("Player" + pNumber, undo2);
+        string newRecord = fields[0] + "\t" + fields[1] + "\t" + fields[2] + "\t" + 0;
+        string newEncrypted = PPL.DoString(newRecord);
+        PlayerPrefs.SetString("Player" + pNumber, newEncrypted);
     }
 
     public virtual void PlayerDataToGame(int pNumber, string pName) {
         profileNumber = pNumber;
-        string undo = PlayerPrefs.GetString("Player" + profileNumber);
-        string de = PPL.UndoString(undo);
+        string encrypted = PlayerPrefs.GetString("Player" + profileNumber);
+        string record = PPL.UndoString(encrypted);
         // The decoded record must hold at least four tab-separated integer fields after the name.
         // A three-field record from an older save, which has not been migrated, makes index 3
         // throw.
-        newProfileStats = de.Split("\t"[0]);
+        newProfileStats = record.Split("\t"[0]);
         bool newName = false;
         // A name that differs from the stored one replaces it, and the record is saved straight
         // away so the new name persists. The stored bank, secrets and score are kept.
@@ -109,10 +109,10 @@ public class PPManager : MonoBehaviour {
             newName = true;
             newProfileStats[0] = pName;
         }
-        StatusManager.instance.pName = ((string)newProfileStats[0]);
-        StatusManager.instance.pBank = int.Parse((string)newProfileStats[1]);
-        StatusManager.instance.pSecrets = int.Parse((string)newProfileStats[2]);
-        StatusManager.instance.pScore = int.Parse((string)newProfileStats[3]);
+        StatusManager.instance.pName = newProfileStats[0];
+        StatusManager.instance.pBank = int.Parse(newProfileStats[1]);
+        StatusManager.instance.pSecrets = int.Parse(newProfileStats[2]);
+        StatusManager.instance.pScore = int.Parse(newProfileStats[3]);
         // This runs after StatusManager is filled, because GameToPlayerData builds the saved
         // record from StatusManager's values.
         if (newName) GameToPlayerData();
@@ -121,27 +121,27 @@ public class PPManager : MonoBehaviour {
     public virtual void GameToPlayerData() {
         // The record is written in the same field order that PlayerDataToGame reads: name, bank,
         // secrets, score. A tab inside the name would shift every field after it.
-        string n = StatusManager.instance.pName + "\t" + StatusManager.instance.pBank + "\t" + StatusManager.instance.pSecrets + "\t" + StatusManager.instance.pScore;
-        string undo = PPL.DoString(n);
+        string record = StatusManager.instance.pName + "\t" + StatusManager.instance.pBank + "\t" + StatusManager.instance.pSecrets + "\t" + StatusManager.instance.pScore;
+        string encrypted = PPL.DoString(record);
         // The record is saved under profileNumber, which is set only by PlayerDataToGame.
-        PlayerPrefs.SetString("Player" + profileNumber, undo);
+        PlayerPrefs.SetString("Player" + profileNumber, encrypted);
     }
 
     public virtual void InitPrefs(int pNumber) {
         // A new profile starts as "Name" with a bank of 10000, 0 secrets and a score of 0. This is
         // already the four-field layout, so the migration in Init does not apply to it.
-        string n = "Name\t" + 10000 + "\t" + 0 + "\t" + "0";
-        string undo = PPL.DoString(n);
-        PlayerPrefs.SetString("Player" + pNumber, undo);
+        string playerRecord = "Name\t" + 10000 + "\t" + 0 + "\t" + "0";
+        string encryptedPlayer = PPL.DoString(playerRecord);
+        PlayerPrefs.SetString("Player" + pNumber, encryptedPlayer);
         // The default secrets record is 20 zero fields, matching the 20 entries that SecretsToGame
         // reads.
-        string n2 = "0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0";
-        string undo2 = PPL.DoString(n2);
-        PlayerPrefs.SetString("Secrets" + pNumber, undo2);
+        string secretsRecord = "0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0";
+        string encryptedSecrets = PPL.DoString(secretsRecord);
+        PlayerPrefs.SetString("Secrets" + pNumber, encryptedSecrets);
         // The default options record is eight fields, in the order that OptionsToGame reads them.
-        string n3 = "1\t" + 0 + "\t" + 1 + "\t" + 2 + "\t" + 1 + "\t" + 0 + "\t" + 0 + "\t" + 0;
-        string undo3 = PPL.DoString(n3);
-        PlayerPrefs.SetString("Options" + pNumber, undo3);
+        string optionsRecord = "1\t" + 0 + "\t" + 1 + "\t" + 2 + "\t" + 1 + "\t" + 0 + "\t" + 0 + "\t" + 0;
+        string encryptedOptions = PPL.DoString(optionsRecord);
+        PlayerPrefs.SetString("Options" + pNumber, encryptedOptions);
         PlayerPrefs.SetInt("Mute" + pNumber, 0);
         PlayerPrefs.SetInt("Music" + pNumber, 1);
         // "UpdateP" is 1 because the awards are written fresh below, so the one-time InitAwards
@@ -154,112 +154,112 @@ public class PPManager : MonoBehaviour {
     public virtual void InitCarData(int pNumber) {
         // These are the default car records for a new profile. Each has twelve fields, in the
         // order that CarPrefsToGame reads them.
-        string n = "1\t" + 0 + "\t" + 3 + "\t" + "0" + "\t" + 0 + "\t" + "1" + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0;
-        string undo = PPL.DoString(n);
-        PlayerPrefs.SetString("Car0p" + pNumber, undo);
-        string n2 = "0" + "\t" + 0 + "\t" + 2 + "\t" + 0 + "\t" + 0 + "\t" + "1" + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0;
-        string undo2 = PPL.DoString(n2);
-        PlayerPrefs.SetString("Car1p" + pNumber, undo2);
-        string n3 = "0" + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + "1" + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0;
-        string undo3 = PPL.DoString(n3);
-        PlayerPrefs.SetString("Car2p" + pNumber, undo3);
-        string n4 = "0" + "\t" + 1 + "\t" + 7 + "\t" + 0 + "\t" + 0 + "\t" + "1" + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0;
-        string undo4 = PPL.DoString(n4);
-        PlayerPrefs.SetString("Car3p" + pNumber, undo4);
+        string car0Record = "1\t" + 0 + "\t" + 3 + "\t" + "0" + "\t" + 0 + "\t" + "1" + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0;
+        string encryptedCar0 = PPL.DoString(car0Record);
+        PlayerPrefs.SetString("Car0p" + pNumber, encryptedCar0);
+        string car1Record = "0" + "\t" + 0 + "\t" + 2 + "\t" + 0 + "\t" + 0 + "\t" + "1" + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0;
+        string encryptedCar1 = PPL.DoString(car1Record);
+        PlayerPrefs.SetString("Car1p" + pNumber, encryptedCar1);
+        string car2Record = "0" + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + "1" + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0;
+        string encryptedCar2 = PPL.DoString(car2Record);
+        PlayerPrefs.SetString("Car2p" + pNumber, encryptedCar2);
+        string car3Record = "0" + "\t" + 1 + "\t" + 7 + "\t" + 0 + "\t" + 0 + "\t" + "1" + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0;
+        string encryptedCar3 = PPL.DoString(car3Record);
+        PlayerPrefs.SetString("Car3p" + pNumber, encryptedCar3);
     }
 
     public virtual void InitAwardData(int pNumber) {
         // This is the default award record: 34 fields, in the order that AwardsToGame reads them.
-        string n = "0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t1\t0\t4";
-        string undo = PPL.DoString(n);
-        PlayerPrefs.SetString("Awards" + pNumber, undo);
+        string record = "0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t1\t0\t4";
+        string encrypted = PPL.DoString(record);
+        PlayerPrefs.SetString("Awards" + pNumber, encrypted);
     }
 
     public virtual void OptionsToGame(int pNumber) {
-        string undo = PlayerPrefs.GetString("Options" + pNumber);
-        string de = PPL.UndoString(undo);
-        string[] r = de.Split("\t"[0]);
+        string encrypted = PlayerPrefs.GetString("Options" + pNumber);
+        string record = PPL.UndoString(encrypted);
+        string[] fields = record.Split("\t"[0]);
         // The options record holds eight fields, in the order that GameToOptions writes them.
         // Music and mute are stored as separate per-profile integer keys, not inside this record.
-        StatusManager.instance.pShadowQ = int.Parse((r[0]));
-        StatusManager.instance.pAaQ = int.Parse((r[1]));
-        StatusManager.instance.pCarFXQ = int.Parse((r[2]));
-        StatusManager.instance.pCameraFXQ = int.Parse((r[3]));
-        StatusManager.instance.pTerrainQ = int.Parse((r[4]));
-        StatusManager.instance.pMusicV = int.Parse((r[5]));
-        StatusManager.instance.pViewQ = int.Parse((r[6]));
-        StatusManager.instance.pLowQ = int.Parse((r[7]));
+        StatusManager.instance.pShadowQ = int.Parse((fields[0]));
+        StatusManager.instance.pAaQ = int.Parse((fields[1]));
+        StatusManager.instance.pCarFXQ = int.Parse((fields[2]));
+        StatusManager.instance.pCameraFXQ = int.Parse((fields[3]));
+        StatusManager.instance.pTerrainQ = int.Parse((fields[4]));
+        StatusManager.instance.pMusicV = int.Parse((fields[5]));
+        StatusManager.instance.pViewQ = int.Parse((fields[6]));
+        StatusManager.instance.pLowQ = int.Parse((fields[7]));
         StatusManager.instance.pMusic = PlayerPrefs.GetInt("Music" + pNumber);
         StatusManager.instance.pMute = PlayerPrefs.GetInt("Mute" + pNumber);
     }
 
     public virtual void SecretsToGame(int pNumber) {
-        string undo = PlayerPrefs.GetString("Secrets" + pNumber);
-        string de = PPL.UndoString(undo);
-        string[] r = de.Split("\t"[0]);
+        string encrypted = PlayerPrefs.GetString("Secrets" + pNumber);
+        string record = PPL.UndoString(encrypted);
+        string[] fields = record.Split("\t"[0]);
         // The secrets record holds 20 fields, in the same order that GameToSecrets writes them.
-        StatusManager.instance.secrets[0] = int.Parse((r[0]));
-        StatusManager.instance.secrets[1] = int.Parse((r[1]));
-        StatusManager.instance.secrets[2] = int.Parse((r[2]));
-        StatusManager.instance.secrets[3] = int.Parse((r[3]));
-        StatusManager.instance.secrets[4] = int.Parse((r[4]));
-        StatusManager.instance.secrets[5] = int.Parse((r[5]));
-        StatusManager.instance.secrets[6] = int.Parse((r[6]));
-        StatusManager.instance.secrets[7] = int.Parse((r[7]));
-        StatusManager.instance.secrets[8] = int.Parse((r[8]));
-        StatusManager.instance.secrets[9] = int.Parse((r[9]));
-        StatusManager.instance.secrets[10] = int.Parse((r[10]));
-        StatusManager.instance.secrets[11] = int.Parse((r[11]));
-        StatusManager.instance.secrets[12] = int.Parse((r[12]));
-        StatusManager.instance.secrets[13] = int.Parse((r[13]));
-        StatusManager.instance.secrets[14] = int.Parse((r[14]));
-        StatusManager.instance.secrets[15] = int.Parse((r[15]));
-        StatusManager.instance.secrets[16] = int.Parse((r[16]));
-        StatusManager.instance.secrets[17] = int.Parse((r[17]));
-        StatusManager.instance.secrets[18] = int.Parse((r[18]));
-        StatusManager.instance.secrets[19] = int.Parse((r[19]));
+        StatusManager.instance.secrets[0] = int.Parse((fields[0]));
+        StatusManager.instance.secrets[1] = int.Parse((fields[1]));
+        StatusManager.instance.secrets[2] = int.Parse((fields[2]));
+        StatusManager.instance.secrets[3] = int.Parse((fields[3]));
+        StatusManager.instance.secrets[4] = int.Parse((fields[4]));
+        StatusManager.instance.secrets[5] = int.Parse((fields[5]));
+        StatusManager.instance.secrets[6] = int.Parse((fields[6]));
+        StatusManager.instance.secrets[7] = int.Parse((fields[7]));
+        StatusManager.instance.secrets[8] = int.Parse((fields[8]));
+        StatusManager.instance.secrets[9] = int.Parse((fields[9]));
+        StatusManager.instance.secrets[10] = int.Parse((fields[10]));
+        StatusManager.instance.secrets[11] = int.Parse((fields[11]));
+        StatusManager.instance.secrets[12] = int.Parse((fields[12]));
+        StatusManager.instance.secrets[13] = int.Parse((fields[13]));
+        StatusManager.instance.secrets[14] = int.Parse((fields[14]));
+        StatusManager.instance.secrets[15] = int.Parse((fields[15]));
+        StatusManager.instance.secrets[16] = int.Parse((fields[16]));
+        StatusManager.instance.secrets[17] = int.Parse((fields[17]));
+        StatusManager.instance.secrets[18] = int.Parse((fields[18]));
+        StatusManager.instance.secrets[19] = int.Parse((fields[19]));
     }
 
     public virtual void AwardsToGame(int pNumber) {
-        string undo = PlayerPrefs.GetString("Awards" + pNumber);
-        string de = PPL.UndoString(undo);
-        string[] r = de.Split("\t"[0]);
+        string encrypted = PlayerPrefs.GetString("Awards" + pNumber);
+        string record = PPL.UndoString(encrypted);
+        string[] fields = record.Split("\t"[0]);
         // The stored awards record must have at least 34 fields, in the same order that
         // GameToAwards writes them, or the lookups by index throw.
-        StatusManager.instance.pAwards[0] = int.Parse((r[0]));
-        StatusManager.instance.pAwards[1] = int.Parse((r[1]));
-        StatusManager.instance.pAwards[2] = int.Parse((r[2]));
-        StatusManager.instance.pAwards[3] = int.Parse((r[3]));
-        StatusManager.instance.pAwards[4] = int.Parse((r[4]));
-        StatusManager.instance.pAwards[5] = int.Parse((r[5]));
-        StatusManager.instance.pAwards[6] = int.Parse((r[6]));
-        StatusManager.instance.pAwards[7] = int.Parse((r[7]));
-        StatusManager.instance.pAwards[8] = int.Parse((r[8]));
-        StatusManager.instance.pAwards[9] = int.Parse((r[9]));
-        StatusManager.instance.pAwards[10] = int.Parse((r[10]));
-        StatusManager.instance.pAwards[11] = int.Parse((r[11]));
-        StatusManager.instance.pAwards[12] = int.Parse((r[12]));
-        StatusManager.instance.pAwards[13] = int.Parse((r[13]));
-        StatusManager.instance.pAwards[14] = int.Parse((r[14]));
-        StatusManager.instance.pAwards[15] = int.Parse((r[15]));
-        StatusManager.instance.pAwards[16] = int.Parse((r[16]));
-        StatusManager.instance.pAwards[17] = int.Parse((r[17]));
-        StatusManager.instance.pAwards[18] = int.Parse((r[18]));
-        StatusManager.instance.pAwards[19] = int.Parse((r[19]));
-        StatusManager.instance.pAwards[20] = int.Parse((r[20]));
-        StatusManager.instance.pAwards[21] = int.Parse((r[21]));
-        StatusManager.instance.pAwards[22] = int.Parse((r[22]));
-        StatusManager.instance.pAwards[23] = int.Parse((r[23]));
-        StatusManager.instance.pAwards[24] = int.Parse((r[24]));
-        StatusManager.instance.pAwards[25] = int.Parse((r[25]));
-        StatusManager.instance.pAwards[26] = int.Parse((r[26]));
-        StatusManager.instance.pAwards[27] = int.Parse((r[27]));
-        StatusManager.instance.pAwards[28] = int.Parse((r[28]));
-        StatusManager.instance.pAwards[29] = int.Parse((r[29]));
-        StatusManager.instance.pAwards[30] = int.Parse((r[30]));
-        StatusManager.instance.pAwards[31] = int.Parse((r[31]));
-        StatusManager.instance.pAwards[32] = int.Parse((r[32]));
-        StatusManager.instance.pAwards[33] = int.Parse((r[33]));
+        StatusManager.instance.pAwards[0] = int.Parse((fields[0]));
+        StatusManager.instance.pAwards[1] = int.Parse((fields[1]));
+        StatusManager.instance.pAwards[2] = int.Parse((fields[2]));
+        StatusManager.instance.pAwards[3] = int.Parse((fields[3]));
+        StatusManager.instance.pAwards[4] = int.Parse((fields[4]));
+        StatusManager.instance.pAwards[5] = int.Parse((fields[5]));
+        StatusManager.instance.pAwards[6] = int.Parse((fields[6]));
+        StatusManager.instance.pAwards[7] = int.Parse((fields[7]));
+        StatusManager.instance.pAwards[8] = int.Parse((fields[8]));
+        StatusManager.instance.pAwards[9] = int.Parse((fields[9]));
+        StatusManager.instance.pAwards[10] = int.Parse((fields[10]));
+        StatusManager.instance.pAwards[11] = int.Parse((fields[11]));
+        StatusManager.instance.pAwards[12] = int.Parse((fields[12]));
+        StatusManager.instance.pAwards[13] = int.Parse((fields[13]));
+        StatusManager.instance.pAwards[14] = int.Parse((fields[14]));
+        StatusManager.instance.pAwards[15] = int.Parse((fields[15]));
+        StatusManager.instance.pAwards[16] = int.Parse((fields[16]));
+        StatusManager.instance.pAwards[17] = int.Parse((fields[17]));
+        StatusManager.instance.pAwards[18] = int.Parse((fields[18]));
+        StatusManager.instance.pAwards[19] = int.Parse((fields[19]));
+        StatusManager.instance.pAwards[20] = int.Parse((fields[20]));
+        StatusManager.instance.pAwards[21] = int.Parse((fields[21]));
+        StatusManager.instance.pAwards[22] = int.Parse((fields[22]));
+        StatusManager.instance.pAwards[23] = int.Parse((fields[23]));
+        StatusManager.instance.pAwards[24] = int.Parse((fields[24]));
+        StatusManager.instance.pAwards[25] = int.Parse((fields[25]));
+        StatusManager.instance.pAwards[26] = int.Parse((fields[26]));
+        StatusManager.instance.pAwards[27] = int.Parse((fields[27]));
+        StatusManager.instance.pAwards[28] = int.Parse((fields[28]));
+        StatusManager.instance.pAwards[29] = int.Parse((fields[29]));
+        StatusManager.instance.pAwards[30] = int.Parse((fields[30]));
+        StatusManager.instance.pAwards[31] = int.Parse((fields[31]));
+        StatusManager.instance.pAwards[32] = int.Parse((fields[32]));
+        StatusManager.instance.pAwards[33] = int.Parse((fields[33]));
         // This check comes after all 34 awards are read, so InitAwards sees the loaded values.
         // "UpdateP" is then set to 1 so it runs only once per profile.
         if (PlayerPrefs.GetInt("UpdateP" + pNumber) == 0) {
@@ -275,79 +275,79 @@ public class PPManager : MonoBehaviour {
         // Only car numbers 0 to 3 are handled. Any other value leaves StatusManager unchanged,
         // without an error.
         if (cNumber == 0) {
-            string undo = PlayerPrefs.GetString("Car0" + "p" + pNumber);
-            string de = PPL.UndoString(undo);
-            string[] Cp = de.Split("\t"[0]);
+            string encrypted = PlayerPrefs.GetString("Car0" + "p" + pNumber);
+            string record = PPL.UndoString(encrypted);
+            string[] fields = record.Split("\t"[0]);
             // Each car record holds twelve fields in this order: purchased, locked, color, speed,
             // pickup, rims A to F, current rim. GameToCarPrefs writes them in the same order.
-            StatusManager.instance.cPurchased0 = int.Parse((Cp[0]));
-            StatusManager.instance.cLocked0 = int.Parse((Cp[1]));
-            StatusManager.instance.cColor0 = int.Parse((Cp[2]));
-            StatusManager.instance.cSpeed0 = int.Parse((Cp[3]));
-            StatusManager.instance.cPickup0 = int.Parse((Cp[4]));
-            StatusManager.instance.cRimsA0 = int.Parse((Cp[5]));
-            StatusManager.instance.cRimsB0 = int.Parse((Cp[6]));
-            StatusManager.instance.cRimsC0 = int.Parse((Cp[7]));
-            StatusManager.instance.cRimsD0 = int.Parse((Cp[8]));
-            StatusManager.instance.cRimsE0 = int.Parse((Cp[9]));
-            StatusManager.instance.cRimsF0 = int.Parse((Cp[10]));
-            StatusManager.instance.cCurrentRim0 = int.Parse((Cp[11]));
+            StatusManager.instance.cPurchased0 = int.Parse((fields[0]));
+            StatusManager.instance.cLocked0 = int.Parse((fields[1]));
+            StatusManager.instance.cColor0 = int.Parse((fields[2]));
+            StatusManager.instance.cSpeed0 = int.Parse((fields[3]));
+            StatusManager.instance.cPickup0 = int.Parse((fields[4]));
+            StatusManager.instance.cRimsA0 = int.Parse((fields[5]));
+            StatusManager.instance.cRimsB0 = int.Parse((fields[6]));
+            StatusManager.instance.cRimsC0 = int.Parse((fields[7]));
+            StatusManager.instance.cRimsD0 = int.Parse((fields[8]));
+            StatusManager.instance.cRimsE0 = int.Parse((fields[9]));
+            StatusManager.instance.cRimsF0 = int.Parse((fields[10]));
+            StatusManager.instance.cCurrentRim0 = int.Parse((fields[11]));
         } else if (cNumber == 1) {
-            string undo2 = PlayerPrefs.GetString("Car1" + "p" + pNumber);
-            string de2 = PPL.UndoString(undo2);
-            string[] Cp2 = de2.Split("\t"[0]);
-            StatusManager.instance.cPurchased1 = int.Parse((Cp2[0]));
-            StatusManager.instance.cLocked1 = int.Parse((Cp2[1]));
-            StatusManager.instance.cColor1 = int.Parse((Cp2[2]));
-            StatusManager.instance.cSpeed1 = int.Parse((Cp2[3]));
-            StatusManager.instance.cPickup1 = int.Parse((Cp2[4]));
-            StatusManager.instance.cRimsA1 = int.Parse((Cp2[5]));
-            StatusManager.instance.cRimsB1 = int.Parse((Cp2[6]));
-            StatusManager.instance.cRimsC1 = int.Parse((Cp2[7]));
-            StatusManager.instance.cRimsD1 = int.Parse((Cp2[8]));
-            StatusManager.instance.cRimsE1 = int.Parse((Cp2[9]));
-            StatusManager.instance.cRimsF1 = int.Parse((Cp2[10]));
-            StatusManager.instance.cCurrentRim1 = int.Parse((Cp2[11]));
+            string encrypted = PlayerPrefs.GetString("Car1" + "p" + pNumber);
+            string record = PPL.UndoString(encrypted);
+            string[] fields = record.Split("\t"[0]);
+            StatusManager.instance.cPurchased1 = int.Parse((fields[0]));
+            StatusManager.instance.cLocked1 = int.Parse((fields[1]));
+            StatusManager.instance.cColor1 = int.Parse((fields[2]));
+            StatusManager.instance.cSpeed1 = int.Parse((fields[3]));
+            StatusManager.instance.cPickup1 = int.Parse((fields[4]));
+            StatusManager.instance.cRimsA1 = int.Parse((fields[5]));
+            StatusManager.instance.cRimsB1 = int.Parse((fields[6]));
+            StatusManager.instance.cRimsC1 = int.Parse((fields[7]));
+            StatusManager.instance.cRimsD1 = int.Parse((fields[8]));
+            StatusManager.instance.cRimsE1 = int.Parse((fields[9]));
+            StatusManager.instance.cRimsF1 = int.Parse((fields[10]));
+            StatusManager.instance.cCurrentRim1 = int.Parse((fields[11]));
         } else if (cNumber == 2) {
-            string undo3 = PlayerPrefs.GetString("Car2" + "p" + pNumber);
-            string de3 = PPL.UndoString(undo3);
-            string[] Cp3 = de3.Split("\t"[0]);
-            StatusManager.instance.cPurchased2 = int.Parse((Cp3[0]));
-            StatusManager.instance.cLocked2 = int.Parse((Cp3[1]));
-            StatusManager.instance.cColor2 = int.Parse((Cp3[2]));
-            StatusManager.instance.cSpeed2 = int.Parse((Cp3[3]));
-            StatusManager.instance.cPickup2 = int.Parse((Cp3[4]));
-            StatusManager.instance.cRimsA2 = int.Parse((Cp3[5]));
-            StatusManager.instance.cRimsB2 = int.Parse((Cp3[6]));
-            StatusManager.instance.cRimsC2 = int.Parse((Cp3[7]));
-            StatusManager.instance.cRimsD2 = int.Parse((Cp3[8]));
-            StatusManager.instance.cRimsE2 = int.Parse((Cp3[9]));
-            StatusManager.instance.cRimsF2 = int.Parse((Cp3[10]));
-            StatusManager.instance.cCurrentRim2 = int.Parse((Cp3[11]));
+            string encrypted = PlayerPrefs.GetString("Car2" + "p" + pNumber);
+            string record = PPL.UndoString(encrypted);
+            string[] fields = record.Split("\t"[0]);
+            StatusManager.instance.cPurchased2 = int.Parse((fields[0]));
+            StatusManager.instance.cLocked2 = int.Parse((fields[1]));
+            StatusManager.instance.cColor2 = int.Parse((fields[2]));
+            StatusManager.instance.cSpeed2 = int.Parse((fields[3]));
+            StatusManager.instance.cPickup2 = int.Parse((fields[4]));
+            StatusManager.instance.cRimsA2 = int.Parse((fields[5]));
+            StatusManager.instance.cRimsB2 = int.Parse((fields[6]));
+            StatusManager.instance.cRimsC2 = int.Parse((fields[7]));
+            StatusManager.instance.cRimsD2 = int.Parse((fields[8]));
+            StatusManager.instance.cRimsE2 = int.Parse((fields[9]));
+            StatusManager.instance.cRimsF2 = int.Parse((fields[10]));
+            StatusManager.instance.cCurrentRim2 = int.Parse((fields[11]));
         } else if (cNumber == 3) {
-            string undo4 = PlayerPrefs.GetString("Car3" + "p" + pNumber);
-            string de4 = PPL.UndoString(undo4);
-            string[] Cp4 = de4.Split("\t"[0]);
-            StatusManager.instance.cPurchased3 = int.Parse((Cp4[0]));
-            StatusManager.instance.cLocked3 = int.Parse((Cp4[1]));
-            StatusManager.instance.cColor3 = int.Parse((Cp4[2]));
-            StatusManager.instance.cSpeed3 = int.Parse((Cp4[3]));
-            StatusManager.instance.cPickup3 = int.Parse((Cp4[4]));
-            StatusManager.instance.cRimsA3 = int.Parse((Cp4[5]));
-            StatusManager.instance.cRimsB3 = int.Parse((Cp4[6]));
-            StatusManager.instance.cRimsC3 = int.Parse((Cp4[7]));
-            StatusManager.instance.cRimsD3 = int.Parse((Cp4[8]));
-            StatusManager.instance.cRimsE3 = int.Parse((Cp4[9]));
-            StatusManager.instance.cRimsF3 = int.Parse((Cp4[10]));
-            StatusManager.instance.cCurrentRim3 = int.Parse((Cp4[11]));
+            string encrypted = PlayerPrefs.GetString("Car3" + "p" + pNumber);
+            string record = PPL.UndoString(encrypted);
+            string[] fields = record.Split("\t"[0]);
+            StatusManager.instance.cPurchased3 = int.Parse((fields[0]));
+            StatusManager.instance.cLocked3 = int.Parse((fields[1]));
+            StatusManager.instance.cColor3 = int.Parse((fields[2]));
+            StatusManager.instance.cSpeed3 = int.Parse((fields[3]));
+            StatusManager.instance.cPickup3 = int.Parse((fields[4]));
+            StatusManager.instance.cRimsA3 = int.Parse((fields[5]));
+            StatusManager.instance.cRimsB3 = int.Parse((fields[6]));
+            StatusManager.instance.cRimsC3 = int.Parse((fields[7]));
+            StatusManager.instance.cRimsD3 = int.Parse((fields[8]));
+            StatusManager.instance.cRimsE3 = int.Parse((fields[9]));
+            StatusManager.instance.cRimsF3 = int.Parse((fields[10]));
+            StatusManager.instance.cCurrentRim3 = int.Parse((fields[11]));
         }
     }
 
     public virtual void GameToOptions() {
         // The fields are written in the order that OptionsToGame reads them.
-        string n = StatusManager.instance.pShadowQ + "\t" + StatusManager.instance.pAaQ + "\t" + StatusManager.instance.pCarFXQ + "\t" + StatusManager.instance.pCameraFXQ + "\t" + StatusManager.instance.pTerrainQ + "\t" + StatusManager.instance.pMusicV + "\t" + StatusManager.instance.pViewQ + "\t" + StatusManager.instance.pLowQ;
-        string undo = PPL.DoString(n);
-        PlayerPrefs.SetString("Options" + profileNumber, undo);
+        string record = StatusManager.instance.pShadowQ + "\t" + StatusManager.instance.pAaQ + "\t" + StatusManager.instance.pCarFXQ + "\t" + StatusManager.instance.pCameraFXQ + "\t" + StatusManager.instance.pTerrainQ + "\t" + StatusManager.instance.pMusicV + "\t" + StatusManager.instance.pViewQ + "\t" + StatusManager.instance.pLowQ;
+        string encrypted = PPL.DoString(record);
+        PlayerPrefs.SetString("Options" + profileNumber, encrypted);
         PlayerPrefs.SetInt("Music" + profileNumber, StatusManager.instance.pMusic);
         PlayerPrefs.SetInt("Mute" + profileNumber, StatusManager.instance.pMute);
     }
@@ -357,21 +357,21 @@ public class PPManager : MonoBehaviour {
         if (carNum == 0) {
             // The field order must match CarPrefsToGame. The record is saved under the current
             // profileNumber, so PlayerDataToGame must have set that profile first.
-            string n = StatusManager.instance.cPurchased0 + "\t" + StatusManager.instance.cLocked0 + "\t" + StatusManager.instance.cColor0 + "\t" + StatusManager.instance.cSpeed0 + "\t" + StatusManager.instance.cPickup0 + "\t" + StatusManager.instance.cRimsA0 + "\t" + StatusManager.instance.cRimsB0 + "\t" + StatusManager.instance.cRimsC0 + "\t" + StatusManager.instance.cRimsD0 + "\t" + StatusManager.instance.cRimsE0 + "\t" + StatusManager.instance.cRimsF0 + "\t" + StatusManager.instance.cCurrentRim0;
-            string undo = PPL.DoString(n);
-            PlayerPrefs.SetString("Car0" + "p" + profileNumber, undo);
+            string record = StatusManager.instance.cPurchased0 + "\t" + StatusManager.instance.cLocked0 + "\t" + StatusManager.instance.cColor0 + "\t" + StatusManager.instance.cSpeed0 + "\t" + StatusManager.instance.cPickup0 + "\t" + StatusManager.instance.cRimsA0 + "\t" + StatusManager.instance.cRimsB0 + "\t" + StatusManager.instance.cRimsC0 + "\t" + StatusManager.instance.cRimsD0 + "\t" + StatusManager.instance.cRimsE0 + "\t" + StatusManager.instance.cRimsF0 + "\t" + StatusManager.instance.cCurrentRim0;
+            string encrypted = PPL.DoString(record);
+            PlayerPrefs.SetString("Car0" + "p" + profileNumber, encrypted);
         } else if (carNum == 1) {
-            string n2 = StatusManager.instance.cPurchased1 + "\t" + StatusManager.instance.cLocked1 + "\t" + StatusManager.instance.cColor1 + "\t" + StatusManager.instance.cSpeed1 + "\t" + StatusManager.instance.cPickup1 + "\t" + StatusManager.instance.cRimsA1 + "\t" + StatusManager.instance.cRimsB1 + "\t" + StatusManager.instance.cRimsC1 + "\t" + StatusManager.instance.cRimsD1 + "\t" + StatusManager.instance.cRimsE1 + "\t" + StatusManager.instance.cRimsF1 + "\t" + StatusManager.instance.cCurrentRim1;
-            string undo2 = PPL.DoString(n2);
-            PlayerPrefs.SetString("Car1" + "p" + profileNumber, undo2);
+            string record = StatusManager.instance.cPurchased1 + "\t" + StatusManager.instance.cLocked1 + "\t" + StatusManager.instance.cColor1 + "\t" + StatusManager.instance.cSpeed1 + "\t" + StatusManager.instance.cPickup1 + "\t" + StatusManager.instance.cRimsA1 + "\t" + StatusManager.instance.cRimsB1 + "\t" + StatusManager.instance.cRimsC1 + "\t" + StatusManager.instance.cRimsD1 + "\t" + StatusManager.instance.cRimsE1 + "\t" + StatusManager.instance.cRimsF1 + "\t" + StatusManager.instance.cCurrentRim1;
+            string encrypted = PPL.DoString(record);
+            PlayerPrefs.SetString("Car1" + "p" + profileNumber, encrypted);
         } else if (carNum == 2) {
-            string n3 = StatusManager.instance.cPurchased2 + "\t" + StatusManager.instance.cLocked2 + "\t" + StatusManager.instance.cColor2 + "\t" + StatusManager.instance.cSpeed2 + "\t" + StatusManager.instance.cPickup2 + "\t" + StatusManager.instance.cRimsA2 + "\t" + StatusManager.instance.cRimsB2 + "\t" + StatusManager.instance.cRimsC2 + "\t" + StatusManager.instance.cRimsD2 + "\t" + StatusManager.instance.cRimsE2 + "\t" + StatusManager.instance.cRimsF2 + "\t" + StatusManager.instance.cCurrentRim2;
-            string undo3 = PPL.DoString(n3);
-            PlayerPrefs.SetString("Car2" + "p" + profileNumber, undo3);
+            string record = StatusManager.instance.cPurchased2 + "\t" + StatusManager.instance.cLocked2 + "\t" + StatusManager.instance.cColor2 + "\t" + StatusManager.instance.cSpeed2 + "\t" + StatusManager.instance.cPickup2 + "\t" + StatusManager.instance.cRimsA2 + "\t" + StatusManager.instance.cRimsB2 + "\t" + StatusManager.instance.cRimsC2 + "\t" + StatusManager.instance.cRimsD2 + "\t" + StatusManager.instance.cRimsE2 + "\t" + StatusManager.instance.cRimsF2 + "\t" + StatusManager.instance.cCurrentRim2;
+            string encrypted = PPL.DoString(record);
+            PlayerPrefs.SetString("Car2" + "p" + profileNumber, encrypted);
         } else if (carNum == 3) {
-            string n4 = StatusManager.instance.cPurchased3 + "\t" + StatusManager.instance.cLocked3 + "\t" + StatusManager.instance.cColor3 + "\t" + StatusManager.instance.cSpeed3 + "\t" + StatusManager.instance.cPickup3 + "\t" + StatusManager.instance.cRimsA3 + "\t" + StatusManager.instance.cRimsB3 + "\t" + StatusManager.instance.cRimsC3 + "\t" + StatusManager.instance.cRimsD3 + "\t" + StatusManager.instance.cRimsE3 + "\t" + StatusManager.instance.cRimsF3 + "\t" + StatusManager.instance.cCurrentRim3;
-            string undo4 = PPL.DoString(n4);
-            PlayerPrefs.SetString("Car3" + "p" + profileNumber, undo4);
+            string record = StatusManager.instance.cPurchased3 + "\t" + StatusManager.instance.cLocked3 + "\t" + StatusManager.instance.cColor3 + "\t" + StatusManager.instance.cSpeed3 + "\t" + StatusManager.instance.cPickup3 + "\t" + StatusManager.instance.cRimsA3 + "\t" + StatusManager.instance.cRimsB3 + "\t" + StatusManager.instance.cRimsC3 + "\t" + StatusManager.instance.cRimsD3 + "\t" + StatusManager.instance.cRimsE3 + "\t" + StatusManager.instance.cRimsF3 + "\t" + StatusManager.instance.cCurrentRim3;
+            string encrypted = PPL.DoString(record);
+            PlayerPrefs.SetString("Car3" + "p" + profileNumber, encrypted);
         }
     }
 
@@ -380,9 +380,9 @@ public class PPManager : MonoBehaviour {
     /// AwardsToGame expects.
     /// </summary>
     public virtual void GameToAwards() {
-        string n = StatusManager.instance.pAwards[0] + "\t" + StatusManager.instance.pAwards[1] + "\t" + StatusManager.instance.pAwards[2] + "\t" + StatusManager.instance.pAwards[3] + "\t" + StatusManager.instance.pAwards[4] + "\t" + StatusManager.instance.pAwards[5] + "\t" + StatusManager.instance.pAwards[6] + "\t" + StatusManager.instance.pAwards[7] + "\t" + StatusManager.instance.pAwards[8] + "\t" + StatusManager.instance.pAwards[9] + "\t" + StatusManager.instance.pAwards[10] + "\t" + StatusManager.instance.pAwards[11] + "\t" + StatusManager.instance.pAwards[12] + "\t" + StatusManager.instance.pAwards[13] + "\t" + StatusManager.instance.pAwards[14] + "\t" + StatusManager.instance.pAwards[15] + "\t" + StatusManager.instance.pAwards[16] + "\t" + StatusManager.instance.pAwards[17] + "\t" + StatusManager.instance.pAwards[18] + "\t" + StatusManager.instance.pAwards[19] + "\t" + StatusManager.instance.pAwards[20] + "\t" + StatusManager.instance.pAwards[21] + "\t" + StatusManager.instance.pAwards[22] + "\t" + StatusManager.instance.pAwards[23] + "\t" + StatusManager.instance.pAwards[24] + "\t" + StatusManager.instance.pAwards[25] + "\t" + StatusManager.instance.pAwards[26] + "\t" + StatusManager.instance.pAwards[27] + "\t" + StatusManager.instance.pAwards[28] + "\t" + StatusManager.instance.pAwards[29] + "\t" + StatusManager.instance.pAwards[30] + "\t" + StatusManager.instance.pAwards[31] + "\t" + StatusManager.instance.pAwards[32] + "\t" + StatusManager.instance.pAwards[33];
-        string undo = PPL.DoString(n);
-        PlayerPrefs.SetString("Awards" + profileNumber, undo);
+        string record = StatusManager.instance.pAwards[0] + "\t" + StatusManager.instance.pAwards[1] + "\t" + StatusManager.instance.pAwards[2] + "\t" + StatusManager.instance.pAwards[3] + "\t" + StatusManager.instance.pAwards[4] + "\t" + StatusManager.instance.pAwards[5] + "\t" + StatusManager.instance.pAwards[6] + "\t" + StatusManager.instance.pAwards[7] + "\t" + StatusManager.instance.pAwards[8] + "\t" + StatusManager.instance.pAwards[9] + "\t" + StatusManager.instance.pAwards[10] + "\t" + StatusManager.instance.pAwards[11] + "\t" + StatusManager.instance.pAwards[12] + "\t" + StatusManager.instance.pAwards[13] + "\t" + StatusManager.instance.pAwards[14] + "\t" + StatusManager.instance.pAwards[15] + "\t" + StatusManager.instance.pAwards[16] + "\t" + StatusManager.instance.pAwards[17] + "\t" + StatusManager.instance.pAwards[18] + "\t" + StatusManager.instance.pAwards[19] + "\t" + StatusManager.instance.pAwards[20] + "\t" + StatusManager.instance.pAwards[21] + "\t" + StatusManager.instance.pAwards[22] + "\t" + StatusManager.instance.pAwards[23] + "\t" + StatusManager.instance.pAwards[24] + "\t" + StatusManager.instance.pAwards[25] + "\t" + StatusManager.instance.pAwards[26] + "\t" + StatusManager.instance.pAwards[27] + "\t" + StatusManager.instance.pAwards[28] + "\t" + StatusManager.instance.pAwards[29] + "\t" + StatusManager.instance.pAwards[30] + "\t" + StatusManager.instance.pAwards[31] + "\t" + StatusManager.instance.pAwards[32] + "\t" + StatusManager.instance.pAwards[33];
+        string encrypted = PPL.DoString(record);
+        PlayerPrefs.SetString("Awards" + profileNumber, encrypted);
     }
 
     /// <summary>
@@ -390,9 +390,9 @@ public class PPManager : MonoBehaviour {
     /// SecretsToGame expects.
     /// </summary>
     public virtual void GameToSecrets() {
-        string n = StatusManager.instance.secrets[0] + "\t" + StatusManager.instance.secrets[1] + "\t" + StatusManager.instance.secrets[2] + "\t" + StatusManager.instance.secrets[3] + "\t" + StatusManager.instance.secrets[4] + "\t" + StatusManager.instance.secrets[5] + "\t" + StatusManager.instance.secrets[6] + "\t" + StatusManager.instance.secrets[7] + "\t" + StatusManager.instance.secrets[8] + "\t" + StatusManager.instance.secrets[9] + "\t" + StatusManager.instance.secrets[10] + "\t" + StatusManager.instance.secrets[11] + "\t" + StatusManager.instance.secrets[12] + "\t" + StatusManager.instance.secrets[13] + "\t" + StatusManager.instance.secrets[14] + "\t" + StatusManager.instance.secrets[15] + "\t" + StatusManager.instance.secrets[16] + "\t" + StatusManager.instance.secrets[17] + "\t" + StatusManager.instance.secrets[18] + "\t" + StatusManager.instance.secrets[19];
-        string undo = PPL.DoString(n);
-        PlayerPrefs.SetString("Secrets" + profileNumber, undo);
+        string record = StatusManager.instance.secrets[0] + "\t" + StatusManager.instance.secrets[1] + "\t" + StatusManager.instance.secrets[2] + "\t" + StatusManager.instance.secrets[3] + "\t" + StatusManager.instance.secrets[4] + "\t" + StatusManager.instance.secrets[5] + "\t" + StatusManager.instance.secrets[6] + "\t" + StatusManager.instance.secrets[7] + "\t" + StatusManager.instance.secrets[8] + "\t" + StatusManager.instance.secrets[9] + "\t" + StatusManager.instance.secrets[10] + "\t" + StatusManager.instance.secrets[11] + "\t" + StatusManager.instance.secrets[12] + "\t" + StatusManager.instance.secrets[13] + "\t" + StatusManager.instance.secrets[14] + "\t" + StatusManager.instance.secrets[15] + "\t" + StatusManager.instance.secrets[16] + "\t" + StatusManager.instance.secrets[17] + "\t" + StatusManager.instance.secrets[18] + "\t" + StatusManager.instance.secrets[19];
+        string encrypted = PPL.DoString(record);
+        PlayerPrefs.SetString("Secrets" + profileNumber, encrypted);
     }
 
     public virtual void Main() {
