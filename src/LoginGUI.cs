@@ -47,28 +47,28 @@ public class LoginGUI : MonoBehaviour {
 	/// </summary>
 	public void SetDisplayPrefs(){
 		
-		string savedPrefs1 = PlayerPrefs.GetString("Player1");
-		string tagArray1 = PPL.UndoString(savedPrefs1);   
-		string[] allotedTags1 = tagArray1.Split("\t"[0]);
+		string encrypted1 = PlayerPrefs.GetString("Player1");
+		string record1 = PPL.UndoString(encrypted1);   
+		string[] fields1 = record1.Split("\t"[0]);
 		
-		dName1 = allotedTags1[0];
-		dBank1 = int.Parse(allotedTags1[1]);
-		
-		
-		string savedPrefs2 = PlayerPrefs.GetString("Player2");
-		string tagArray2 = PPL.UndoString(savedPrefs2);   
-		string[] allotedTags2 = tagArray2.Split("\t"[0]);
-		
-		dName2 = allotedTags2[0];
-		dBank2 = int.Parse(allotedTags2[1]);
+		dName1 = fields1[0];
+		dBank1 = int.Parse(fields1[1]);
 		
 		
-		string savedPrefs3 = PlayerPrefs.GetString("Player3");
-		string tagArray3 = PPL.UndoString(savedPrefs3);   
-		string[] allotedTags3 = tagArray3.Split("\t"[0]);
+		string encrypted2 = PlayerPrefs.GetString("Player2");
+		string record2 = PPL.UndoString(encrypted2);   
+		string[] fields2 = record2.Split("\t"[0]);
 		
-		dName3 = allotedTags3[0];
-		dBank3 = int.Parse(allotedTags3[1]);
+		dName2 = fields2[0];
+		dBank2 = int.Parse(fields2[1]);
+		
+		
+		string encrypted3 = PlayerPrefs.GetString("Player3");
+		string record3 = PPL.UndoString(encrypted3);   
+		string[] fields3 = record3.Split("\t"[0]);
+		
+		dName3 = fields3[0];
+		dBank3 = int.Parse(fields3[1]);
 
 	}
 
