@@ -46,14 +46,10 @@ public class SetupStager : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		GameObject[] obj;
-		int count;
-		GameObject game;
-		obj = this.stages;
-		for (count = 0; count < obj.Length; count++)
+		int i;
+		for (i = 0; i < stages.Length; i++)
 		{
-			game = obj[count];
-			game.active = false;
+			stages[i].active = false;
 		}
 	}
 
