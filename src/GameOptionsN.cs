@@ -39,8 +39,8 @@ public class GameOptionsN : MonoBehaviour {
 	private string[] bloomST = new string[] {"Off","Low","High"};
 	private int terrainTB = 1;
 	private string[] terrainST = new string[] {"Low","Medium","High"};
-	private int musicTB = 0;
-	private string[] musicST = new string[] {"Off","On"};
+	private int easySteerTB = 0;
+	private string[] easySteerST = new string[] {"Off","On"};
 	private int lowqTB = 0;
 	private string[] lowqST = new string[] {"Off","On"};
 	private int camTB = 0;
@@ -87,7 +87,7 @@ public class GameOptionsN : MonoBehaviour {
 		fxTB 		= StatusManager.instance.pCarFXQ;
 		bloomTB 	= StatusManager.instance.pCameraFXQ;
 		terrainTB 	= StatusManager.instance.pTerrainQ;
-		musicTB 	= StatusManager.instance.pMusicV;
+		easySteerTB 	= StatusManager.instance.pMusicV;
 		camTB 		= StatusManager.instance.pViewQ;
 		lowqTB 		= StatusManager.instance.pLowQ;
 		// A saved low-quality mode keeps the graphics toolbars locked when the pane reopens.
@@ -189,7 +189,7 @@ public class GameOptionsN : MonoBehaviour {
 				//EASY STEER--------------
 				
 					GUI.BeginGroup(new Rect(10, 188, 320, 116), "Easy Steer", "Panel");
-						musicTB = GUI.Toolbar (new Rect(10, 28, 300, 30), musicTB, musicST);	
+						easySteerTB = GUI.Toolbar (new Rect(10, 28, 300, 30), easySteerTB, easySteerST);	
 						GUI.Label(new Rect(10, 57, 300, 60), "Easy steer will make the handling less touchy but your car control won't be as precise so you may have to take some sharp corners slower.", "Panel");
 					GUI.EndGroup();
 					
@@ -299,7 +299,7 @@ public class GameOptionsN : MonoBehaviour {
 		StatusManager.instance.pCarFXQ 		= fxTB;
     	StatusManager.instance.pCameraFXQ 	= bloomTB;
     	StatusManager.instance.pTerrainQ 	= terrainTB;
-    	StatusManager.instance.pMusicV 		= musicTB;
+    	StatusManager.instance.pMusicV 		= easySteerTB;
     	StatusManager.instance.pViewQ 		= camTB;
     	StatusManager.instance.pMusic 		= musicVTB;
     	
