@@ -6,12 +6,12 @@ public Renderer[] rens;
 
 public void SwapShaders()
 	{
-		var shader1 = Shader.Find ("Unlit/Texture");
+		var unlitShader = Shader.Find ("Unlit/Texture");
 		foreach(Renderer ren in rens)
 		{
 			// Accessing material creates a per-renderer instance, so shared materials are left
 			// unchanged.
-			ren.material.shader = shader1;
+			ren.material.shader = unlitShader;
 		}
 	}
 }

@@ -4,9 +4,9 @@ public class LowQRimMat : MonoBehaviour {
 
 	// Use this for initialization
 	public void Start () {
-	var shader1 = Shader.Find ("Unlit/Texture");
+	var unlitShader = Shader.Find ("Unlit/Texture");
 		// Runs once at start and switches this renderer to an unlit shader.
-		renderer.material.shader = shader1;
+		renderer.material.shader = unlitShader;
 		
 	}
 	
