@@ -198,17 +198,17 @@ public class ChooseCarGUI : MonoBehaviour
         // The camera is looked up by its scene path each time the panel opens. The animations fail
         // if /GM/GameCam is missing.
         this.gameCam = UnityEngine.GameObject.Find("/GM/GameCam");
-        this.labelWindowR = checked(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - 150),
-            (float)(UnityEngine.Screen.height / 2 - 285), (float)300, (float)40));
-        this.selectWindowR = checked(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - 350),
-            (float)(UnityEngine.Screen.height / 2 + 250), (float)700, (float)32));
+        this.labelWindowR = checked(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 150,
+            UnityEngine.Screen.height / 2 - 285, 300, 40));
+        this.selectWindowR = checked(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 350,
+            UnityEngine.Screen.height / 2 + 250, 700, 32));
         // The start and end positions centre a 700x490 card. endW and endH in the constructor must
         // match these offsets (350 and 245).
         this.startPosX = checked(UnityEngine.Screen.width / 2 - 1);
         this.endPosX = checked(UnityEngine.Screen.width / 2 - 350);
         this.startPosY = checked(UnityEngine.Screen.height / 2 - 1);
         this.endPosY = checked(UnityEngine.Screen.height / 2 - 245);
-        this.cCarWindowR = new UnityEngine.Rect(this.startPosX, this.startPosY, (float)2, (float)2);
+        this.cCarWindowR = new UnityEngine.Rect(this.startPosX, this.startPosY, 2, 2);
         // Cars are browsed with ChangeCar(true), which steps forward from this index. Starting at
         // 3 wraps round, so the first car shown when the menu opens is car 0.
         this.currentCar = 3;
@@ -222,12 +222,12 @@ public class ChooseCarGUI : MonoBehaviour
     /// </summary>
     public virtual void ReSetRects()
     {
-        this.labelWindowR = checked(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - 150),
-            (float)(UnityEngine.Screen.height / 2 - 285), (float)300, (float)40));
-        this.selectWindowR = checked(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - 350),
-            (float)(UnityEngine.Screen.height / 2 + 250), (float)700, (float)32));
-        this.cCarWindowR = checked(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - 350),
-            (float)(UnityEngine.Screen.height / 2 - 245), (float)700, (float)490));
+        this.labelWindowR = checked(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 150,
+            UnityEngine.Screen.height / 2 - 285, 300, 40));
+        this.selectWindowR = checked(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 350,
+            UnityEngine.Screen.height / 2 + 250, 700, 32));
+        this.cCarWindowR = checked(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 350,
+            UnityEngine.Screen.height / 2 - 245, 700, 490));
     }
 
     /// <summary>
@@ -253,14 +253,14 @@ public class ChooseCarGUI : MonoBehaviour
             UnityEngine.GUI.Label(this.labelWindowR, "Choose your car . . .", "Titles");
             UnityEngine.GUI.BeginGroup(this.selectWindowR, string.Empty, "Empty");
             if (UnityEngine.GUI.Button(
-                new UnityEngine.Rect((float)10, (float)3, (float)50, (float)26), "Back", "ButtonXS"))
+                new UnityEngine.Rect(10, 3, 50, 26), "Back", "ButtonXS"))
             {
                 this.menuBack = true;
                 this.StartCoroutine_Auto(this.CamOutFinal(0.3f));
                 this.MenuOff();
             }
 
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)268, (float)0, (float)32, (float)32),
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(268, 0, 32, 32),
                 string.Empty, "ArrowL"))
             {
                 this.StartCoroutine_Auto(this.CamOut(0.3f, false));
@@ -270,7 +270,7 @@ public class ChooseCarGUI : MonoBehaviour
             // When a car is locked, SetCurrent clears nextActive, and the button is drawn
             // disabled.
             UnityEngine.GUI.enabled = this.nextActive;
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)310, (float)3, (float)80, (float)26),
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(310, 3, 80, 26),
                 this.nextButtonString, "ButtonXS"))
             {
                 // Cars 1 to 3 must be bought before they can be selected. Car 0 goes straight to
@@ -364,7 +364,7 @@ public class ChooseCarGUI : MonoBehaviour
             }
 
             UnityEngine.GUI.enabled = true;
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)400, (float)0, (float)32, (float)32),
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(400, 0, 32, 32),
                 string.Empty, "ArrowR"))
             {
                 this.StartCoroutine_Auto(this.CamOut(0.3f, true));
@@ -376,24 +376,24 @@ public class ChooseCarGUI : MonoBehaviour
             if (this.buttonVis)
             {
                 UnityEngine.GUI.color = this.guiColorB;
-                UnityEngine.GUI.Label(new UnityEngine.Rect((float)10, (float)10, (float)200, (float)40),
+                UnityEngine.GUI.Label(new UnityEngine.Rect(10, 10, 200, 40),
                     this.currentCarName, "TitlesL");
-                UnityEngine.GUI.Label(new UnityEngine.Rect((float)490, (float)10, (float)200, (float)40),
+                UnityEngine.GUI.Label(new UnityEngine.Rect(490, 10, 200, 40),
                     this.currentPrice, "TitlesR");
                 if (this.awardVis)
                 {
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)222, (float)9, (float)256, (float)32),
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(222, 9, 256, 32),
                         this.awardTX);
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)200, (float)4, (float)300, (float)40),
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(200, 4, 300, 40),
                         this.awardMessage, "Titles");
                 }
 
                 // Options are greyed out for unowned cars. SetCurrent also forces the Stats tab
                 // for them.
                 UnityEngine.GUI.enabled = this.optionsActive;
-                UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)10, (float)345, (float)680, (float)120),
+                UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(10, 345, 680, 120),
                     string.Empty);
-                this.optionsToolBar = UnityEngine.GUI.SelectionGrid(new UnityEngine.Rect((float)5, (float)5, (float)80, (float)110),
+                this.optionsToolBar = UnityEngine.GUI.SelectionGrid(new UnityEngine.Rect(5, 5, 80, 110),
                     this.optionsToolBar, this.optionsStrings, 1, "Toolbar");
                 // Any tab switch plays a click. The flag is cleared so the paint toolbar check
                 // below does not fire on it.
@@ -405,37 +405,37 @@ public class ChooseCarGUI : MonoBehaviour
 
                 if (this.optionsToolBar == 0)
                 {
-                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)100, (float)25, (float)575, (float)30),
+                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(100, 25, 575, 30),
                         string.Empty, "NewBox");
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)5, (float)5, (float)50, (float)20), "Speed",
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(5, 5, 50, 20), "Speed",
                         "TextXSR");
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)65, (float)7, (float)256, (float)16),
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(65, 7, 256, 16),
                         this.barTicksN, "Empty");
                     // This group clips the full 256 px "on" tick texture to barDisplaySpeed
                     // pixels, so the bar shows the stat length.
-                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)65, (float)7, (float)this.barDisplaySpeed,
-                        (float)16));
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)0, (float)0, (float)256, (float)16), this.barTicksO,
+                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(65, 7, this.barDisplaySpeed,
+                        16));
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(0, 0, 256, 16), this.barTicksO,
                         "NewBox");
                     UnityEngine.GUI.EndGroup();
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)290, (float)5, (float)60, (float)20), "Upgrade",
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(290, 5, 60, 20), "Upgrade",
                         "TextXSR");
                     UnityEngine.GUI.enabled = this.speedLV1;
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)360, (float)2, (float)45, (float)26), "LV  1",
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(360, 2, 45, 26), "LV  1",
                         "ButtonXS"))
                     {
                         this.BuySpeed(0);
                     }
 
                     UnityEngine.GUI.enabled = this.speedLV2;
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)410, (float)2, (float)45, (float)26), "LV  2",
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(410, 2, 45, 26), "LV  2",
                         "ButtonXS"))
                     {
                         this.BuySpeed(1);
                     }
 
                     UnityEngine.GUI.enabled = this.speedLV3;
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)460, (float)2, (float)45, (float)26), "LV  3",
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(460, 2, 45, 26), "LV  3",
                         "ButtonXS"))
                     {
                         this.BuySpeed(2);
@@ -444,58 +444,58 @@ public class ChooseCarGUI : MonoBehaviour
                     // This restores the tab's enabled state after the per-level overrides, so the
                     // price label is not greyed by the LV3 setting.
                     UnityEngine.GUI.enabled = this.optionsActive;
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)515, (float)5, (float)50, (float)20),
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(515, 5, 50, 20),
                         this.speedUpgradeStrings[this.speedUpgrade], "TextXSR");
                     UnityEngine.GUI.EndGroup();
-                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)100, (float)65, (float)575, (float)30), 
+                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(100, 65, 575, 30), 
                         string.Empty, "NewBox");
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)5, (float)5, (float)50, (float)20), "Pickup",
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(5, 5, 50, 20), "Pickup",
                         "TextXSR");
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)65, (float)7, (float)256, (float)16),
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(65, 7, 256, 16),
                         this.barTicksN, "Empty");
-                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)65, (float)7, (float)this.barDisplayPickup,
-                        (float)16));
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)0, (float)0, (float)256, (float)16), this.barTicksO,
+                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(65, 7, this.barDisplayPickup,
+                        16));
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(0, 0, 256, 16), this.barTicksO,
                         "NewBox");
                     UnityEngine.GUI.EndGroup();
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)290, (float)5, (float)60, (float)20), "Upgrade",
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(290, 5, 60, 20), "Upgrade",
                         "TextXSR");
                     UnityEngine.GUI.enabled = this.pickupLV1;
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)360, (float)2, (float)45, (float)26), "LV  1",
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(360, 2, 45, 26), "LV  1",
                         "ButtonXS"))
                     {
                         this.BuyPickup(0);
                     }
 
                     UnityEngine.GUI.enabled = this.pickupLV2;
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)410, (float)2, (float)45, (float)26), "LV  2",
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(410, 2, 45, 26), "LV  2",
                         "ButtonXS"))
                     {
                         this.BuyPickup(1);
                     }
 
                     UnityEngine.GUI.enabled = this.pickupLV3;
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)460, (float)2, (float)45, (float)26), "LV  3",
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(460, 2, 45, 26), "LV  3",
                         "ButtonXS"))
                     {
                         this.BuyPickup(2);
                     }
 
                     UnityEngine.GUI.enabled = this.optionsActive;
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)515, (float)5, (float)50, (float)20),
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(515, 5, 50, 20),
                         this.pickupUpgradeStrings[this.pickupUpgrade], "TextXSR");
                     UnityEngine.GUI.EndGroup();
                 }
                 else if (this.optionsToolBar == 1)
                 {
-                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)100, (float)5, (float)575, (float)110),
+                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(100, 5, 575, 110),
                         string.Empty, "NewBox");
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)5, (float)5, (float)380, (float)26), "Repaint your car...");
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(5, 5, 380, 26), "Repaint your car...");
                     // The flag is cleared before the swatch toolbar, so only a change to this
                     // toolbar repaints the preview.
                     UnityEngine.GUI.changed = false;
                     this.baseColorsToolbar = UnityEngine.GUI.Toolbar(
-                        new UnityEngine.Rect((float)5, (float)37, (float)565, (float)36),
+                        new UnityEngine.Rect(5, 37, 565, 36),
                         this.baseColorsToolbar, this.baseColors, "Swatches");
                     if (UnityEngine.GUI.changed)
                     {
@@ -506,30 +506,30 @@ public class ChooseCarGUI : MonoBehaviour
                         UnityEngine.GUI.changed = false;
                     }
 
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)511, (float)80, (float)60, (float)26), "Buy",
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(511, 80, 60, 26), "Buy",
                         "ButtonXS"))
                     {
                         this.BuyPaint();
                     }
 
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)451, (float)84, (float)50, (float)20), "$1,000",
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(451, 84, 50, 20), "$1,000",
                         "TextXSR");
                     UnityEngine.GUI.EndGroup();
                 }
                 else if (this.optionsToolBar == 2)
                 {
-                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)110, (float)0, (float)74, (float)120),
+                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(110, 0, 74, 120),
                         string.Empty, "NewBox");
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)5, (float)5, (float)64, (float)64),
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(5, 5, 64, 64),
                         this.rimTXs[0], "Swatches"))
                     {
                         this.ChangeRim(0, false);
                         GameManager.instance.PlaySFX(0);
                     }
 
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)5, (float)70, (float)64, (float)20),
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(5, 70, 64, 20),
                         this.rimStringsA[this.rimA], "NoteText");
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)5, (float)89, (float)64, (float)26),
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(5, 89, 64, 26),
                         this.rimButtons[this.rimA], "ButtonXS"))
                     {
                         // State 0 buys the rim. Any owned state (1 or 2) re-installs it as
@@ -546,18 +546,18 @@ public class ChooseCarGUI : MonoBehaviour
                     }
 
                     UnityEngine.GUI.EndGroup();
-                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)206, (float)0, (float)74, (float)120),
+                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(206, 0, 74, 120),
                         string.Empty, "NewBox");
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)5, (float)5, (float)64, (float)64),
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(5, 5, 64, 64),
                         this.rimTXs[1], "Swatches"))
                     {
                         this.ChangeRim(1, false);
                         GameManager.instance.PlaySFX(0);
                     }
 
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)5, (float)70, (float)64, (float)20),
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(5, 70, 64, 20),
                         this.rimStringsB[this.rimB], "NoteText");
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)5, (float)89, (float)64, (float)26),
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(5, 89, 64, 26),
                         this.rimButtons[this.rimB], "ButtonXS"))
                     {
                         if (this.rimB == 0)
@@ -572,18 +572,18 @@ public class ChooseCarGUI : MonoBehaviour
                     }
 
                     UnityEngine.GUI.EndGroup();
-                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)302, (float)0, (float)74, (float)120),
+                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(302, 0, 74, 120),
                         string.Empty, "NewBox");
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)5, (float)5, (float)64, (float)64),
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(5, 5, 64, 64),
                         this.rimTXs[2], "Swatches"))
                     {
                         this.ChangeRim(2, false);
                         GameManager.instance.PlaySFX(0);
                     }
 
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)5, (float)70, (float)64, (float)20),
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(5, 70, 64, 20),
                         this.rimStringsC[this.rimC], "NoteText");
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)5, (float)89, (float)64, (float)26),
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(5, 89, 64, 26),
                         this.rimButtons[this.rimC], "ButtonXS"))
                     {
                         if (this.rimC == 0)
@@ -598,18 +598,18 @@ public class ChooseCarGUI : MonoBehaviour
                     }
 
                     UnityEngine.GUI.EndGroup();
-                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)398, (float)0, (float)74, (float)120),
+                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(398, 0, 74, 120),
                         string.Empty, "NewBox");
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)5, (float)5, (float)64, (float)64),
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(5, 5, 64, 64),
                         this.rimTXs[3], "Swatches"))
                     {
                         this.ChangeRim(3, false);
                         GameManager.instance.PlaySFX(0);
                     }
 
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)5, (float)70, (float)64, (float)20),
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(5, 70, 64, 20),
                         this.rimStringsD[this.rimD], "NoteText");
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)5, (float)89, (float)64, (float)26),
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(5, 89, 64, 26),
                         this.rimButtons[this.rimD], "ButtonXS"))
                     {
                         if (this.rimD == 0)
@@ -624,18 +624,18 @@ public class ChooseCarGUI : MonoBehaviour
                     }
 
                     UnityEngine.GUI.EndGroup();
-                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)494, (float)0, (float)74, (float)120),
+                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(494, 0, 74, 120),
                         string.Empty, "NewBox");
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)5, (float)5, (float)64, (float)64),
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(5, 5, 64, 64),
                         this.rimTXs[4], "Swatches"))
                     {
                         this.ChangeRim(4, false);
                         GameManager.instance.PlaySFX(0);
                     }
 
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)5, (float)70, (float)64, (float)20), this.rimStringsE[this.rimE],
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(5, 70, 64, 20), this.rimStringsE[this.rimE],
                         "NoteText");
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)5, (float)89, (float)64, (float)26),
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(5, 89, 64, 26),
                         this.rimButtons[this.rimE], "ButtonXS"))
                     {
                         if (this.rimE == 0)
@@ -650,18 +650,18 @@ public class ChooseCarGUI : MonoBehaviour
                     }
 
                     UnityEngine.GUI.EndGroup();
-                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)590, (float)0, (float)74, (float)120),
+                    UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(590, 0, 74, 120),
                         string.Empty, "NewBox");
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)5, (float)5, (float)64, (float)64), this.rimTXs[5],
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(5, 5, 64, 64), this.rimTXs[5],
                         "Swatches"))
                     {
                         this.ChangeRim(5, false);
                         GameManager.instance.PlaySFX(0);
                     }
 
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)5, (float)70, (float)64, (float)20),
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(5, 70, 64, 20),
                         this.rimStringsF[this.rimF], "NoteText");
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)5, (float)89, (float)64, (float)26),
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(5, 89, 64, 26),
                         this.rimButtons[this.rimF], "ButtonXS"))
                     {
                         if (this.rimF == 0)
@@ -682,11 +682,11 @@ public class ChooseCarGUI : MonoBehaviour
                 // This re-enables the GUI after the options block, so the notes are never drawn
                 // greyed.
                 UnityEngine.GUI.enabled = true;
-                UnityEngine.GUI.Label(new UnityEngine.Rect((float)150, (float)465, (float)400, (float)20), this.currentNote,
+                UnityEngine.GUI.Label(new UnityEngine.Rect(150, 465, 400, 20), this.currentNote,
                     "NoteText");
                 // This label shares its rectangle with currentNote. On the Paint and Rims tabs the
                 // two texts overlap.
-                UnityEngine.GUI.Label(new UnityEngine.Rect((float)150, (float)465, (float)400, (float)20),
+                UnityEngine.GUI.Label(new UnityEngine.Rect(150, 465, 400, 20),
                     this.optionsNote[this.optionsToolBar], "NoteText");
             }
 
@@ -1466,11 +1466,11 @@ public class ChooseCarGUI : MonoBehaviour
     {
         // Both colours start fully transparent. Nothing is visible until OpenStart and FadeInGUI
         // raise the alpha.
-        this.guiColorM = new UnityEngine.Color(1f, 1f, 1f, (float) 0);
-        this.guiColorB = new UnityEngine.Color(1f, 1f, 1f, (float) 0);
-        this.cCarWindowR = new UnityEngine.Rect((float) 0, (float) 0, (float) 0, (float) 0);
-        this.labelWindowR = new UnityEngine.Rect((float) 0, (float) 0, (float) 0, (float) 0);
-        this.selectWindowR = new UnityEngine.Rect((float) 0, (float) 0, (float) 0, (float) 0);
+        this.guiColorM = new UnityEngine.Color(1f, 1f, 1f, 0);
+        this.guiColorB = new UnityEngine.Color(1f, 1f, 1f, 0);
+        this.cCarWindowR = new UnityEngine.Rect(0, 0, 0, 0);
+        this.labelWindowR = new UnityEngine.Rect(0, 0, 0, 0);
+        this.selectWindowR = new UnityEngine.Rect(0, 0, 0, 0);
         this.endW = 700f;
         this.endH = 490f;
         this.optionsStrings = new string[]
@@ -1708,7 +1708,7 @@ public class ChooseCarGUI : MonoBehaviour
         // The card starts as a 2x2 rectangle near the screen centre. It widens first here, then
         // grows in height in OpenFinish. For a 1280-wide screen, x moves from 639 to 290 while the
         // width grows from 2 to 700.
-        this.cCarWindowR = new UnityEngine.Rect(this.startPosX, this.startPosY, (float) 2, (float) 2);
+        this.cCarWindowR = new UnityEngine.Rect(this.startPosX, this.startPosY, 2, 2);
         this.menuVis = true;
         this.guiColorM.a = 1f;
         float originalTime = time;
@@ -1764,7 +1764,7 @@ public class ChooseCarGUI : MonoBehaviour
         float t = 0;
         while (t < fadeTime)
         {
-            this.guiColorB.a = UnityEngine.Mathf.Lerp((float) 0, 1f, t / fadeTime);
+            this.guiColorB.a = UnityEngine.Mathf.Lerp(0, 1f, t / fadeTime);
             yield return null;
             t += UnityEngine.Time.deltaTime;
         }
@@ -1777,8 +1777,8 @@ public class ChooseCarGUI : MonoBehaviour
         float t = 0;
         while (t < fadeTime)
         {
-            this.guiColorM.a = UnityEngine.Mathf.Lerp(1f, (float) 0, t / fadeTime);
-            this.guiColorB.a = UnityEngine.Mathf.Lerp(1f, (float) 0, t / fadeTime);
+            this.guiColorM.a = UnityEngine.Mathf.Lerp(1f, 0, t / fadeTime);
+            this.guiColorB.a = UnityEngine.Mathf.Lerp(1f, 0, t / fadeTime);
             yield return null;
             t += UnityEngine.Time.deltaTime;
         }
