@@ -187,10 +187,8 @@ public class ChooseCarGUI : MonoBehaviour
     public virtual void Awake()
     {
         // Every showroom car starts hidden. ChangeCar then shows exactly one at a time.
-        int i = 0;
-        GameObject[] carList = this.cars;
-        for (int count = carList.Length; i < count; i = checked(i + 1))
-            carList[i].SetActiveRecursively(false);
+        for (int i = 0; i < this.cars.Length; i = checked(i + 1))
+            this.cars[i].SetActiveRecursively(false);
     }
 
     public virtual void InitPanel()
