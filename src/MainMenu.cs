@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 [Serializable]
 public class MainMenu : UnityEngine.MonoBehaviour
 {
@@ -45,7 +44,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
 	public MainMenu()
 	{
 		canClick = true;
-		guiColorU = new Color(1f, 1f, 1f, (float)0);
+		guiColorU = new Color(1f, 1f, 1f, 0);
 	}
 
 	public virtual void Awake()
@@ -63,16 +62,16 @@ public class MainMenu : UnityEngine.MonoBehaviour
 		{
 			int insetHeight = checked(Screen.height/2);
 			int halfInset = insetHeight/2;
-			skidA.pixelInset = new Rect(-128f, (float)(checked(0 - halfInset)), 256f, (float)insetHeight);
-			skidB.pixelInset = new Rect(-128f, (float)(checked(0 - halfInset)), 256f, (float)insetHeight);
+			skidA.pixelInset = new Rect(-128f, checked(0 - halfInset), 256f, insetHeight);
+			skidB.pixelInset = new Rect(-128f, checked(0 - halfInset), 256f, insetHeight);
 			StartCoroutine_Auto(EscapeCheck());
 		}
 	}
 
 	public virtual void SetRects()
 	{
-		menuRect = new Rect((float)(checked(Screen.width/2 - 193)), (float)(checked(Screen.height/2 + 140)), 386f, 120f);
-		fsRect = new Rect(5f, (float)(checked(Screen.height - 78)), 150f, 50f);
+		menuRect = new Rect(checked(Screen.width/2 - 193), checked(Screen.height/2 + 140), 386f, 120f);
+		fsRect = new Rect(5f, checked(Screen.height - 78), 150f, 50f);
 		StartCoroutine_Auto(MenuOn());
 	}
 
@@ -95,8 +94,8 @@ public class MainMenu : UnityEngine.MonoBehaviour
 		ReSetRects();
 		int insetHeight = checked(Screen.height/2);
 		int halfInset = insetHeight/2;
-		skidA.pixelInset = new Rect(-128f, (float)(checked(0 - halfInset)), 256f, (float)insetHeight);
-		skidB.pixelInset = new Rect(-128f, (float)(checked(0 - halfInset)), 256f, (float)insetHeight);
+		skidA.pixelInset = new Rect(-128f, checked(0 - halfInset), 256f, insetHeight);
+		skidB.pixelInset = new Rect(-128f, checked(0 - halfInset), 256f, insetHeight);
 		if (!canClick)
 		{
 			if (instructions.menuVis)
@@ -124,8 +123,8 @@ public class MainMenu : UnityEngine.MonoBehaviour
 
 	public virtual void ReSetRects()
 	{
-		menuRect = new Rect((float)(checked(Screen.width/2 - 193)), (float)(checked(Screen.height/2 + 140)), 386f, 120f);
-		fsRect = new Rect(5f, (float)(checked(Screen.height - 78)), 150f, 50f);
+		menuRect = new Rect(checked(Screen.width/2 - 193), checked(Screen.height/2 + 140), 386f, 120f);
+		fsRect = new Rect(5f, checked(Screen.height - 78), 150f, 50f);
 	}
 
 	public virtual void OnGUI()
@@ -176,13 +175,13 @@ public class MainMenu : UnityEngine.MonoBehaviour
 				canClick = false;
 			}
 			GUI.EndGroup();
-			GUI.DrawTexture(new Rect(15f, (float)(checked(Screen.height - 29)), 256f, 16f), cw);
+			GUI.DrawTexture(new Rect(15f, checked(Screen.height - 29), 256f, 16f), cw);
 			if (shogunDisplay)
 			{
 				GUI.DrawTexture(new Rect(64f, 84f, 64f, 64f), shogunTX);
-				GUI.DrawTexture(new Rect(64f, (float)(checked(Screen.height - 148)), 64f, 64f), shogunTX);
-				GUI.DrawTexture(new Rect((float)(checked(Screen.width - 128)), 84f, 64f, 64f), shogunTX);
-				GUI.DrawTexture(new Rect((float)(checked(Screen.width - 128)), (float)(checked(Screen.height - 148)), 64f, 64f), shogunTX);
+				GUI.DrawTexture(new Rect(64f, checked(Screen.height - 148), 64f, 64f), shogunTX);
+				GUI.DrawTexture(new Rect(checked(Screen.width - 128), 84f, 64f, 64f), shogunTX);
+				GUI.DrawTexture(new Rect(checked(Screen.width - 128), checked(Screen.height - 148), 64f, 64f), shogunTX);
 			}
 		}
 		GUI.enabled = true;
