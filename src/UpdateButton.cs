@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 [Serializable]
 public class UpdateButton : UnityEngine.MonoBehaviour
 {
