@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 [Serializable]
@@ -10,8 +9,8 @@ public class ChooseModeGUI : MonoBehaviour
 	
 	public SetupStager stager;
 	
-	private Color guiColorM = new Color(1, 1, 1, 1);
-	private Color guiColorB = new Color(1, 1, 1, 1);
+	private Color guiColorM = Color.white;
+	private Color guiColorB = Color.white;
 	
 	private Rect modeWindowR = new Rect(0, 0, 0, 0);
 	private Rect labelWindowR = new Rect(0, 0, 0, 0);
@@ -60,13 +59,13 @@ public class ChooseModeGUI : MonoBehaviour
 	/// Only mode 1 fills the fifth and sixth rule lines; every other mode shows an empty label
 	/// there.
 	/// </summary>
-	private string[] strings5 = new String[]{
+	private string[] rule5Strings = new String[]{
 		"",
 		"- Yellow Marker: $200 & 30 Seconds",
 		"",
 		""
 	};
-	private string[] strings6 = new String[]{
+	private string[] rule6Strings = new String[]{
 		"",
 		"- Red Marker: $500 & 60 Seconds",
 		"",
@@ -179,8 +178,8 @@ public class ChooseModeGUI : MonoBehaviour
 							GUI.Label(new Rect(10, 52, 272, 20), damageStrings[modeSet], "TextXS");
 							GUI.Label(new Rect(10, 77, 272, 20), boostStrings[modeSet], "TextXS");
 							GUI.Label(new Rect(10, 102, 272, 20), airCStrings[modeSet], "TextXS");
-							GUI.Label(new Rect(10, 127, 272, 20), strings5[modeSet], "TextXS");
-							GUI.Label(new Rect(10, 152, 272, 20), strings6[modeSet], "TextXS");
+							GUI.Label(new Rect(10, 127, 272, 20), rule5Strings[modeSet], "TextXS");
+							GUI.Label(new Rect(10, 152, 272, 20), rule6Strings[modeSet], "TextXS");
 						GUI.EndGroup();
 						
 					GUI.EndGroup();
