@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Text;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -130,12 +128,12 @@ public class ChooseTrackGUI : MonoBehaviour
         checked
         {
             labelWindowR = new Rect(
-                (float) (Screen.width / 2 - 150),
-                (float) (Screen.height / 2 - 285), 300f, 40f);
+                Screen.width / 2 - 150,
+                Screen.height / 2 - 285, 300f, 40f);
 
             selectWindowR = new Rect(
-                (float) (Screen.width / 2 - 350),
-                (float) (Screen.height / 2 + 250), 700f, 32f);
+                Screen.width / 2 - 350,
+                Screen.height / 2 + 250, 700f, 32f);
 
             startPosX = Screen.width / 2 - 1;
             endPosX = Screen.width / 2 - 350;
@@ -170,16 +168,16 @@ public class ChooseTrackGUI : MonoBehaviour
         checked
         {
             labelWindowR = new Rect(
-                (float) (Screen.width / 2 - 150),
-                (float) (Screen.height / 2 - 285), 300f, 40f);
+                Screen.width / 2 - 150,
+                Screen.height / 2 - 285, 300f, 40f);
 
             selectWindowR = new Rect(
-                (float) (Screen.width / 2 - 350),
-                (float) (Screen.height / 2 + 250), 700f, 32f);
+                Screen.width / 2 - 350,
+                Screen.height / 2 + 250, 700f, 32f);
 
             trackWindowR = new Rect(
-                (float) (Screen.width / 2 - 350),
-                (float) (Screen.height / 2 - 245), 700f, 490f);
+                Screen.width / 2 - 350,
+                Screen.height / 2 - 245, 700f, 490f);
         }
     }
 
@@ -494,7 +492,7 @@ public class ChooseTrackGUI : MonoBehaviour
     {
         checked
         {
-            int local = trackBaseNum[track];
+            int baseNum = trackBaseNum[track];
 
             if (StatusManager.instance.pBank >= trackPrices[track])
             {
@@ -505,7 +503,7 @@ public class ChooseTrackGUI : MonoBehaviour
 
                 // Half the entry fee, with the fraction truncated: 700 gives 350.
                 GameManager.instance.restartBuyIn = (int) (trackPrices[track] * 0.5);
-                GameManager.instance.track = local;
+                GameManager.instance.track = baseNum;
                 GameManager.instance.currentStyle = styleToolBar;
                 GameManager.instance.lapCount = lapCount;
                 GameManager.instance.aiDifficulty = aiToolBar;
