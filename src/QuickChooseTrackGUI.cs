@@ -81,13 +81,13 @@ public class QuickChooseTrackGUI : MonoBehaviour
 
     public virtual void Awake()
     {
-        guiColor = new Color(1f, 1f, 1f, 1f);
+        guiColor = Color.white;
         guiColorF = new Color(1f, 1f, 1f, 0);
     }
 
     public virtual void InitPanel()
     {
-        guiColor = new Color(1f, 1f, 1f, 1f);
+        guiColor = Color.white;
         guiColorF = new Color(1f, 1f, 1f, 0);
         labelWindowR = new Rect(Screen.width / 2 - 150, Screen.height / 2 - 285, 300, 40);
         selectWindowR = new Rect(Screen.width / 2 - 150, Screen.height / 2 + 250, 300, 32);
