@@ -170,7 +170,7 @@ public class ChooseTrack : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		chooserWindowR = new Rect((float)(Screen.width / 2 - 350), (float)(Screen.height / 2 - 230), 700f, 460f);
+		chooserWindowR = new Rect(Screen.width / 2 - 350, Screen.height / 2 - 230, 700f, 460f);
 		trackOptions = (TrackOptions)GetComponent(typeof(TrackOptions));
 		InitChooseTrack();
 	}
@@ -284,13 +284,13 @@ public class ChooseTrack : MonoBehaviour
 		GUI.Label(new Rect(5f, 22f, 256f, 16f), barTicksN, "Empty");
 		// A group as wide as the bar value clips the full tick texture, giving a partial fill over
 		// the empty ticks.
-		GUI.BeginGroup(new Rect(5f, 22f, (float)barDisplayDiff, 16f));
+		GUI.BeginGroup(new Rect(5f, 22f, barDisplayDiff, 16f));
 		GUI.Label(new Rect(0f, 0f, 256f, 16f), barTicksO, "Empty");
 		GUI.EndGroup();
 		GUI.EndGroup();
 		GUI.BeginGroup(new Rect(20f, 145f, 210f, 40f), "Length", "Panel");
 		GUI.Label(new Rect(5f, 22f, 256f, 16f), barTicksN, "Empty");
-		GUI.BeginGroup(new Rect(5f, 22f, (float)barDisplayLength, 16f));
+		GUI.BeginGroup(new Rect(5f, 22f, barDisplayLength, 16f));
 		GUI.Label(new Rect(0f, 0f, 256f, 16f), barTicksO, "Empty");
 		GUI.EndGroup();
 		GUI.EndGroup();
@@ -300,7 +300,7 @@ public class ChooseTrack : MonoBehaviour
 		GUI.DrawTexture(new Rect(280f, 10f, 370f, 370f), trackTX[track], ScaleMode.ScaleToFit);
 		GUI.Label(new Rect(198f, 435f, 300f, 26f), GUI.tooltip, "NoteText");
 		GUI.EndGroup();
-		if (GUI.Button(new Rect((float)(Screen.width / 2 + 260), (float)(Screen.height / 2 + 240), 130f, 46f), string.Empty, "Brackets"))
+		if (GUI.Button(new Rect(Screen.width / 2 + 260, Screen.height / 2 + 240, 130f, 46f), string.Empty, "Brackets"))
 		{
 		}
 	}
