@@ -31,7 +31,7 @@ public class FadePane : MonoBehaviour
 		GUI.depth = 0;
 		if (menuVis)
 		{
-			GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), fadeTX, ScaleMode.ScaleAndCrop);
+			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), fadeTX, ScaleMode.ScaleAndCrop);
 		}
 	}
 
@@ -85,7 +85,7 @@ public class FadePane : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator FadeOutGUI(float fadeTime)
 	{
-		float t2;
+		float t;
 		if (blackened)
 		{
 			// Outside the main menu a blackened screen holds for 1.2 seconds before fading back.
@@ -93,24 +93,24 @@ public class FadePane : MonoBehaviour
 			{
 				yield return new WaitForSeconds(1.2f);
 			}
-			t2 = 0f;
-			while (t2 < fadeTime)
+			t = 0f;
+			while (t < fadeTime)
 			{
-				guiColorU.a = Mathf.Lerp(1f, 0f, t2 / fadeTime);
+				guiColorU.a = Mathf.Lerp(1f, 0f, t / fadeTime);
 				yield return null;
-				t2 += Time.deltaTime;
+				t += Time.deltaTime;
 			}
 			blackened = false;
 		}
 		else
 		{
 			// Without blackening the pane is assumed to be at the 0.8 semi level.
-			t2 = 0f;
-			while (t2 < fadeTime)
+			t = 0f;
+			while (t < fadeTime)
 			{
-				guiColorU.a = Mathf.Lerp(0.8f, 0f, t2 / fadeTime);
+				guiColorU.a = Mathf.Lerp(0.8f, 0f, t / fadeTime);
 				yield return null;
-				t2 += Time.deltaTime;
+				t += Time.deltaTime;
 			}
 		}
 		guiColorU.a = 0f;
