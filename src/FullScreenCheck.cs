@@ -4,7 +4,7 @@ using System.Collections;
 [System.Serializable]
 public class FullScreenCheck : MonoBehaviour 
 {
-	private int currentM;
+	private int currentMode;
 	
 	public GUISkin mySkin;
 
@@ -15,7 +15,7 @@ public class FullScreenCheck : MonoBehaviour
 	public virtual void Start()
 	{
 		// Mode is read once at start; later mode changes are not seen.
-		currentM = GameManager.instance.gameMode;
+		currentMode = GameManager.instance.gameMode;
 		if (Screen.fullScreen)
 			StartCoroutine_Auto(EscapeCheck());
 	}
@@ -73,18 +73,18 @@ public class FullScreenCheck : MonoBehaviour
 		if (GameManager.instance.carRunning)
 		{
 			// Modes 0, 1 and 2 pick specific managers; any other value falls to free roam.
-			if (currentM == 0)
+			if (currentMode == 0)
 			{
 				RaceManager.instance.SetRes();
 				RaceManager.instance.noReset = true;
 				RaceManager.instance.AllTextOff();
 			}
-			else if (currentM == 1)
+			else if (currentMode == 1)
 			{
 				HotDogManager.instance.SetRes();
 				HotDogManager.instance.AllTextOff();
 			}
-			else if (currentM == 2)
+			else if (currentMode == 2)
 			{
 				InterceptorManager.instance.SetRes();
 				InterceptorManager.instance.AllTextOff();	
@@ -97,11 +97,11 @@ public class FullScreenCheck : MonoBehaviour
 		}
 		else
 		{
-			if (currentM == 0)
+			if (currentMode == 0)
 				RaceManager.instance.SetRes();
-			else if (currentM == 1)
+			else if (currentMode == 1)
 				HotDogManager.instance.SetRes();
-			else if (currentM == 2)
+			else if (currentMode == 2)
 				InterceptorManager.instance.SetRes();
 			else
 				FreeRoamManager.instance.SetRes();	
@@ -119,18 +119,18 @@ public class FullScreenCheck : MonoBehaviour
 		{
 			if (Time.timeScale == 1 && GameManager.instance.carRunning)
 			{
-				if (currentM == 0)
+				if (currentMode == 0)
 				{
 					RaceManager.instance.SetRes();
 					RaceManager.instance.noReset = true;
 					RaceManager.instance.AllTextOff();
 				}
-				else if (currentM == 1)
+				else if (currentMode == 1)
 				{
 					HotDogManager.instance.SetRes();
 					HotDogManager.instance.AllTextOff();
 				}
-				else if (currentM == 2)
+				else if (currentMode == 2)
 				{
 					InterceptorManager.instance.SetRes();
 					InterceptorManager.instance.AllTextOff();	
@@ -143,11 +143,11 @@ public class FullScreenCheck : MonoBehaviour
 			}
 			else
 			{
-				if (currentM == 0)
+				if (currentMode == 0)
 					RaceManager.instance.SetRes();
-				else if (currentM == 1)
+				else if (currentMode == 1)
 					HotDogManager.instance.SetRes();
-				else if (currentM == 2)
+				else if (currentMode == 2)
 					InterceptorManager.instance.SetRes();
 				else
 					FreeRoamManager.instance.SetRes();	
@@ -155,7 +155,7 @@ public class FullScreenCheck : MonoBehaviour
 		}
 		else
 		{
-			if (currentM == 0)
+			if (currentMode == 0)
 			{
 				RaceManager.instance.NewCountDown();
 				GameManager.instance.FadePaneOff();
