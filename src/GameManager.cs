@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using UnityScript.Lang;
 using UnityEngine;
 
 [Serializable]
@@ -103,10 +101,10 @@ public class GameManager : MonoBehaviour
 		// The manager is kept across scene loads because it drives every LoadLevel below and holds
 		// the chosen cars and track between the menu and the race scene.
 		UnityEngine.Object.DontDestroyOnLoad(this);
-		((Behaviour)displayPlayerGUI).enabled = false;
-		((Behaviour)fadePane).enabled = false;
-		((Behaviour)progressBar).enabled = false;
-		((Behaviour)awardTX).enabled = false;
+		displayPlayerGUI.enabled = false;
+		fadePane.enabled = false;
+		progressBar.enabled = false;
+		awardTX.enabled = false;
 		awardMessage.text = string.Empty;
 		// Requires an AudioListener on gameCam; without one this field is null.
 		gcListener = (AudioListener)gameCam.GetComponent(typeof(AudioListener));
@@ -116,27 +114,27 @@ public class GameManager : MonoBehaviour
 	{
 		if (display)
 		{
-			((Behaviour)displayPlayerGUI).enabled = true;
+			displayPlayerGUI.enabled = true;
 			displayPlayerGUI.UpdateStats();
 		}
 		else
 		{
-			((Behaviour)displayPlayerGUI).enabled = false;
+			displayPlayerGUI.enabled = false;
 		}
 	}
 
 	public virtual IEnumerator DisplayAward(int awardNum)
 	{
 		yield return new WaitForSeconds(1f);
-		((Behaviour)awardTX).enabled = true;
+		awardTX.enabled = true;
 		// awardNum indexes awardText, so it must be from 0 to 29; any other value throws before
 		// the award is shown, saved or pushed to PPManager.
 		awardMessage.text = awardText[awardNum] + " Award";
 		PlaySFX(5);
 		UpdatePlayerData(true, 0);
-		((PPManager)PPManager.instance).GameToAwards();
+		PPManager.instance.GameToAwards();
 		yield return new WaitForSeconds(2f);
-		((Behaviour)awardTX).enabled = false;
+		awardTX.enabled = false;
 		awardMessage.text = string.Empty;
 	}
 
@@ -149,7 +147,7 @@ public class GameManager : MonoBehaviour
 		carSelectObj.SendMessage("CarAward", awardText[awardNum] + " Award");
 		PlaySFX(5);
 		UpdatePlayerData(true, 0);
-		((PPManager)PPManager.instance).GameToAwards();
+		PPManager.instance.GameToAwards();
 	}
 
 	public virtual IEnumerator OpenMenu()
@@ -189,11 +187,11 @@ public class GameManager : MonoBehaviour
 		// LoadLevel takes effect at the end of the frame, so this wait lets the menu scene replace
 		// the track before the menu GUI, camera and music are set up.
 		yield return null;
-		if (!((Behaviour)displayPlayerGUI).enabled)
+		if (!displayPlayerGUI.enabled)
 		{
 			DisplayPrefs(true);
 		}
-		((Behaviour)fadePane).enabled = false;
+		fadePane.enabled = false;
 		// References into the track scene are dropped; they point to objects destroyed by the
 		// load.
 		pCar = null;
@@ -210,7 +208,7 @@ public class GameManager : MonoBehaviour
 	{
 		Application.LoadLevel("MainMenu");
 		yield return null;
-		((Behaviour)fadePane).enabled = false;
+		fadePane.enabled = false;
 		FadePaneOff();
 	}
 
@@ -224,19 +222,19 @@ public class GameManager : MonoBehaviour
 		}
 		else
 		{
-			((Behaviour)progressBar).enabled = true;
+			progressBar.enabled = true;
 			while (Application.GetStreamProgressForLevel(2) < 1f)
 			{
 				float percentageLoaded = Application.GetStreamProgressForLevel(2) * 100f;
 				progressBar.text = percentageLoaded.ToString("00.0") + "%";
 				yield return null;
 			}
-			((Behaviour)progressBar).enabled = false;
+			progressBar.enabled = false;
 			Application.LoadLevel("MenuTemp");
 		}
 		// One frame passes so that SetupStager from the new scene can be found.
 		yield return null;
-		((Behaviour)fadePane).enabled = false;
+		fadePane.enabled = false;
 		gameCam.active = true;
 		gameCam.transform.position = new Vector3(-6f, 1.876474f, -6.626489f);
 		GameObject stager = GameObject.Find("/SetupStager");
@@ -245,7 +243,7 @@ public class GameManager : MonoBehaviour
 
 	public virtual IEnumerator OpenPlayer()
 	{
-		((Behaviour)displayPlayerGUI).enabled = false;
+		displayPlayerGUI.enabled = false;
 		StartCoroutine_Auto(FadeOutMusic());
 		// This waits for part of the 0.4 s music fade before the screen goes black.
 		yield return new WaitForSeconds(0.3f);
@@ -258,7 +256,7 @@ public class GameManager : MonoBehaviour
 		}
 		else
 		{
-			((Behaviour)progressBar).enabled = true;
+			progressBar.enabled = true;
 			while (Application.GetStreamProgressForLevel(3) < 1f)
 			{
 				float percentageLoaded = Application.GetStreamProgressForLevel(3) * 100f;
@@ -267,7 +265,7 @@ public class GameManager : MonoBehaviour
 			}
 			FadePaneTrans();
 			yield return new WaitForSeconds(0.2f);
-			((Behaviour)progressBar).enabled = false;
+			progressBar.enabled = false;
 			Application.LoadLevel("BASIN");
 		}
 		// The mode setup starts only after LoadLevel; each Open* coroutine yields one frame first
@@ -296,7 +294,7 @@ public class GameManager : MonoBehaviour
 		// The stored track index is offset by the chosen style; the result is what SetRevReset and
 		// CreateTrack see. For example track 4 with style 1 becomes 5. This runs on every OpenRace
 		// and NewRace call, so the offset adds up again unless track is reset first.
-		track = checked((int)((long)track + (long)currentStyle));
+		track = checked(track + currentStyle);
 		SetRevReset();
 		RaceManager.instance.SetTrackData(trackName, currentPurse);
 		RaceManager.instance.CreateTrack(track, lapCount);
@@ -346,20 +344,20 @@ public class GameManager : MonoBehaviour
 	{
 		if (activate)
 		{
-			((Behaviour)displayPlayerGUI).enabled = true;
+			displayPlayerGUI.enabled = true;
 		}
 		else
 		{
-			((Behaviour)displayPlayerGUI).enabled = false;
+			displayPlayerGUI.enabled = false;
 		}
 	}
 
 	public virtual void NewRace()
 	{
-		((Behaviour)displayPlayerGUI).enabled = false;
+		displayPlayerGUI.enabled = false;
 		// Same style offset as in OpenRace; track is changed in place, so calling NewRace twice
 		// without resetting track adds currentStyle twice.
-		track = checked((int)((long)track + (long)currentStyle));
+		track = checked(track + currentStyle);
 		SetRevReset();
 		RaceManager.instance.SetTrackData(trackName, currentPurse);
 		RaceManager.instance.CreateTrack(track, lapCount);
@@ -420,28 +418,28 @@ public class GameManager : MonoBehaviour
 		}
 		else
 		{
-			((Behaviour)progressBar).enabled = true;
+			progressBar.enabled = true;
 			while (Application.GetStreamProgressForLevel(1) < 1f)
 			{
 				float percentageLoaded = Application.GetStreamProgressForLevel(1) * 100f;
 				progressBar.text = percentageLoaded.ToString("00.0") + "%";
 				yield return null;
 			}
-			((Behaviour)progressBar).enabled = false;
+			progressBar.enabled = false;
 			Application.LoadLevel("MainMenu");
 		}
 	}
 
 	public virtual IEnumerator FadePaneOn()
 	{
-		((Behaviour)fadePane).enabled = true;
+		fadePane.enabled = true;
 		fadePane.StartCoroutine_Auto(fadePane.FadeInGUI(0.15f, true));
 		yield return new WaitForSeconds(0.2f);
 		// Level index 1 is the main menu; outside it the player GUI is shown once the fade has
 		// covered the screen.
 		if (Application.loadedLevel != 1)
 		{
-			((Behaviour)displayPlayerGUI).enabled = true;
+			displayPlayerGUI.enabled = true;
 		}
 	}
 
@@ -450,7 +448,7 @@ public class GameManager : MonoBehaviour
 		if (cycle)
 		{
 			fadePane.StartCoroutine_Auto(fadePane.CycleGUI());
-			((Behaviour)displayPlayerGUI).enabled = false;
+			displayPlayerGUI.enabled = false;
 		}
 		else
 		{
@@ -460,7 +458,7 @@ public class GameManager : MonoBehaviour
 
 	public virtual void FadePaneTrans()
 	{
-		((Behaviour)fadePane).enabled = true;
+		fadePane.enabled = true;
 		fadePane.StartCoroutine_Auto(fadePane.FadeInGUIBlack(0.15f));
 	}
 
@@ -469,7 +467,7 @@ public class GameManager : MonoBehaviour
 		// Outside the main menu the player GUI is hidden while the fade clears.
 		if (Application.loadedLevel != 1)
 		{
-			((Behaviour)displayPlayerGUI).enabled = false;
+			displayPlayerGUI.enabled = false;
 		}
 		fadePane.StartCoroutine_Auto(fadePane.FadeOutGUI(0.3f));
 	}
@@ -478,12 +476,12 @@ public class GameManager : MonoBehaviour
 	{
 		if (play)
 		{
-			((Component)mainMusic).audio.volume = 1f;
-			((Component)mainMusic).audio.Play();
+			mainMusic.audio.volume = 1f;
+			mainMusic.audio.Play();
 		}
 		else
 		{
-			((Component)mainMusic).audio.Stop();
+			mainMusic.audio.Stop();
 		}
 	}
 
@@ -493,12 +491,12 @@ public class GameManager : MonoBehaviour
 		// A linear fade over 0.4 s of frame time, ending at exactly zero volume before Stop.
 		while (t < 0.4f)
 		{
-			((Component)mainMusic).audio.volume = Mathf.Lerp(1f, 0f, t / 0.4f);
+			mainMusic.audio.volume = Mathf.Lerp(1f, 0f, t / 0.4f);
 			yield return null;
 			t += Time.deltaTime;
 		}
-		((Component)mainMusic).audio.volume = 0f;
-		((Component)mainMusic).audio.Stop();
+		mainMusic.audio.volume = 0f;
+		mainMusic.audio.Stop();
 	}
 
 	public virtual void FadeInSound()
@@ -526,9 +524,9 @@ public class GameManager : MonoBehaviour
 
 	public virtual void PlaySFX(int sNum)
 	{
-		((Component)this).audio.volume = guiSFXVolume[sNum];
-		((Component)this).audio.clip = guiSFX[sNum];
-		((Component)this).audio.Play();
+		this.audio.volume = guiSFXVolume[sNum];
+		this.audio.clip = guiSFX[sNum];
+		this.audio.Play();
 	}
 
 	public virtual void MuteGame(int status)
@@ -547,26 +545,26 @@ public class GameManager : MonoBehaviour
 	{
 		if (playerOnly)
 		{
-			((PPManager)PPManager.instance).GameToPlayerData();
-			if (((Behaviour)displayPlayerGUI).enabled)
+			PPManager.instance.GameToPlayerData();
+			if (displayPlayerGUI.enabled)
 			{
 				displayPlayerGUI.UpdateStats();
 			}
 		}
 		else
 		{
-			((PPManager)PPManager.instance).GameToPlayerData();
-			if (((Behaviour)displayPlayerGUI).enabled)
+			PPManager.instance.GameToPlayerData();
+			if (displayPlayerGUI.enabled)
 			{
 				displayPlayerGUI.UpdateStats();
 			}
-			((PPManager)PPManager.instance).GameToCarPrefs(carNum);
+			PPManager.instance.GameToCarPrefs(carNum);
 		}
 	}
 
 	public virtual void UpdatePlayerOptions()
 	{
-		((PPManager)PPManager.instance).GameToOptions();
+		PPManager.instance.GameToOptions();
 	}
 
 	public virtual void SetQualityLevel()
@@ -629,8 +627,8 @@ public class GameManager : MonoBehaviour
 
 	public virtual void UpdateSecrets()
 	{
-		((PPManager)PPManager.instance).GameToSecrets();
-		((PPManager)PPManager.instance).GameToPlayerData();
+		PPManager.instance.GameToSecrets();
+		PPManager.instance.GameToPlayerData();
 	}
 
 	public virtual void SetRes()
