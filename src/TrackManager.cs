@@ -29,30 +29,26 @@ public class TrackManager : MonoBehaviour {
 			borderMarkers.material = lowQmat;
 			// The low quality path requires children named iRing and oRing with renderers.
 			Transform iRing = transform.Find("iRing");
-			Renderer iRingMat = (Renderer)iRing.GetComponent(typeof(Renderer));
-			iRingMat.material = lowQmat;
+			Renderer iRingRenderer = (Renderer)iRing.GetComponent(typeof(Renderer));
+			iRingRenderer.material = lowQmat;
 			Transform oRing = transform.Find("oRing");
-			Renderer oRingMat = (Renderer)oRing.GetComponent(typeof(Renderer));
-			oRingMat.material = lowQmat;
+			Renderer oRingRenderer = (Renderer)oRing.GetComponent(typeof(Renderer));
+			oRingRenderer.material = lowQmat;
 			{
 				int i = 0;
-				GameObject[] markers = proMarkers;
-				for (; i < markers.Length; i++) {
-					var mark = markers[i];
-					Renderer ProMarkerMat = null;
-					ProMarkerMat = (Renderer)mark.GetComponentInChildren(typeof(Renderer));
-					ProMarkerMat.material = lowQmat;
+				for (; i < proMarkers.Length; i++) {
+					var mark = proMarkers[i];
+					Renderer markerRenderer = (Renderer)mark.GetComponentInChildren(typeof(Renderer));
+					markerRenderer.material = lowQmat;
 					mark.SetActiveRecursively(false);
 				}
 			}
 			{
 				int i = 0;
-				Transform[] points = checkPoints;
-				for (; i < points.Length; i++) {
-					var cp = points[i];
-					Renderer cpMat = null;
-					cpMat = (Renderer)cp.gameObject.GetComponentInChildren(typeof(Renderer));
-					cpMat.material = lowQmat;
+				for (; i < checkPoints.Length; i++) {
+					var cp = checkPoints[i];
+					Renderer cpRenderer = (Renderer)cp.gameObject.GetComponentInChildren(typeof(Renderer));
+					cpRenderer.material = lowQmat;
 					cp.gameObject.SetActiveRecursively(false);
 				}
 			}
@@ -60,17 +56,15 @@ public class TrackManager : MonoBehaviour {
 		else {
 			{
 				int i = 0;
-				GameObject[] markers = proMarkers;
-				for (; i < markers.Length; i++) {
-					var mark = markers[i];
+				for (; i < proMarkers.Length; i++) {
+					var mark = proMarkers[i];
 					mark.SetActiveRecursively(false);
 				}
 			}
 			{
 				int i = 0;
-				Transform[] points = checkPoints;
-				for (; i < points.Length; i++) {
-					var cp = points[i];
+				for (; i < checkPoints.Length; i++) {
+					var cp = checkPoints[i];
 					cp.gameObject.SetActiveRecursively(false);
 				}
 			}
@@ -91,9 +85,8 @@ public class TrackManager : MonoBehaviour {
 		RaceGateSwitch(true);
 		{
 			int i = 0;
-			Transform[] points = checkPoints;
-			for (; i < points.Length; i++) {
-				var cp = points[i];
+			for (; i < checkPoints.Length; i++) {
+				var cp = checkPoints[i];
 				cp.gameObject.SetActiveRecursively(false);
 			}
 		}
@@ -104,9 +97,8 @@ public class TrackManager : MonoBehaviour {
 		miniMap.SetCheckPointBlip(checkPoints[0]);
 		{
 			int i = 0;
-			GameObject[] markers = proMarkers;
-			for (; i < markers.Length; i++) {
-				var mark = markers[i];
+			for (; i < proMarkers.Length; i++) {
+				var mark = proMarkers[i];
 				mark.SetActiveRecursively(true);
 			}
 		}
@@ -146,9 +138,8 @@ public class TrackManager : MonoBehaviour {
 	public virtual void ResetMarkers ( ) {
 		{
 			int i = 0;
-			GameObject[] markers = proMarkers;
-			for (; i < markers.Length; i++) {
-				var mark = markers[i];
+			for (; i < proMarkers.Length; i++) {
+				var mark = proMarkers[i];
 				mark.SetActiveRecursively(true);
 			}
 		}
