@@ -67,16 +67,16 @@ public class RaceManager : MonoBehaviour
         cTimer.enabled = false;
         cTrackGUI.enabled = false;
 
-        GameObject gO = GameObject.Find("/GM/GUI Texts/A-CenterMessageO");
-        centerMessageO = (GUIText)gO.GetComponent(typeof(GUIText));
+        GameObject centerMessageOObj = GameObject.Find("/GM/GUI Texts/A-CenterMessageO");
+        centerMessageO = (GUIText)centerMessageOObj.GetComponent(typeof(GUIText));
         centerMessageO.material.color = new Color(0.84f, 0.98f, 1.0f, 1.0f);
 
-        GameObject gBK1 = GameObject.Find("/GM/GUI Texts/B-CenterMessageBK1");
-        centerMessageBK1 = (GUIText)gBK1.GetComponent(typeof(GUIText));
+        GameObject centerMessageBK1Obj = GameObject.Find("/GM/GUI Texts/B-CenterMessageBK1");
+        centerMessageBK1 = (GUIText)centerMessageBK1Obj.GetComponent(typeof(GUIText));
         centerMessageBK1.material.color = Color.black;
 
-        GameObject lM = GameObject.Find("/GM/GUI Texts/C-LowMessage");
-        lowMessage = (GUIText)lM.GetComponent(typeof(GUIText));
+        GameObject lowMessageObj = GameObject.Find("/GM/GUI Texts/C-LowMessage");
+        lowMessage = (GUIText)lowMessageObj.GetComponent(typeof(GUIText));
         lowMessage.material.color = new Color(0.84f, 0.98f, 1.0f, 1.0f);
         
         // totalLaps is static and outlives this object, so it is set back to the default on each
@@ -100,11 +100,11 @@ public class RaceManager : MonoBehaviour
             rdType = 1;
         }
 
-        GameObject temp = (GameObject)Instantiate(ragDolls[rdType], new Vector3(10, 102, 10), Quaternion.identity);
+        GameObject ragdoll = (GameObject)Instantiate(ragDolls[rdType], new Vector3(10, 102, 10), Quaternion.identity);
 
         yield return new WaitForSeconds(0.5f);
 
-        Destroy(temp);
+        Destroy(ragdoll);
     }
 
     public void SetRes()
@@ -290,19 +290,19 @@ public class RaceManager : MonoBehaviour
 
     public void SetCarColors()
     {
-        int x;
-        int y;
-        // Random.Range with ints excludes the upper bound, so x and y fall in 0..10. Bumping y on
-        // a clash keeps the two AI colours different, which lets y reach 11.
-        x = UnityEngine.Random.Range(0, 11);
-        y = UnityEngine.Random.Range(0, 11);
-        if (y == x)
+        int color1;
+        int color2;
+        // Random.Range with ints excludes the upper bound, so color1 and color2 fall in 0..10. Bumping color2 on
+        // a clash keeps the two AI colours different, which lets color2 reach 11.
+        color1 = UnityEngine.Random.Range(0, 11);
+        color2 = UnityEngine.Random.Range(0, 11);
+        if (color2 == color1)
         {
-            y++;
+            color2++;
         }
 
-        activeCars[1].SendMessage("SetAltColor", x);
-        activeCars[2].SendMessage("SetAltColor", y);
+        activeCars[1].SendMessage("SetAltColor", color1);
+        activeCars[2].SendMessage("SetAltColor", color2);
     }
 
     public void InitRace(GameObject pCam, GameObject fCamH, GameObject pHUD)
@@ -706,11 +706,11 @@ public class RaceManager : MonoBehaviour
             return;
         }
 
-        float temp = Mathf.Round(gimbal);
+        float bonus = Mathf.Round(gimbal);
 
-        StartCoroutine(DisplayText(1, (int)temp));
+        StartCoroutine(DisplayText(1, (int)bonus));
 
-        airControlBonus += (int)temp;
+        airControlBonus += (int)bonus;
     }
 
     public void PlayerHealthGUI(float health)
