@@ -64,7 +64,7 @@ public class PlayerHUD : MonoBehaviour
     public PlayerHUD()
     {
         running = true;
-        baseColor = new Color(1f, 1f, 1f, 1f);
+        baseColor = Color.white;
         carKPM = "000";
     }
 
@@ -183,10 +183,10 @@ public class PlayerHUD : MonoBehaviour
         }
     }
 
-    public virtual void TotalMarkers(int pmTtotal)
+    public virtual void TotalMarkers(int pmTotal)
     {
         // 12 px per marker; 5 markers clip the strip to 60 px.
-        pmTotalW = (pmTtotal * 12);
+        pmTotalW = (pmTotal * 12);
     }
 
     public virtual void CurrentMarkers(int pmCurrent)
@@ -201,13 +201,11 @@ public class PlayerHUD : MonoBehaviour
     public virtual void SetHealth(float health)
     {
         if (health >= 70f) {
-            float newR = ((140f - health) * 0.02f);
-            healthColor.r = newR;
+            healthColor.r = ((140f - health) * 0.02f);
         }
         else {
             healthColor.r = 1f;
-            float newG = (health * 0.02f);
-            healthColor.g = newG;
+            healthColor.g = (health * 0.02f);
         }
     }
 
