@@ -15,8 +15,8 @@ public class HotDogTimer : MonoBehaviour
     public bool running;
     private bool warning;
     private bool flash;
-    private Color timeColor = new Color(1f, 1f, 1f, 1f);
-    private Color goalColor = new Color(1f, 1f, 1f, 1f);
+    private Color timeColor = Color.white;
+    private Color goalColor = Color.white;
     public string raceTime = "00:00:00";
     public int markersHit;
     public int markerGoal = 8;
@@ -28,7 +28,7 @@ public class HotDogTimer : MonoBehaviour
 
     public virtual void Awake()
     {
-        this.timerRect = new Rect(10f, 12f, (float) this.timerTX.width, (float) this.timerTX.height);
+        this.timerRect = new Rect(10f, 12f, this.timerTX.width, this.timerTX.height);
     }
 
     /// <summary>
@@ -37,13 +37,13 @@ public class HotDogTimer : MonoBehaviour
     /// </summary>
     public virtual string FormatTime(object time)
     {
-        int num = RuntimeServices.UnboxInt32(time);
-        int num2 = num / 60;
-        int num4 = num % 60;
-        int num3 = RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Multiply", time, 10));
-        num3 %= 10;
-        string str = (num2.ToString("00") + ":") + num4.ToString("00");
-        return (str + (":" + num3.ToString("00")));
+        int totalSeconds = RuntimeServices.UnboxInt32(time);
+        int minutes = totalSeconds / 60;
+        int seconds = totalSeconds % 60;
+        int tenths = RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Multiply", time, 10));
+        tenths %= 10;
+        string text = (minutes.ToString("00") + ":") + seconds.ToString("00");
+        return (text + (":" + tenths.ToString("00")));
     }
 
     public virtual void HitMarker()
@@ -71,14 +71,14 @@ public class HotDogTimer : MonoBehaviour
         GUI.contentColor = this.timeColor;
         GUI.Label(new Rect(22f, 15f, 160f, 40f), this.raceTime, "TitlesL");
         GUI.contentColor = this.goalColor;
-        GUI.Label(new Rect(142f, 9f, 90f, 30f), ((this.markersHit.ToString("00") + "  OF  ") + this.markerGoal.ToString("00")).ToString());
+        GUI.Label(new Rect(142f, 9f, 90f, 30f), ((this.markersHit.ToString("00") + "  OF  ") + this.markerGoal.ToString("00")));
         GUI.contentColor = Color.white;
         GUI.EndGroup();
     }
 
     public virtual void ReSetRects()
     {
-        this.timerRect = new Rect(10f, 12f, (float) this.timerTX.width, (float) this.timerTX.height);
+        this.timerRect = new Rect(10f, 12f, this.timerTX.width, this.timerTX.height);
     }
 
     public virtual void SetGoal(int goal)
