@@ -23,7 +23,7 @@ public class InterceptorTimer : MonoBehaviour
 
 	private bool flash;
 
-	private Color timeColor = new Color(1f, 1f, 1f, 1f);
+	private Color timeColor = Color.white;
 
 	public string raceTime = "00:00:00";
 
@@ -33,12 +33,12 @@ public class InterceptorTimer : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		timerRect = new Rect(10f, 12f, (float)timerTX.width, (float)timerTX.height);
+		timerRect = new Rect(10f, 12f, timerTX.width, timerTX.height);
 	}
 
 	public virtual void ReSetRects()
 	{
-		timerRect = new Rect(10f, 12f, (float)timerTX.width, (float)timerTX.height);
+		timerRect = new Rect(10f, 12f, timerTX.width, timerTX.height);
 	}
 
 	public virtual void Start()
