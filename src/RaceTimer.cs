@@ -98,10 +98,10 @@ public class RaceTimer : MonoBehaviour
         // Tenths come from time*10 modulo 10, so 75.34 gives 753, then 3.
         int fraction = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply", time, 10));
         fraction %= 10;
-        string placeholder = Boo.Lang.Runtime.RuntimeServices.op_Addition(min.ToString("00"), ":");
-        placeholder = Boo.Lang.Runtime.RuntimeServices.op_Addition(placeholder, sec.ToString("00"));
-        placeholder = Boo.Lang.Runtime.RuntimeServices.op_Addition(placeholder, Boo.Lang.Runtime.RuntimeServices.op_Addition(":", fraction.ToString("00")));
-        return placeholder;
+        string text = Boo.Lang.Runtime.RuntimeServices.op_Addition(min.ToString("00"), ":");
+        text = Boo.Lang.Runtime.RuntimeServices.op_Addition(text, sec.ToString("00"));
+        text = Boo.Lang.Runtime.RuntimeServices.op_Addition(text, Boo.Lang.Runtime.RuntimeServices.op_Addition(":", fraction.ToString("00")));
+        return text;
     }
 
     public virtual void TotalLaps(int lapCount)
