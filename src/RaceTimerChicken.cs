@@ -181,18 +181,18 @@ public class RaceTimerChicken : MonoBehaviour{
 	public virtual string FormatTime( object time  ){
 
 		double t = System.Convert.ToDouble(time);
-		int n = (int)t;
+		int totalSeconds = (int)t;
 		
 		//THIS DOES NOT WORK FOR H
-		int m = (n / 60);
-		int s = (n % 60);
+		int minutes = (totalSeconds / 60);
+		int seconds = (totalSeconds % 60);
 		
-		int x = (int)(t * 10);
-		x %= 10;
+		int tenths = (int)(t * 10);
+		tenths %= 10;
 		
-		string niceTime = m.ToString("00") + ":";
-		niceTime += s.ToString("00");
-		niceTime += ":" + x.ToString("00");
+		string niceTime = minutes.ToString("00") + ":";
+		niceTime += seconds.ToString("00");
+		niceTime += ":" + tenths.ToString("00");
 	
 		return niceTime;
 	}
