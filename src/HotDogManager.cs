@@ -1,5 +1,4 @@
 using System.Collections;
-using Boo.Lang.Runtime;
 
 using UnityEngine;
 
@@ -190,7 +189,7 @@ public class HotDogManager : MonoBehaviour
             // The ray is cast down from height 600. If it hits nothing, the marker stays at 600
             // instead of being placed 1.6 above the ground.
             var sTP = new Vector3(xLoc, 600, yLoc);
-            RaycastHit hit = new RaycastHit();
+            RaycastHit hit;
             if (Physics.Raycast(sTP, Vector3.down, out hit))
             {
                 sTP = hit.point;
@@ -258,7 +257,7 @@ public class HotDogManager : MonoBehaviour
             var xLoc = Random.Range(smallMarkerRangeX[aAreaNum], smallMarkerRangeX[aAreaNum + 26]);
             var yLoc = Random.Range(smallMarkerRangeY[aAreaNum], smallMarkerRangeY[aAreaNum + 26]);
             var sTP = new Vector3(xLoc, 600, yLoc);
-            RaycastHit hit = new RaycastHit();
+            RaycastHit hit;
             if (Physics.Raycast(sTP, Vector3.down, out hit))
             {
                 sTP = hit.point;
