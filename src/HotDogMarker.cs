@@ -1,6 +1,4 @@
-using Boo.Lang.Runtime;
 using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 [Serializable]
@@ -15,9 +13,9 @@ public class HotDogMarker : MonoBehaviour
     {
         // Every marker shares the one root-level RewardFX emitter and moves it to itself on each
         // hit.
-        GameObject obj2 = GameObject.Find("/RewardFX");
-        this.rewardFXt = obj2.transform;
-        this.rewardFXps = (ParticleEmitter) obj2.GetComponent(typeof(ParticleEmitter));
+        GameObject rewardFX = GameObject.Find("/RewardFX");
+        this.rewardFXt = rewardFX.transform;
+        this.rewardFXps = (ParticleEmitter) rewardFX.GetComponent(typeof(ParticleEmitter));
     }
 
     public virtual void Init(int mNum)
@@ -40,13 +38,13 @@ public class HotDogMarker : MonoBehaviour
             // Points the emitter's up axis along the car's travel so the burst follows the car.
             this.rewardFXt.rotation = Quaternion.FromToRotation(Vector3.up, velocity);
             // The burst scales with speed: at 20 units/s, local y is 24 and world y below is 2.
-            float magnitude = velocity.magnitude * 1.2f;
+            float localUpSpeed = velocity.magnitude * 1.2f;
             Vector3 localVelocity = this.rewardFXps.localVelocity;
-            localVelocity.y = magnitude;
+            localVelocity.y = localUpSpeed;
             this.rewardFXps.localVelocity = localVelocity;
-            float num2 = velocity.magnitude * 0.1f;
+            float worldUpSpeed = velocity.magnitude * 0.1f;
             Vector3 worldVelocity = this.rewardFXps.worldVelocity;
-            worldVelocity.y = num2;
+            worldVelocity.y = worldUpSpeed;
             this.rewardFXps.worldVelocity = worldVelocity;
             this.rewardFXps.Emit();
             // Reports type and number as given to Init, so each marker needs Init before it is
