@@ -84,9 +84,9 @@ public class InterceptorManager : MonoBehaviour {
 
 		// The ragdoll is spawned briefly and destroyed after half a second. In low quality, rdType
 		// is forced to 1.
-		var temp = Instantiate(ragDolls[rdType], new Vector3(10,102,10), Quaternion.identity) as GameObject;
+		var ragdoll = Instantiate(ragDolls[rdType], new Vector3(10,102,10), Quaternion.identity) as GameObject;
 		yield return new WaitForSeconds(0.5f);
-		Destroy(temp);
+		Destroy(ragdoll);
 	}
 	
 	public virtual void InitLegs () {
