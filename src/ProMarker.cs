@@ -17,9 +17,9 @@ public class ProMarker : MonoBehaviour
 	public virtual void Awake()
 	{
 		// The leading slash finds only a root object named RewardFX, shared by all markers.
-		GameObject gameObject = GameObject.Find("/RewardFX");
-		this.rewardFXt = gameObject.transform;
-		this.rewardFXps = (ParticleEmitter)gameObject.GetComponent(typeof(ParticleEmitter));
+		GameObject rewardFX = GameObject.Find("/RewardFX");
+		this.rewardFXt = rewardFX.transform;
+		this.rewardFXps = (ParticleEmitter)rewardFX.GetComponent(typeof(ParticleEmitter));
 	}
 	
 	public virtual void OnTriggerEnter(Collider other)
@@ -32,13 +32,13 @@ public class ProMarker : MonoBehaviour
 			// Aims the emitter's up axis along the car's travel.
 			this.rewardFXt.rotation = Quaternion.FromToRotation(Vector3.up, velocity);
 			// At a speed of 10 this gives particles a local speed of 12 and a world speed of 1.
-			float num = velocity.magnitude * 1.2f;
-			float num2 = velocity.magnitude * 0.1f;
+			float localUpSpeed = velocity.magnitude * 1.2f;
+			float worldUpSpeed = velocity.magnitude * 0.1f;
 			Vector3 localVelocity = this.rewardFXps.localVelocity;
-			localVelocity.y = num;
+			localVelocity.y = localUpSpeed;
 			this.rewardFXps.localVelocity = localVelocity;
 			Vector3 worldVelocity = this.rewardFXps.worldVelocity;
-			worldVelocity.y = num2;
+			worldVelocity.y = worldUpSpeed;
 			this.rewardFXps.worldVelocity = worldVelocity;
 			this.rewardFXps.Emit();
 			TrackManager.instance.MarkerHit();
