@@ -16,20 +16,14 @@ public class Secrets : MonoBehaviour {
 		particles.transform.rotation = Quaternion.FromToRotation(Vector3.up, hitVelo);
 		// Upward local speed is 1.2 times the hit speed, so a car at 10 gives 12.
 		float upStrength = hitVelo.magnitude * 1.2f;
-		Vector3 tempVelLocal = particles.localVelocity;
-		float velUp;
-
-		velUp = upStrength;
-		tempVelLocal.y = velUp;
-		particles.localVelocity = tempVelLocal;
+		Vector3 localVelocity = particles.localVelocity;
+		localVelocity.y = upStrength;
+		particles.localVelocity = localVelocity;
 		// World upward speed gains a tenth of the hit speed on top of the prefab's own value.
-		float num = particles.worldVelocity.y + hitVelo.magnitude * 0.1f;
-		Vector3 tempVelWorld = particles.worldVelocity;
-		float velWorldUp;
-
-		velWorldUp = num;
-		tempVelWorld.y = velWorldUp;
-		particles.worldVelocity = tempVelWorld;
+		float worldUpSpeed = particles.worldVelocity.y + hitVelo.magnitude * 0.1f;
+		Vector3 worldVelocity = particles.worldVelocity;
+		worldVelocity.y = worldUpSpeed;
+		particles.worldVelocity = worldVelocity;
 		FreeRoamManager.instance.SecretHit(secretNum);
 	}
 	public virtual void Main () {}
