@@ -184,10 +184,8 @@ public class CarP : UnityEngine.MonoBehaviour
     {
         float yOffset = -0.75f;
         UnityEngine.Vector3 center = downTrigger.center;
-        float newY;
-        center.y = newY = yOffset;
-        UnityEngine.Vector3 newCenter;
-        downTrigger.center = newCenter = center;
+        center.y = yOffset;
+        downTrigger.center = center;
     }
 
     public virtual void ChangeSuspension(bool asphalt)
@@ -296,14 +294,9 @@ public class CarP : UnityEngine.MonoBehaviour
             baseControl = 0.35f;
         engineRPM = minRPM;
 
-        float cogAdj;
-        UnityEngine.Vector3 cog;
-        float newCogY;
-        cogAdj = newCogY = cogY;
-        UnityEngine.Vector3 newCog;
-        cog = newCog = thisRigB.centerOfMass;
-        cog.y = newCogY = cogAdj;
-        thisRigB.centerOfMass = newCog = cog;
+        UnityEngine.Vector3 cog = thisRigB.centerOfMass;
+        cog.y = cogY;
+        thisRigB.centerOfMass = cog;
 
         brakeGO.material = brakeOFF;
         turbo.InitBoost();
@@ -562,25 +555,15 @@ public class CarP : UnityEngine.MonoBehaviour
         // raised to 0 and the spin cap increases, so the player can flip the car with
         // GimbalControl.
         if (carGrounded) {
-            float cogAdj;
-            UnityEngine.Vector3 cog;
-            float newCogY;
-            cogAdj = newCogY = cogY;
-            UnityEngine.Vector3 newCog;
-            cog = newCog = thisRigB.centerOfMass;
-            cog.y = newCogY = cogAdj;
-            thisRigB.centerOfMass = newCog = cog;
+            UnityEngine.Vector3 cog = thisRigB.centerOfMass;
+            cog.y = cogY;
+            thisRigB.centerOfMass = cog;
             thisRigB.maxAngularVelocity = 4;
             HandlePhysics();
         } else {
-            float cogAdj;
-            UnityEngine.Vector3 cog;
-            float newCogY;
-            cogAdj = newCogY = 0;
-            UnityEngine.Vector3 newCog;
-            cog = newCog = thisRigB.centerOfMass;
-            cog.y = newCogY = cogAdj;
-            thisRigB.centerOfMass = newCog = cog;
+            UnityEngine.Vector3 cog = thisRigB.centerOfMass;
+            cog.y = 0;
+            thisRigB.centerOfMass = cog;
             thisRigB.maxAngularVelocity = 10;
             GimbalControl();
         }
@@ -611,14 +594,9 @@ public class CarP : UnityEngine.MonoBehaviour
         if (asphaltSuspOn) {
             currentDropForce = -4;
 
-            float anchorAdjust;
-            UnityEngine.Vector3 anchor;
-            float newAnchorY;
-            anchorAdjust = newAnchorY = 0.05f;
-            UnityEngine.Vector3 newAnchor;
-            anchor = newAnchor = suspensionRig.localPosition;
-            anchor.y = newAnchorY = anchorAdjust;
-            suspensionRig.localPosition = newAnchor = anchor;
+            UnityEngine.Vector3 anchor = suspensionRig.localPosition;
+            anchor.y = 0.05f;
+            suspensionRig.localPosition = anchor;
 
             asphaltSuspOn = false;
             Boo.Lang.Runtime.RuntimeServices.SetProperty(
@@ -634,14 +612,9 @@ public class CarP : UnityEngine.MonoBehaviour
         if (!asphaltSuspOn) {
             currentDropForce = -2;
 
-            float anchorAdjust;
-            UnityEngine.Vector3 anchor;
-            float newAnchorY;
-            anchorAdjust = newAnchorY = 0.1f;
-            UnityEngine.Vector3 newAnchor;
-            anchor = newAnchor = suspensionRig.localPosition;
-            anchor.y = newAnchorY = anchorAdjust;
-            suspensionRig.localPosition = newAnchor = anchor;
+            UnityEngine.Vector3 anchor = suspensionRig.localPosition;
+            anchor.y = 0.1f;
+            suspensionRig.localPosition = anchor;
 
             asphaltSuspOn = true;
             Boo.Lang.Runtime.RuntimeServices.SetProperty(
