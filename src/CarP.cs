@@ -110,13 +110,13 @@ public class CarP : UnityEngine.MonoBehaviour
     {
         raceMode = true;
         StartCoroutine(SetUserInput(false));
-        UnityEngine.Object.Destroy((ResetCarLocal)GetComponentInChildren(typeof(ResetCarLocal)));
+        UnityEngine.Object.Destroy(GetComponentInChildren(typeof(ResetCarLocal)));
         if (GameManager.instance.currentStyle == 2)
         {
-            UnityEngine.Object.Destroy((RestartToTrack)GetComponent(typeof(RestartToTrack)));
+            UnityEngine.Object.Destroy(GetComponent(typeof(RestartToTrack)));
             gameObject.AddComponent("NoReset");
         }
-        UnityEngine.Object.Destroy((CollisionTriggerP)GetComponentInChildren(typeof(CollisionTriggerP)));
+        UnityEngine.Object.Destroy(GetComponentInChildren(typeof(CollisionTriggerP)));
         if (GameManager.instance.track == 1 || GameManager.instance.track == 4)
             ChangeSuspension(true);
         LowerDownTrigger();
@@ -125,9 +125,9 @@ public class CarP : UnityEngine.MonoBehaviour
     public virtual void InitInterceptor()
     {
         StartCoroutine(SetUserInput(false));
-        UnityEngine.Object.Destroy((CarCheckPoint)GetComponent(typeof(CarCheckPoint)));
-        UnityEngine.Object.Destroy((RestartToTrack)GetComponent(typeof(RestartToTrack)));
-        UnityEngine.Object.Destroy((CollisionTriggerRaceP)GetComponentInChildren(typeof(CollisionTriggerRaceP)));
+        UnityEngine.Object.Destroy(GetComponent(typeof(CarCheckPoint)));
+        UnityEngine.Object.Destroy(GetComponent(typeof(RestartToTrack)));
+        UnityEngine.Object.Destroy(GetComponentInChildren(typeof(CollisionTriggerRaceP)));
         gameObject.layer = 16;
         ChangeSuspension(false);
         LowerDownTrigger();
@@ -136,9 +136,9 @@ public class CarP : UnityEngine.MonoBehaviour
     public virtual void InitHotDog()
     {
         StartCoroutine(SetUserInput(false));
-        UnityEngine.Object.Destroy((CarCheckPoint)GetComponent(typeof(CarCheckPoint)));
-        UnityEngine.Object.Destroy((RestartToTrack)GetComponent(typeof(RestartToTrack)));
-        UnityEngine.Object.Destroy((CollisionTriggerRaceP)GetComponentInChildren(typeof(CollisionTriggerRaceP)));
+        UnityEngine.Object.Destroy(GetComponent(typeof(CarCheckPoint)));
+        UnityEngine.Object.Destroy(GetComponent(typeof(RestartToTrack)));
+        UnityEngine.Object.Destroy(GetComponentInChildren(typeof(CollisionTriggerRaceP)));
         ChangeSuspension(false);
         LowerDownTrigger();
     }
@@ -241,10 +241,8 @@ public class CarP : UnityEngine.MonoBehaviour
         // The delay of 0.1 seconds gives Start time to fill wheels before the rims are applied.
         yield return new UnityEngine.WaitForSeconds(0.1f);
         int i = 0;
-        UnityEngine.Component[] array = wheels;
-        int length = array.Length;
-        for (; i < length; i = checked(i + 1))
-            ((WheelP)array[i]).SetRim(rim);
+        for (; i < wheels.Length; i = checked(i + 1))
+            ((WheelP)wheels[i]).SetRim(rim);
     }
 
     public virtual void Awake()
@@ -318,28 +316,26 @@ public class CarP : UnityEngine.MonoBehaviour
         // 10, and at least one wheel must be grounded.
         if (slipAngle > 6.0f || brakeActive && carSpeed > 10) skidAuthority = true;
         int i = 0;
-        UnityEngine.Component[] array = wheels;
-        int length = array.Length;
-        for (; i < length; i = checked(i + 1)) {
-            if (((WheelP)array[i]).steerable) {
+        for (; i < wheels.Length; i = checked(i + 1)) {
+            if (((WheelP)wheels[i]).steerable) {
                 // wRotation is shared by all wheels and advances once for each steerable wheel, so
                 // the number of steerable wheels changes the spin rate of every wheel.
                 wRotation += wheelRPM / 60.0f * rev * 360.0f * UnityEngine.Time.fixedDeltaTime * 0.25f;
                 wRotation = UnityEngine.Mathf.Repeat(wRotation, 360.0f);
 
-                ((WheelP)array[i]).graphic.localRotation =
+                ((WheelP)wheels[i]).graphic.localRotation =
                     (UnityEngine.Quaternion)Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply",
-                        UnityEngine.Quaternion.Euler(wRotation, curSteerAngle * steer, 0), ((WheelP)array[i]).originalRotation);
+                        UnityEngine.Quaternion.Euler(wRotation, curSteerAngle * steer, 0), ((WheelP)wheels[i]).originalRotation);
             }
-            else ((WheelP)array[i]).graphic.localRotation =
+            else ((WheelP)wheels[i]).graphic.localRotation =
                 (UnityEngine.Quaternion)Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply",
-                    UnityEngine.Quaternion.Euler(wRotation, 0, 0), ((WheelP)array[i]).originalRotation);
-            if (((WheelP)array[i]).grounded) {
+                    UnityEngine.Quaternion.Euler(wRotation, 0, 0), ((WheelP)wheels[i]).originalRotation);
+            if (((WheelP)wheels[i]).grounded) {
                 onGround = true;
                 if (skidAuthority) {
                     skid = true;
                     if (fxON) {
-                        currentTireFX.position = ((WheelP)array[i]).hit.point;
+                        currentTireFX.position = ((WheelP)wheels[i]).hit.point;
                         currentTireFX.particleEmitter.worldVelocity = velo * 0.8f;
                         currentTireFX.particleEmitter.Emit();
                     }
@@ -393,7 +389,7 @@ public class CarP : UnityEngine.MonoBehaviour
             engineRPM = wheelRPM * gearRatios[gear] * finalDriveRatio;
             float engAdjust;
             float curveAdjust;
-            float motorForce;
+            float driveRatio;
             if (gear > 0) {
                 if (engineRPM < minRPM) engineRPM = minRPM;
                 if (engineRPM < maxRPM) {
@@ -402,20 +398,20 @@ public class CarP : UnityEngine.MonoBehaviour
                     // maxRPM 8000 and 2000 RPM: engAdjust is -0.5 and curveAdjust is 0.875.
                     engAdjust = 2.0f * (engineRPM / maxRPM) - 1;
                     curveAdjust = 0.5f * (-engAdjust * engAdjust + 2);
-                    motorForce = gearRatios[gear] * finalDriveRatio / wheelRadius;
-                    return motor * maxTorque * curveAdjust * motorForce;
+                    driveRatio = gearRatios[gear] * finalDriveRatio / wheelRadius;
+                    return motor * maxTorque * curveAdjust * driveRatio;
                 }
                 // At or above maxRPM the engine gives no force, which caps top speed in each gear.
                 return 0;
             } else {
-                float newRPM = UnityEngine.Mathf.Abs(engineRPM);
+                float reverseRPM = UnityEngine.Mathf.Abs(engineRPM);
                 // Reverse follows the same torque curve but with a fixed 3000 RPM ceiling and
                 // double maxTorque. The negative gear ratio turns the force backwards.
-                if (newRPM < 3000) {
-                    engAdjust = 2.0f * (newRPM / 3000) - 1;
+                if (reverseRPM < 3000) {
+                    engAdjust = 2.0f * (reverseRPM / 3000) - 1;
                     curveAdjust = 0.5f * (-engAdjust * engAdjust + 2);
-                    motorForce = gearRatios[gear] * finalDriveRatio / wheelRadius;
-                    return motor * checked(maxTorque * 2) * curveAdjust * motorForce;
+                    driveRatio = gearRatios[gear] * finalDriveRatio / wheelRadius;
+                    return motor * checked(maxTorque * 2) * curveAdjust * driveRatio;
                 }
                 return 0;
             }
