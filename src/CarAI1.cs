@@ -229,9 +229,9 @@ public class CarAI1 : MonoBehaviour
 
         StartCoroutine(StartEngine());
         wheels = GetComponentsInChildren(typeof(WheelAI1));
-        var gameObject = GameObject.Find("/VehicleFX");
-        tireFX[0] = gameObject.transform.Find("DirtFX");
-        tireFX[1] = gameObject.transform.Find("SmokeFX");
+        var vehicleFX = GameObject.Find("/VehicleFX");
+        tireFX[0] = vehicleFX.transform.Find("DirtFX");
+        tireFX[1] = vehicleFX.transform.Find("SmokeFX");
         if (StatusManager.instance.pCarFXQ == 0) fxON = false;
         Init();
     }
@@ -267,11 +267,9 @@ public class CarAI1 : MonoBehaviour
         // speed.
         if (slipAngle > 6f || brakeOn && !(carVelo <= 10f)) slipping = true;
         var i = 0;
-        var components = wheels;
-        var length = components.Length;
-        while (i < length)
+        while (i < wheels.Length)
         {
-            var component = components[i];
+            var component = wheels[i];
             if ((component as WheelAI1).steerable)
             {
                 // Only steerable wheels advance wRotation; rear wheels reuse the same angle so all
@@ -382,14 +380,12 @@ public class CarAI1 : MonoBehaviour
         if (brakeAmount > 0.01f)
         {
             brakeOn = true;
-            Material material = brakeON;
-            brakeGO.material = material;
+            brakeGO.material = brakeON;
         }
         else
         {
             brakeOn = false;
-            var material = brakeOFF;
-            brakeGO.material = material;
+            brakeGO.material = brakeOFF;
         }
 
         var brakeForce = -flatVelo.normalized * brakeAmount * (thisRigB.mass * 0.2f) * maxBrakeAccel;
@@ -429,15 +425,15 @@ public class CarAI1 : MonoBehaviour
         }
 
         steerVelo = Mathf.Clamp(steerVelo, -maxSteerVelo, maxSteerVelo);
-        // steerVelo is in radians per step; 57.29578 converts it to degrees.
-        thisTrans.Rotate(Vector3.up * steerVelo * 57.29578f);
+        // steerVelo is in radians per step; Mathf.Rad2Deg converts it to degrees.
+        thisTrans.Rotate(Vector3.up * steerVelo * Mathf.Rad2Deg);
     }
 
     public virtual void UpdateWithTargetPosition(Vector3 target)
     {
         target.x += lineMod;
         var localTarget = thisTrans.InverseTransformPoint(target);
-        var angle = Mathf.Atan2(localTarget.x, localTarget.z) * 57.29578f;
+        var angle = Mathf.Atan2(localTarget.x, localTarget.z) * Mathf.Rad2Deg;
         // Angles are clamped to ±90 and divided by 40, so steer can exceed 1 for targets more than
         // 40 degrees off the nose.
         steer = Mathf.Clamp(angle, -90f, 90f) / 40f;
@@ -445,13 +441,13 @@ public class CarAI1 : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider triggerWaypoint)
     {
-        if (((activeWayPoint as Component).collider) == triggerWaypoint)
+        if (activeWayPoint.collider == triggerWaypoint)
         {
             if (activeWayPoint.spawnPointAI)
             {
-                resetPosition = (activeWayPoint as Component).transform.position;
+                resetPosition = activeWayPoint.transform.position;
                 resetPosition.y += 3f;
-                resetRotation = (activeWayPoint as Component).transform.rotation;
+                resetRotation = activeWayPoint.transform.rotation;
                 // A reset restarts at the waypoint after the spawn point, matching the car's
                 // placement there.
                 resetWayPoint = activeWayPoint.next;
@@ -486,15 +482,15 @@ public class CarAI1 : MonoBehaviour
         // store boosted values as originals.
         if (maxTorque < 820)
         {
-            var origT = maxTorque;
-            var bRPM = maxRPM;
+            var originalTorque = maxTorque;
+            var originalMaxRPM = maxRPM;
             maxRPM = 8200;
             speedMod = 0.5f;
             maxTorque = 820;
             yield return new WaitForSeconds(modTime);
             speedMod = 0.0f;
-            maxRPM = bRPM;
-            maxTorque = origT;
+            maxRPM = originalMaxRPM;
+            maxTorque = originalTorque;
         }
     }
 
@@ -648,16 +644,14 @@ public class CarAI1 : MonoBehaviour
 
     public virtual void CarDown()
     {
-        var component = (this as Component);
-        component.collider.material = groundPhysic;
+        collider.material = groundPhysic;
         highAir = false;
         engineSFX.volume = 0.35f;
     }
 
     public virtual void CarUp()
     {
-        var component = (this as Component);
-        component.collider.material = airPhysic;
+        collider.material = airPhysic;
         highAir = true;
         engineSFX.volume = 0.1f;
     }
