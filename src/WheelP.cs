@@ -43,7 +43,7 @@ public class WheelP : MonoBehaviour {
 	public void SetRim (GameObject rim) {
 		var grpRim = (GameObject)Instantiate(rim, graphic.position, graphic.rotation);
 		grpRim.transform.parent = graphic;
-		grpRim.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
+		grpRim.transform.localPosition = Vector3.zero;
 		grpRim.transform.localRotation = Quaternion.identity;
 		if(rightWheel) {
 			grpRim.transform.Rotate(Vector3.up * 180.0f);
@@ -74,9 +74,9 @@ public class WheelP : MonoBehaviour {
 			graphic.position = thisTrans.position + (down * (hit.distance - wheelRadius));		//Suspension Rig
 			// Wheel graphic may rise at most 0.1 above its mount, whatever the compression.
 			var yClamp = Mathf.Min(graphic.localPosition.y, 0.1f);
-			var posAdd = graphic.localPosition;
-			posAdd.y = yClamp;
-			graphic.localPosition = posAdd;
+			var localPosition = graphic.localPosition;
+			localPosition.y = yClamp;
+			graphic.localPosition = localPosition;
 
 			if(fxON) {
 				TireFX(hit.point, hit.normal);
@@ -107,11 +107,11 @@ public class WheelP : MonoBehaviour {
 		}
 	}
 
-	public void TireFX (Vector3 hP, Vector3 hN) {
+	public void TireFX (Vector3 hitPoint, Vector3 hitNormal) {
 		if(carScript.skidOn) {
 			// Mark width grows with slip; e.g. slip 1 gives 4. Passing the last index chains
 			// segments into one strip.
-			lastSkidMark = skidmarks.AddSkidMark(hP, hN, carScript.slip * 2.0f + 2.0f, lastSkidMark);
+			lastSkidMark = skidmarks.AddSkidMark(hitPoint, hitNormal, carScript.slip * 2.0f + 2.0f, lastSkidMark);
 		}
 		else {
 			lastSkidMark = -1;
