@@ -85,7 +85,7 @@ public class FollowHolder : MonoBehaviour{
 		playerCam = (Camera)pCam.GetComponent(typeof(Camera));
 		
 		playerCamT.parent = thisTrans;
-		playerCamT.localPosition = new Vector3(0,0,0);
+		playerCamT.localPosition = Vector3.zero;
 		playerCamT.localRotation = Quaternion.identity;
 		
 		}
@@ -227,9 +227,9 @@ public class FollowHolder : MonoBehaviour{
 
  		thisTrans.position = wantedPosition;
  		
- 		Vector3 targetR = target.position;
-		targetR.y += targetHeight;
-		thisTrans.LookAt(targetR);
+ 		Vector3 lookTarget = target.position;
+		lookTarget.y += targetHeight;
+		thisTrans.LookAt(lookTarget);
 		
 	}
 	
@@ -237,7 +237,7 @@ public class FollowHolder : MonoBehaviour{
 	public void RevCam(){
 		
 		playerCamT.parent = revCamH;
-		playerCamT.localPosition = new Vector3(0,0,0);
+		playerCamT.localPosition = Vector3.zero;
 		playerCamT.localRotation = Quaternion.identity;
 	
 	}
@@ -246,7 +246,7 @@ public class FollowHolder : MonoBehaviour{
 	public void FollowCam(){
 		
 		playerCamT.parent = thisTrans;
-		playerCamT.localPosition = new Vector3(0,0,0);
+		playerCamT.localPosition = Vector3.zero;
 		playerCamT.localRotation = Quaternion.identity;
 	
 	}
@@ -255,7 +255,7 @@ public class FollowHolder : MonoBehaviour{
 	public void FpCam(){
 		
 		playerCamT.parent = fpCamH;
-		playerCamT.localPosition = new Vector3(0,0,0);
+		playerCamT.localPosition = Vector3.zero;
 		playerCamT.localRotation = Quaternion.identity;
 		
 	}

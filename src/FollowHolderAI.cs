@@ -32,7 +32,7 @@ public class FollowHolderAI : MonoBehaviour	{
 	public void InitCam(GameObject pCam){
 		playerCamT = pCam.transform;
 		playerCamT.parent = transform;
-		playerCamT.localPosition = new Vector3(0,0,0);
+		playerCamT.localPosition = Vector3.zero;
 		playerCamT.localRotation = Quaternion.identity;
 		
 		}
@@ -51,10 +51,6 @@ public class FollowHolderAI : MonoBehaviour	{
 		Vector3 wantedPosition = target.position;
 		
 		Vector3 myPos = transform.position;
-		// Offset and wantedDistance are computed but the position uses the fixed distance.
-		Vector3 Offset = myPos - wantedPosition;
-		Offset.y = 0;
-		float wantedDistance = Offset.magnitude;
 		
 		// Damp the rotation around the y-axis
 		float angle = transform.eulerAngles.y;	
@@ -67,9 +63,9 @@ public class FollowHolderAI : MonoBehaviour	{
 		
  		transform.position = wantedPosition;
  		
- 		Vector3 targetR = target.position;
-		targetR.y += targetHeight;
-		transform.LookAt(targetR);
+ 		Vector3 lookTarget = target.position;
+		lookTarget.y += targetHeight;
+		transform.LookAt(lookTarget);
 		
 		
 	}
