@@ -22,7 +22,7 @@ public class GroundStateAI : MonoBehaviour
 			// the coroutine is stopped.
 			while(true)
 			{				
-				var hit =  new RaycastHit();
+				RaycastHit hit;
 				
 				// perform raycast.  collider must intersect with this ray for collision to occur.				
 				if (Physics.Raycast(transform.position, worldDown, out hit, 20)){
