@@ -16,9 +16,9 @@ public class CollTrigInterceptorAI : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider other)
     {
-        if ((other as Component).gameObject.tag == "Vehicles")
+        if (other.gameObject.tag == "Vehicles")
         {
-            var velocity = (other as Component).rigidbody.velocity;
+            var velocity = other.rigidbody.velocity;
             // Damage is tripled relative speed, so a 10-unit closing speed costs 30 health.
             var damage = Vector3.Magnitude(velocity - carScript.velo) * 3f;
             HitSFX(damage);
@@ -56,21 +56,21 @@ public class CollTrigInterceptorAI : MonoBehaviour
         // Below 20 volume scales from 0.4 toward 1.4; non-vehicle hits use 21 for full volume.
         if (level < 20.0)
         {
-            (this as Component).audio.volume = level / 20f + 0.4f;
-            (this as Component).audio.clip =
+            audio.volume = level / 20f + 0.4f;
+            audio.clip =
                 collisionSFX[
                     UnityEngine.Random.Range(0,
                         Extensions.get_length(collisionSFX))];
-            (this as Component).audio.Play();
+            audio.Play();
         }
         else
         {
-            (this as Component).audio.volume = 1f;
-            (this as Component).audio.clip =
+            audio.volume = 1f;
+            audio.clip =
                 collisionSFX[
                     UnityEngine.Random.Range(0,
                         Extensions.get_length(collisionSFX))];
-            (this as Component).audio.Play();
+            audio.Play();
         }
     }
 

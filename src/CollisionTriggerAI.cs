@@ -24,9 +24,9 @@ public class CollisionTriggerAI : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider other)
     {
-        if ((other as Component).gameObject.tag == "Vehicles")
+        if (other.gameObject.tag == "Vehicles")
         {
-            var velocity = (other as Component).rigidbody.velocity;
+            var velocity = other.rigidbody.velocity;
             // Race damage is the raw relative speed, unlike the tripled interceptor damage.
             var damage = Vector3.Magnitude(velocity - carScript.velo);
             HitSFX(damage);
@@ -50,21 +50,21 @@ public class CollisionTriggerAI : MonoBehaviour
     {
         if (level < 20.0)
         {
-            (this as Component).audio.volume = level / 20f + 0.4f;
-            (this as Component).audio.clip =
+            audio.volume = level / 20f + 0.4f;
+            audio.clip =
                 collisionSFX[
                     UnityEngine.Random.Range(0,
                         Extensions.get_length(collisionSFX))];
-            (this as Component).audio.Play();
+            audio.Play();
         }
         else
         {
-            (this as Component).audio.volume = 1f;
-            (this as Component).audio.clip =
+            audio.volume = 1f;
+            audio.clip =
                 collisionSFX[
                     UnityEngine.Random.Range(0,
                         Extensions.get_length(collisionSFX))];
-            (this as Component).audio.Play();
+            audio.Play();
         }
     }
 
