@@ -8,11 +8,11 @@ public class CollisionTriggerP : MonoBehaviour {
 
 	public void OnTriggerEnter (Collider other) {
 		if(other.gameObject.tag == "Vehicles") {
-			var dir = other.rigidbody.velocity;
+			var otherVelocity = other.rigidbody.velocity;
 			// Relative speed of the two cars, so a head-on hit plays louder than a touch between
 			// cars moving together.
-			var sp = Vector3.Magnitude(dir - carScript.velo);
-			HitSFX(sp);
+			var relativeSpeed = Vector3.Magnitude(otherVelocity - carScript.velo);
+			HitSFX(relativeSpeed);
 		}
 		else {
 			HitSFX(carScript.carSpeed);

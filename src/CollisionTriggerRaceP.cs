@@ -16,13 +16,13 @@ public class CollisionTriggerRaceP : MonoBehaviour {
 
 	public void OnTriggerEnter (Collider other) {
 		if(other.gameObject.tag == "Vehicles") {
-			var dir = other.rigidbody.velocity;
+			var otherVelocity = other.rigidbody.velocity;
 			// Damage equals the relative speed, so a 30-unit closing speed removes 30 health.
-			var sp = Vector3.Magnitude(dir - carScript.velo);
-			HitSFX(sp);
+			var relativeSpeed = Vector3.Magnitude(otherVelocity - carScript.velo);
+			HitSFX(relativeSpeed);
 			// Only the player-driven car loses health here.
 			if(carScript.queryUserInput) {
-				health -= sp;
+				health -= relativeSpeed;
 				RaceManager.instance.carHit = true;
 				CalcHealth(carScript.velo);
 			}
