@@ -15,14 +15,13 @@ public class RestartToTrack : MonoBehaviour {
 	}
 
 	public IEnumerator Init () {
-		var tempBool = true;
 		// Waits one second so the start pose is read after the car has settled.
 		yield return new WaitForSeconds(1);
 		resetPosition = transform.position;
 		resetRotation = transform.rotation;
 		activeWayPoint = WayPoint.start;
 		// With reverse reset on, the car turns 180 degrees on reset.
-		if(GameManager.instance.pRevReset == tempBool) {
+		if(GameManager.instance.pRevReset == true) {
 			revReset = 180;
 		}
 	}
