@@ -18,12 +18,12 @@ public class PlayerNoCollide : MonoBehaviour
 	
 	public virtual void NoCollide()
 	{
-		GameObject[] array = GameObject.FindGameObjectsWithTag("GameCTRL");
-		GameObject gameObject;
-		for (int i = 0; i < array.Length; i++)
+		GameObject[] ctrlObjects = GameObject.FindGameObjectsWithTag("GameCTRL");
+		GameObject ctrlObject;
+		for (int i = 0; i < ctrlObjects.Length; i++)
 		{
-			gameObject = array[i];
-			Physics.IgnoreCollision(this.transform.collider, gameObject.collider);
+			ctrlObject = ctrlObjects[i];
+			Physics.IgnoreCollision(this.transform.collider, ctrlObject.collider);
 		}
 	}
 }
