@@ -15,9 +15,9 @@ public class SmallBitsP : MonoBehaviour {
 	/// Both emitters are shared scene objects under /VehicleFX and are moved to each impact.
 	/// </summary>
 	public void Awake () {
-		var furFX = GameObject.Find("/VehicleFX");
-		smallBits = furFX.transform.Find("BitFX");
-		sparks = furFX.transform.Find("SparkFX");
+		var vehicleFX = GameObject.Find("/VehicleFX");
+		smallBits = vehicleFX.transform.Find("BitFX");
+		sparks = vehicleFX.transform.Find("SparkFX");
 		smallBitsPE = (ParticleEmitter)smallBits.GetComponent(typeof(ParticleEmitter));
 		sparksPE = (ParticleEmitter)sparks.GetComponent(typeof(ParticleEmitter));
 	}
@@ -42,14 +42,14 @@ public class SmallBitsP : MonoBehaviour {
 				// Debris launches at 96% of car speed and sparks at 100%; both add a tenth of the
 				// speed as world velocity.
 				var upV = veloMag * 0.96f;
-				var swapV = smallBitsPE.localVelocity;
-				swapV.y = upV;
-				smallBitsPE.localVelocity = swapV;
+				var localVelocity = smallBitsPE.localVelocity;
+				localVelocity.y = upV;
+				smallBitsPE.localVelocity = localVelocity;
 
 				var upOffset = veloMag * 0.1f;
-				var swapOffset = smallBitsPE.worldVelocity;
-				swapOffset.y = upOffset;
-				smallBitsPE.worldVelocity = swapOffset;
+				var worldVelocity = smallBitsPE.worldVelocity;
+				worldVelocity.y = upOffset;
+				smallBitsPE.worldVelocity = worldVelocity;
 
 				StartCoroutine(FireBits());
 			}
@@ -61,14 +61,14 @@ public class SmallBitsP : MonoBehaviour {
 				sparks.rotation = Quaternion.FromToRotation(Vector3.up, veloDir);
 
 				var upV = veloMag;
-				var swapV = sparksPE.localVelocity;
-				swapV.y = upV;
-				sparksPE.localVelocity = swapV;
+				var localVelocity = sparksPE.localVelocity;
+				localVelocity.y = upV;
+				sparksPE.localVelocity = localVelocity;
 
 				var upOffset = veloMag * 0.1f;
-				var swapOffset = sparksPE.worldVelocity;
-				swapOffset.y = upOffset;
-				sparksPE.worldVelocity = swapOffset;
+				var worldVelocity = sparksPE.worldVelocity;
+				worldVelocity.y = upOffset;
+				sparksPE.worldVelocity = worldVelocity;
 
 				StartCoroutine(FireSparks());
 			}
