@@ -29,7 +29,7 @@ public class MeshCombineNew : MonoBehaviour {
 			// Filters with no mesh are skipped; j counts only the slots actually filled.
 			if (meshFilters[i].sharedMesh == null || meshFilters[i].transform == transform) continue;
 			    
-		    combine[j].mesh = meshFilters[i].sharedMesh as Mesh;
+		    combine[j].mesh = meshFilters[i].sharedMesh;
 			combine[j++].transform = meshFilters[i].transform.localToWorldMatrix;
 			// Hides each source renderer so only the merged mesh is drawn.
 			meshFilters[i].renderer.enabled = false;
@@ -43,11 +43,11 @@ public class MeshCombineNew : MonoBehaviour {
 	}
 	public void ExportOBJ(){
 		// Exports whatever object is named BorderMarkers; does nothing but print if none exists.
-		var obj = GameObject.Find("BorderMarkers");
-		MeshFilter filter = null;
-		if(obj !=null){
-			filter = obj.GetComponent(typeof(MeshFilter))as MeshFilter;
-			ObjExporter.MeshToFile((MeshFilter)filter, "testobj.obj");
+		var borderMarkers = GameObject.Find("BorderMarkers");
+		MeshFilter filter;
+		if(borderMarkers !=null){
+			filter = borderMarkers.GetComponent(typeof(MeshFilter))as MeshFilter;
+			ObjExporter.MeshToFile(filter, "testobj.obj");
 		}
 		print ("mesh created");
 	}
