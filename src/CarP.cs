@@ -110,13 +110,13 @@ public class CarP : UnityEngine.MonoBehaviour
     {
         raceMode = true;
         StartCoroutine(SetUserInput(false));
-        UnityEngine.Object.Destroy((ResetCarLocal)GetComponentInChildren(typeof(ResetCarLocal)));
+        UnityEngine.Object.Destroy(GetComponentInChildren(typeof(ResetCarLocal)));
         if (GameManager.instance.currentStyle == 2)
         {
-            UnityEngine.Object.Destroy((RestartToTrack)GetComponent(typeof(RestartToTrack)));
+            UnityEngine.Object.Destroy(GetComponent(typeof(RestartToTrack)));
             gameObject.AddComponent("NoReset");
         }
-        UnityEngine.Object.Destroy((CollisionTriggerP)GetComponentInChildren(typeof(CollisionTriggerP)));
+        UnityEngine.Object.Destroy(GetComponentInChildren(typeof(CollisionTriggerP)));
         if (GameManager.instance.track == 1 || GameManager.instance.track == 4)
             ChangeSuspension(true);
         LowerDownTrigger();
@@ -125,9 +125,9 @@ public class CarP : UnityEngine.MonoBehaviour
     public virtual void InitInterceptor()
     {
         StartCoroutine(SetUserInput(false));
-        UnityEngine.Object.Destroy((CarCheckPoint)GetComponent(typeof(CarCheckPoint)));
-        UnityEngine.Object.Destroy((RestartToTrack)GetComponent(typeof(RestartToTrack)));
-        UnityEngine.Object.Destroy((CollisionTriggerRaceP)GetComponentInChildren(typeof(CollisionTriggerRaceP)));
+        UnityEngine.Object.Destroy(GetComponent(typeof(CarCheckPoint)));
+        UnityEngine.Object.Destroy(GetComponent(typeof(RestartToTrack)));
+        UnityEngine.Object.Destroy(GetComponentInChildren(typeof(CollisionTriggerRaceP)));
         gameObject.layer = 16;
         ChangeSuspension(false);
         LowerDownTrigger();
@@ -136,9 +136,9 @@ public class CarP : UnityEngine.MonoBehaviour
     public virtual void InitHotDog()
     {
         StartCoroutine(SetUserInput(false));
-        UnityEngine.Object.Destroy((CarCheckPoint)GetComponent(typeof(CarCheckPoint)));
-        UnityEngine.Object.Destroy((RestartToTrack)GetComponent(typeof(RestartToTrack)));
-        UnityEngine.Object.Destroy((CollisionTriggerRaceP)GetComponentInChildren(typeof(CollisionTriggerRaceP)));
+        UnityEngine.Object.Destroy(GetComponent(typeof(CarCheckPoint)));
+        UnityEngine.Object.Destroy(GetComponent(typeof(RestartToTrack)));
+        UnityEngine.Object.Destroy(GetComponentInChildren(typeof(CollisionTriggerRaceP)));
         ChangeSuspension(false);
         LowerDownTrigger();
     }
@@ -184,10 +184,8 @@ public class CarP : UnityEngine.MonoBehaviour
     {
         float yOffset = -0.75f;
         UnityEngine.Vector3 center = downTrigger.center;
-        float newY;
-        center.y = newY = yOffset;
-        UnityEngine.Vector3 newCenter;
-        downTrigger.center = newCenter = center;
+        center.y = yOffset;
+        downTrigger.center = center;
     }
 
     public virtual void ChangeSuspension(bool asphalt)
@@ -243,10 +241,8 @@ public class CarP : UnityEngine.MonoBehaviour
         // The delay of 0.1 seconds gives Start time to fill wheels before the rims are applied.
         yield return new UnityEngine.WaitForSeconds(0.1f);
         int i = 0;
-        UnityEngine.Component[] array = wheels;
-        int length = array.Length;
-        for (; i < length; i = checked(i + 1))
-            ((WheelP)array[i]).SetRim(rim);
+        for (; i < wheels.Length; i = checked(i + 1))
+            ((WheelP)wheels[i]).SetRim(rim);
     }
 
     public virtual void Awake()
@@ -296,14 +292,9 @@ public class CarP : UnityEngine.MonoBehaviour
             baseControl = 0.35f;
         engineRPM = minRPM;
 
-        float cogAdj;
-        UnityEngine.Vector3 cog;
-        float newCogY;
-        cogAdj = newCogY = cogY;
-        UnityEngine.Vector3 newCog;
-        cog = newCog = thisRigB.centerOfMass;
-        cog.y = newCogY = cogAdj;
-        thisRigB.centerOfMass = newCog = cog;
+        UnityEngine.Vector3 cog = thisRigB.centerOfMass;
+        cog.y = cogY;
+        thisRigB.centerOfMass = cog;
 
         brakeGO.material = brakeOFF;
         turbo.InitBoost();
@@ -325,28 +316,26 @@ public class CarP : UnityEngine.MonoBehaviour
         // 10, and at least one wheel must be grounded.
         if (slipAngle > 6.0f || brakeActive && carSpeed > 10) skidAuthority = true;
         int i = 0;
-        UnityEngine.Component[] array = wheels;
-        int length = array.Length;
-        for (; i < length; i = checked(i + 1)) {
-            if (((WheelP)array[i]).steerable) {
+        for (; i < wheels.Length; i = checked(i + 1)) {
+            if (((WheelP)wheels[i]).steerable) {
                 // wRotation is shared by all wheels and advances once for each steerable wheel, so
                 // the number of steerable wheels changes the spin rate of every wheel.
                 wRotation += wheelRPM / 60.0f * rev * 360.0f * UnityEngine.Time.fixedDeltaTime * 0.25f;
                 wRotation = UnityEngine.Mathf.Repeat(wRotation, 360.0f);
 
-                ((WheelP)array[i]).graphic.localRotation =
+                ((WheelP)wheels[i]).graphic.localRotation =
                     (UnityEngine.Quaternion)Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply",
-                        UnityEngine.Quaternion.Euler(wRotation, curSteerAngle * steer, 0), ((WheelP)array[i]).originalRotation);
+                        UnityEngine.Quaternion.Euler(wRotation, curSteerAngle * steer, 0), ((WheelP)wheels[i]).originalRotation);
             }
-            else ((WheelP)array[i]).graphic.localRotation =
+            else ((WheelP)wheels[i]).graphic.localRotation =
                 (UnityEngine.Quaternion)Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply",
-                    UnityEngine.Quaternion.Euler(wRotation, 0, 0), ((WheelP)array[i]).originalRotation);
-            if (((WheelP)array[i]).grounded) {
+                    UnityEngine.Quaternion.Euler(wRotation, 0, 0), ((WheelP)wheels[i]).originalRotation);
+            if (((WheelP)wheels[i]).grounded) {
                 onGround = true;
                 if (skidAuthority) {
                     skid = true;
                     if (fxON) {
-                        currentTireFX.position = ((WheelP)array[i]).hit.point;
+                        currentTireFX.position = ((WheelP)wheels[i]).hit.point;
                         currentTireFX.particleEmitter.worldVelocity = velo * 0.8f;
                         currentTireFX.particleEmitter.Emit();
                     }
@@ -400,7 +389,7 @@ public class CarP : UnityEngine.MonoBehaviour
             engineRPM = wheelRPM * gearRatios[gear] * finalDriveRatio;
             float engAdjust;
             float curveAdjust;
-            float motorForce;
+            float driveRatio;
             if (gear > 0) {
                 if (engineRPM < minRPM) engineRPM = minRPM;
                 if (engineRPM < maxRPM) {
@@ -409,20 +398,20 @@ public class CarP : UnityEngine.MonoBehaviour
                     // maxRPM 8000 and 2000 RPM: engAdjust is -0.5 and curveAdjust is 0.875.
                     engAdjust = 2.0f * (engineRPM / maxRPM) - 1;
                     curveAdjust = 0.5f * (-engAdjust * engAdjust + 2);
-                    motorForce = gearRatios[gear] * finalDriveRatio / wheelRadius;
-                    return motor * maxTorque * curveAdjust * motorForce;
+                    driveRatio = gearRatios[gear] * finalDriveRatio / wheelRadius;
+                    return motor * maxTorque * curveAdjust * driveRatio;
                 }
                 // At or above maxRPM the engine gives no force, which caps top speed in each gear.
                 return 0;
             } else {
-                float newRPM = UnityEngine.Mathf.Abs(engineRPM);
+                float reverseRPM = UnityEngine.Mathf.Abs(engineRPM);
                 // Reverse follows the same torque curve but with a fixed 3000 RPM ceiling and
                 // double maxTorque. The negative gear ratio turns the force backwards.
-                if (newRPM < 3000) {
-                    engAdjust = 2.0f * (newRPM / 3000) - 1;
+                if (reverseRPM < 3000) {
+                    engAdjust = 2.0f * (reverseRPM / 3000) - 1;
                     curveAdjust = 0.5f * (-engAdjust * engAdjust + 2);
-                    motorForce = gearRatios[gear] * finalDriveRatio / wheelRadius;
-                    return motor * checked(maxTorque * 2) * curveAdjust * motorForce;
+                    driveRatio = gearRatios[gear] * finalDriveRatio / wheelRadius;
+                    return motor * checked(maxTorque * 2) * curveAdjust * driveRatio;
                 }
                 return 0;
             }
@@ -562,25 +551,15 @@ public class CarP : UnityEngine.MonoBehaviour
         // raised to 0 and the spin cap increases, so the player can flip the car with
         // GimbalControl.
         if (carGrounded) {
-            float cogAdj;
-            UnityEngine.Vector3 cog;
-            float newCogY;
-            cogAdj = newCogY = cogY;
-            UnityEngine.Vector3 newCog;
-            cog = newCog = thisRigB.centerOfMass;
-            cog.y = newCogY = cogAdj;
-            thisRigB.centerOfMass = newCog = cog;
+            UnityEngine.Vector3 cog = thisRigB.centerOfMass;
+            cog.y = cogY;
+            thisRigB.centerOfMass = cog;
             thisRigB.maxAngularVelocity = 4;
             HandlePhysics();
         } else {
-            float cogAdj;
-            UnityEngine.Vector3 cog;
-            float newCogY;
-            cogAdj = newCogY = 0;
-            UnityEngine.Vector3 newCog;
-            cog = newCog = thisRigB.centerOfMass;
-            cog.y = newCogY = cogAdj;
-            thisRigB.centerOfMass = newCog = cog;
+            UnityEngine.Vector3 cog = thisRigB.centerOfMass;
+            cog.y = 0;
+            thisRigB.centerOfMass = cog;
             thisRigB.maxAngularVelocity = 10;
             GimbalControl();
         }
@@ -611,14 +590,9 @@ public class CarP : UnityEngine.MonoBehaviour
         if (asphaltSuspOn) {
             currentDropForce = -4;
 
-            float anchorAdjust;
-            UnityEngine.Vector3 anchor;
-            float newAnchorY;
-            anchorAdjust = newAnchorY = 0.05f;
-            UnityEngine.Vector3 newAnchor;
-            anchor = newAnchor = suspensionRig.localPosition;
-            anchor.y = newAnchorY = anchorAdjust;
-            suspensionRig.localPosition = newAnchor = anchor;
+            UnityEngine.Vector3 anchor = suspensionRig.localPosition;
+            anchor.y = 0.05f;
+            suspensionRig.localPosition = anchor;
 
             asphaltSuspOn = false;
             Boo.Lang.Runtime.RuntimeServices.SetProperty(
@@ -634,14 +608,9 @@ public class CarP : UnityEngine.MonoBehaviour
         if (!asphaltSuspOn) {
             currentDropForce = -2;
 
-            float anchorAdjust;
-            UnityEngine.Vector3 anchor;
-            float newAnchorY;
-            anchorAdjust = newAnchorY = 0.1f;
-            UnityEngine.Vector3 newAnchor;
-            anchor = newAnchor = suspensionRig.localPosition;
-            anchor.y = newAnchorY = anchorAdjust;
-            suspensionRig.localPosition = newAnchor = anchor;
+            UnityEngine.Vector3 anchor = suspensionRig.localPosition;
+            anchor.y = 0.1f;
+            suspensionRig.localPosition = anchor;
 
             asphaltSuspOn = true;
             Boo.Lang.Runtime.RuntimeServices.SetProperty(
