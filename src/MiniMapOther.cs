@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -72,45 +71,33 @@ public class MiniMapOther : MonoBehaviour
     public virtual void CleanUpMap()
     {
         int i = 0;
-        Transform[] tArray1 = greenMarkerBlips;
-        int tLength1 = tArray1.Length;
-        while (i < tLength1) {
-            tArray1[i].gameObject.active = false;
+        while (i < greenMarkerBlips.Length) {
+            greenMarkerBlips[i].gameObject.active = false;
             ++i;
         }
         int j = 0;
-        GameObject[] gArray1 = greenPointers;
-        int gLength1 = gArray1.Length;
-        while (j < gLength1) {
-            gArray1[j].SetActiveRecursively(false);
+        while (j < greenPointers.Length) {
+            greenPointers[j].SetActiveRecursively(false);
             ++j;
         }
         int k = 0;
-        Transform[] tArray2 = yellowMarkerBlips;
-        int tLength2 = tArray2.Length;
-        while (k < tLength2) {
-            tArray2[k].gameObject.active = false;
+        while (k < yellowMarkerBlips.Length) {
+            yellowMarkerBlips[k].gameObject.active = false;
             ++k;
         }
         int l = 0;
-        GameObject[] gArray2 = yellowPointers;
-        int gLength2 = gArray2.Length;
-        while (l < gLength2) {
-            gArray2[l].SetActiveRecursively(false);
+        while (l < yellowPointers.Length) {
+            yellowPointers[l].SetActiveRecursively(false);
             ++l;
         }
         int m = 0;
-        Transform[] tArray3 = redMarkerBlips;
-        int tLength3 = tArray3.Length;
-        while (m < tLength3) {
-            tArray3[m].gameObject.active = false;
+        while (m < redMarkerBlips.Length) {
+            redMarkerBlips[m].gameObject.active = false;
             ++m;
         }
         int n = 0;
-        GameObject[] gArray3 = redPointers;
-        int gLength3 = gArray3.Length;
-        while (n < gLength3) {
-            gArray3[n].SetActiveRecursively(false);
+        while (n < redPointers.Length) {
+            redPointers[n].SetActiveRecursively(false);
             ++n;
         }
     }
