@@ -44,19 +44,19 @@ public class BeaconAI : MonoBehaviour {
 	// IsVisible
 	public IEnumerator IsVisible(){
 		while(running){
-			var dirToTarget = (camTransform.position - targetCar.position).normalized;
+			var dirToCamera = (camTransform.position - targetCar.position).normalized;
 			var dist = Vector3.Distance(camTransform.position, targetCar.position);
 			// A hit between target and camera means the car is blocked from view, so the marker is
 			// dimmed to 0.2 alpha.
-			if(Physics.Raycast(targetCar.position, dirToTarget,dist)){	
-				var c6 = guiTexture.color;
-				c6.a = 0.2f;
-				guiTexture.color = c6;
+			if(Physics.Raycast(targetCar.position, dirToCamera,dist)){	
+				var color = guiTexture.color;
+				color.a = 0.2f;
+				guiTexture.color = color;
 			}
 			else{
-				var c7 = guiTexture.color;
-				c7.a = 0.5f;
-				guiTexture.color = c7;
+				var color = guiTexture.color;
+				color.a = 0.5f;
+				guiTexture.color = color;
 			}
 			// Checks visibility every 0.4 seconds, not every frame.
 			yield return new WaitForSeconds(0.4f);
@@ -68,19 +68,19 @@ public class BeaconAI : MonoBehaviour {
 		// Health 100 gives red 0 and health 50 gives red 1. Below 50 red stays 1 and green falls,
 		// for example 25 gives green 0.5.
 		if(health >= 50){
-			var greenAmt = (100-health)*0.02f;
-			var c8 = guiTexture.color;
-			c8.r = greenAmt;
-			guiTexture.color = c8;
+			var redAmt = (100-health)*0.02f;
+			var color = guiTexture.color;
+			color.r = redAmt;
+			guiTexture.color = color;
 		}
 		else{
-			var c9 = guiTexture.color;
-			c9.r = 1.0f;
-			guiTexture.color = c9;
-			var redAmt = health*0.02f;
-			var c10 = guiTexture.color;
-			c10.g = redAmt;
-			guiTexture.color = c10;
+			var color = guiTexture.color;
+			color.r = 1.0f;
+			guiTexture.color = color;
+			var greenAmt = health*0.02f;
+			color = guiTexture.color;
+			color.g = greenAmt;
+			guiTexture.color = color;
 		
 		}
 	}
