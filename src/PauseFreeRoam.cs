@@ -51,14 +51,13 @@ public class PauseFreeRoam : MonoBehaviour {
 	/// first.
 	/// </summary>
 	public IEnumerator PauseOn () {
-		bool b = true;
 		menuVis = true;
 		GameManager.instance.StartCoroutine(GameManager.instance.FadePaneOn());
 		FreeRoamManager.instance.AllTextOff();
 		StartCoroutine(FadeInGUI(0.25f));
 		yield return new WaitForSeconds(0.27f);
 		// Skipped if the pause was cancelled during the wait, since PauseOff clears manualPause.
-		if (manualPause==b) {
+		if (manualPause) {
 			AudioListener.volume = 0;
 			// timeScale is set just before to 1, so 1 minus it gives 0 here.
 			Time.timeScale = 1-Time.timeScale;
