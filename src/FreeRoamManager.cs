@@ -206,10 +206,9 @@ public class FreeRoamManager : MonoBehaviour
 
     public void FRPauseClick ()
     {
-        bool playOn = true;
         // The pause only opens while the pause menu component is enabled and its menu is not
         // already showing, so repeated clicks do not start a second PauseOn.
-        if (pauseMenu.enabled == playOn)
+        if (pauseMenu.enabled == true)
         {
             if (!pauseMenu.menuVis)
             {

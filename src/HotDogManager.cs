@@ -490,10 +490,9 @@ public class HotDogManager : MonoBehaviour
     
     public void HDPauseClick()
     {
-        var pTest = true;
         // A click only opens the menu while it is enabled, which is between StartChallenge and
         // EndChallenge, and not already visible.
-        if (pauseMenu.enabled == pTest){
+        if (pauseMenu.enabled == true){
             if (!pauseMenu.menuVis)
             {
                 pauseMenu.manualPause = true;
