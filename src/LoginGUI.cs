@@ -42,13 +42,13 @@ public class LoginGUI : MonoBehaviour {
 
 
 	/// <summary>
-	/// Each profile is stored as name, tab, bank after PPL.UndoString; a missing tab or a
+	/// Each profile is stored as name, tab, bank after PPL.Decrypt; a missing tab or a
 	/// non-number bank makes int.Parse or the index throw.
 	/// </summary>
 	public void SetDisplayPrefs(){
 		
 		string encrypted1 = PlayerPrefs.GetString("Player1");
-		string record1 = PPL.UndoString(encrypted1);   
+		string record1 = PPL.Decrypt(encrypted1);   
 		string[] fields1 = record1.Split("\t"[0]);
 		
 		dName1 = fields1[0];
@@ -56,7 +56,7 @@ public class LoginGUI : MonoBehaviour {
 		
 		
 		string encrypted2 = PlayerPrefs.GetString("Player2");
-		string record2 = PPL.UndoString(encrypted2);   
+		string record2 = PPL.Decrypt(encrypted2);   
 		string[] fields2 = record2.Split("\t"[0]);
 		
 		dName2 = fields2[0];
@@ -64,7 +64,7 @@ public class LoginGUI : MonoBehaviour {
 		
 		
 		string encrypted3 = PlayerPrefs.GetString("Player3");
-		string record3 = PPL.UndoString(encrypted3);   
+		string record3 = PPL.Decrypt(encrypted3);   
 		string[] fields3 = record3.Split("\t"[0]);
 		
 		dName3 = fields3[0];

@@ -32,7 +32,7 @@ public class PPL : UnityEngine.MonoBehaviour
 		key = newKey;
 	}
 
-	public static string DoString(string data)
+	public static string Encrypt(string data)
 	{
 		string result;
 		if (string.IsNullOrEmpty(data))
@@ -58,7 +58,7 @@ public class PPL : UnityEngine.MonoBehaviour
 		return result;
 	}
 
-	public static string UndoString(string data)
+	public static string Decrypt(string data)
 	{
 		string result;
 		if (string.IsNullOrEmpty(data))

@@ -82,7 +82,7 @@ public class PPManager : MonoBehaviour {
         // The stored record is decoded, split, and re-encoded. The key is deleted before it is
         // written again, so there is only ever one "Player" entry per profile.
         string encrypted = PlayerPrefs.GetString("Player" + pNumber);
-        string record = PPL.UndoString(encrypted);
+        string record = PPL.Decrypt(encrypted);
         // "\t"[0] is the tab character, used as the field separator for every stored record in
         // this class.
         string[] fields = record.Split("\t"[0]);
@@ -90,14 +90,14 @@ public class PPManager : MonoBehaviour {
         // The player record always grows to four tab-separated fields here; the fourth field is
         // written as 0, and the first three are carried over unchanged from the stored record.
         string newRecord = fields[0] + "\t" + fields[1] + "\t" + fields[2] + "\t" + 0;
-        string newEncrypted = PPL.DoString(newRecord);
+        string newEncrypted = PPL.Encrypt(newRecord);
         PlayerPrefs.SetString("Player" + pNumber, newEncrypted);
     }
 
     public virtual void PlayerDataToGame(int pNumber, string pName) {
         profileNumber = pNumber;
         string encrypted = PlayerPrefs.GetString("Player" + profileNumber);
-        string record = PPL.UndoString(encrypted);
+        string record = PPL.Decrypt(encrypted);
         // The decoded record must hold at least four tab-separated integer fields after the name.
         // A three-field record from an older save, which has not been migrated, makes index 3
         // throw.
@@ -122,7 +122,7 @@ public class PPManager : MonoBehaviour {
         // The record is written in the same field order that PlayerDataToGame reads: name, bank,
         // secrets, score. A tab inside the name would shift every field after it.
         string record = StatusManager.instance.pName + "\t" + StatusManager.instance.pBank + "\t" + StatusManager.instance.pSecrets + "\t" + StatusManager.instance.pScore;
-        string encrypted = PPL.DoString(record);
+        string encrypted = PPL.Encrypt(record);
         // The record is saved under profileNumber, which is set only by PlayerDataToGame.
         PlayerPrefs.SetString("Player" + profileNumber, encrypted);
     }
@@ -131,16 +131,16 @@ public class PPManager : MonoBehaviour {
         // A new profile starts as "Name" with a bank of 10000, 0 secrets and a score of 0. This is
         // already the four-field layout, so the migration in Init does not apply to it.
         string playerRecord = "Name\t" + 10000 + "\t" + 0 + "\t" + "0";
-        string encryptedPlayer = PPL.DoString(playerRecord);
+        string encryptedPlayer = PPL.Encrypt(playerRecord);
         PlayerPrefs.SetString("Player" + pNumber, encryptedPlayer);
         // The default secrets record is 20 zero fields, matching the 20 entries that SecretsToGame
         // reads.
         string secretsRecord = "0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0";
-        string encryptedSecrets = PPL.DoString(secretsRecord);
+        string encryptedSecrets = PPL.Encrypt(secretsRecord);
         PlayerPrefs.SetString("Secrets" + pNumber, encryptedSecrets);
         // The default options record is eight fields, in the order that OptionsToGame reads them.
         string optionsRecord = "1\t" + 0 + "\t" + 1 + "\t" + 2 + "\t" + 1 + "\t" + 0 + "\t" + 0 + "\t" + 0;
-        string encryptedOptions = PPL.DoString(optionsRecord);
+        string encryptedOptions = PPL.Encrypt(optionsRecord);
         PlayerPrefs.SetString("Options" + pNumber, encryptedOptions);
         PlayerPrefs.SetInt("Mute" + pNumber, 0);
         PlayerPrefs.SetInt("Music" + pNumber, 1);
@@ -155,29 +155,29 @@ public class PPManager : MonoBehaviour {
         // These are the default car records for a new profile. Each has twelve fields, in the
         // order that CarPrefsToGame reads them.
         string car0Record = "1\t" + 0 + "\t" + 3 + "\t" + "0" + "\t" + 0 + "\t" + "1" + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0;
-        string encryptedCar0 = PPL.DoString(car0Record);
+        string encryptedCar0 = PPL.Encrypt(car0Record);
         PlayerPrefs.SetString("Car0p" + pNumber, encryptedCar0);
         string car1Record = "0" + "\t" + 0 + "\t" + 2 + "\t" + 0 + "\t" + 0 + "\t" + "1" + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0;
-        string encryptedCar1 = PPL.DoString(car1Record);
+        string encryptedCar1 = PPL.Encrypt(car1Record);
         PlayerPrefs.SetString("Car1p" + pNumber, encryptedCar1);
         string car2Record = "0" + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + "1" + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0;
-        string encryptedCar2 = PPL.DoString(car2Record);
+        string encryptedCar2 = PPL.Encrypt(car2Record);
         PlayerPrefs.SetString("Car2p" + pNumber, encryptedCar2);
         string car3Record = "0" + "\t" + 1 + "\t" + 7 + "\t" + 0 + "\t" + 0 + "\t" + "1" + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0 + "\t" + 0;
-        string encryptedCar3 = PPL.DoString(car3Record);
+        string encryptedCar3 = PPL.Encrypt(car3Record);
         PlayerPrefs.SetString("Car3p" + pNumber, encryptedCar3);
     }
 
     public virtual void InitAwardData(int pNumber) {
         // This is the default award record: 34 fields, in the order that AwardsToGame reads them.
         string record = "0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t0\t1\t0\t4";
-        string encrypted = PPL.DoString(record);
+        string encrypted = PPL.Encrypt(record);
         PlayerPrefs.SetString("Awards" + pNumber, encrypted);
     }
 
     public virtual void OptionsToGame(int pNumber) {
         string encrypted = PlayerPrefs.GetString("Options" + pNumber);
-        string record = PPL.UndoString(encrypted);
+        string record = PPL.Decrypt(encrypted);
         string[] fields = record.Split("\t"[0]);
         // The options record holds eight fields, in the order that GameToOptions writes them.
         // Music and mute are stored as separate per-profile integer keys, not inside this record.
@@ -195,7 +195,7 @@ public class PPManager : MonoBehaviour {
 
     public virtual void SecretsToGame(int pNumber) {
         string encrypted = PlayerPrefs.GetString("Secrets" + pNumber);
-        string record = PPL.UndoString(encrypted);
+        string record = PPL.Decrypt(encrypted);
         string[] fields = record.Split("\t"[0]);
         // The secrets record holds 20 fields, in the same order that GameToSecrets writes them.
         StatusManager.instance.secrets[0] = int.Parse((fields[0]));
@@ -222,7 +222,7 @@ public class PPManager : MonoBehaviour {
 
     public virtual void AwardsToGame(int pNumber) {
         string encrypted = PlayerPrefs.GetString("Awards" + pNumber);
-        string record = PPL.UndoString(encrypted);
+        string record = PPL.Decrypt(encrypted);
         string[] fields = record.Split("\t"[0]);
         // The stored awards record must have at least 34 fields, in the same order that
         // GameToAwards writes them, or the lookups by index throw.
@@ -276,7 +276,7 @@ public class PPManager : MonoBehaviour {
         // without an error.
         if (cNumber == 0) {
             string encrypted = PlayerPrefs.GetString("Car0" + "p" + pNumber);
-            string record = PPL.UndoString(encrypted);
+            string record = PPL.Decrypt(encrypted);
             string[] fields = record.Split("\t"[0]);
             // Each car record holds twelve fields in this order: purchased, locked, color, speed,
             // pickup, rims A to F, current rim. GameToCarPrefs writes them in the same order.
@@ -294,7 +294,7 @@ public class PPManager : MonoBehaviour {
             StatusManager.instance.cCurrentRim0 = int.Parse((fields[11]));
         } else if (cNumber == 1) {
             string encrypted = PlayerPrefs.GetString("Car1" + "p" + pNumber);
-            string record = PPL.UndoString(encrypted);
+            string record = PPL.Decrypt(encrypted);
             string[] fields = record.Split("\t"[0]);
             StatusManager.instance.cPurchased1 = int.Parse((fields[0]));
             StatusManager.instance.cLocked1 = int.Parse((fields[1]));
@@ -310,7 +310,7 @@ public class PPManager : MonoBehaviour {
             StatusManager.instance.cCurrentRim1 = int.Parse((fields[11]));
         } else if (cNumber == 2) {
             string encrypted = PlayerPrefs.GetString("Car2" + "p" + pNumber);
-            string record = PPL.UndoString(encrypted);
+            string record = PPL.Decrypt(encrypted);
             string[] fields = record.Split("\t"[0]);
             StatusManager.instance.cPurchased2 = int.Parse((fields[0]));
             StatusManager.instance.cLocked2 = int.Parse((fields[1]));
@@ -326,7 +326,7 @@ public class PPManager : MonoBehaviour {
             StatusManager.instance.cCurrentRim2 = int.Parse((fields[11]));
         } else if (cNumber == 3) {
             string encrypted = PlayerPrefs.GetString("Car3" + "p" + pNumber);
-            string record = PPL.UndoString(encrypted);
+            string record = PPL.Decrypt(encrypted);
             string[] fields = record.Split("\t"[0]);
             StatusManager.instance.cPurchased3 = int.Parse((fields[0]));
             StatusManager.instance.cLocked3 = int.Parse((fields[1]));
@@ -346,7 +346,7 @@ public class PPManager : MonoBehaviour {
     public virtual void GameToOptions() {
         // The fields are written in the order that OptionsToGame reads them.
         string record = StatusManager.instance.pShadowQ + "\t" + StatusManager.instance.pAaQ + "\t" + StatusManager.instance.pCarFXQ + "\t" + StatusManager.instance.pCameraFXQ + "\t" + StatusManager.instance.pTerrainQ + "\t" + StatusManager.instance.pMusicV + "\t" + StatusManager.instance.pViewQ + "\t" + StatusManager.instance.pLowQ;
-        string encrypted = PPL.DoString(record);
+        string encrypted = PPL.Encrypt(record);
         PlayerPrefs.SetString("Options" + profileNumber, encrypted);
         PlayerPrefs.SetInt("Music" + profileNumber, StatusManager.instance.pMusic);
         PlayerPrefs.SetInt("Mute" + profileNumber, StatusManager.instance.pMute);
@@ -358,19 +358,19 @@ public class PPManager : MonoBehaviour {
             // The field order must match CarPrefsToGame. The record is saved under the current
             // profileNumber, so PlayerDataToGame must have set that profile first.
             string record = StatusManager.instance.cPurchased0 + "\t" + StatusManager.instance.cLocked0 + "\t" + StatusManager.instance.cColor0 + "\t" + StatusManager.instance.cSpeed0 + "\t" + StatusManager.instance.cPickup0 + "\t" + StatusManager.instance.cRimsA0 + "\t" + StatusManager.instance.cRimsB0 + "\t" + StatusManager.instance.cRimsC0 + "\t" + StatusManager.instance.cRimsD0 + "\t" + StatusManager.instance.cRimsE0 + "\t" + StatusManager.instance.cRimsF0 + "\t" + StatusManager.instance.cCurrentRim0;
-            string encrypted = PPL.DoString(record);
+            string encrypted = PPL.Encrypt(record);
             PlayerPrefs.SetString("Car0" + "p" + profileNumber, encrypted);
         } else if (carNum == 1) {
             string record = StatusManager.instance.cPurchased1 + "\t" + StatusManager.instance.cLocked1 + "\t" + StatusManager.instance.cColor1 + "\t" + StatusManager.instance.cSpeed1 + "\t" + StatusManager.instance.cPickup1 + "\t" + StatusManager.instance.cRimsA1 + "\t" + StatusManager.instance.cRimsB1 + "\t" + StatusManager.instance.cRimsC1 + "\t" + StatusManager.instance.cRimsD1 + "\t" + StatusManager.instance.cRimsE1 + "\t" + StatusManager.instance.cRimsF1 + "\t" + StatusManager.instance.cCurrentRim1;
-            string encrypted = PPL.DoString(record);
+            string encrypted = PPL.Encrypt(record);
             PlayerPrefs.SetString("Car1" + "p" + profileNumber, encrypted);
         } else if (carNum == 2) {
             string record = StatusManager.instance.cPurchased2 + "\t" + StatusManager.instance.cLocked2 + "\t" + StatusManager.instance.cColor2 + "\t" + StatusManager.instance.cSpeed2 + "\t" + StatusManager.instance.cPickup2 + "\t" + StatusManager.instance.cRimsA2 + "\t" + StatusManager.instance.cRimsB2 + "\t" + StatusManager.instance.cRimsC2 + "\t" + StatusManager.instance.cRimsD2 + "\t" + StatusManager.instance.cRimsE2 + "\t" + StatusManager.instance.cRimsF2 + "\t" + StatusManager.instance.cCurrentRim2;
-            string encrypted = PPL.DoString(record);
+            string encrypted = PPL.Encrypt(record);
             PlayerPrefs.SetString("Car2" + "p" + profileNumber, encrypted);
         } else if (carNum == 3) {
             string record = StatusManager.instance.cPurchased3 + "\t" + StatusManager.instance.cLocked3 + "\t" + StatusManager.instance.cColor3 + "\t" + StatusManager.instance.cSpeed3 + "\t" + StatusManager.instance.cPickup3 + "\t" + StatusManager.instance.cRimsA3 + "\t" + StatusManager.instance.cRimsB3 + "\t" + StatusManager.instance.cRimsC3 + "\t" + StatusManager.instance.cRimsD3 + "\t" + StatusManager.instance.cRimsE3 + "\t" + StatusManager.instance.cRimsF3 + "\t" + StatusManager.instance.cCurrentRim3;
-            string encrypted = PPL.DoString(record);
+            string encrypted = PPL.Encrypt(record);
             PlayerPrefs.SetString("Car3" + "p" + profileNumber, encrypted);
         }
     }
@@ -381,7 +381,7 @@ public class PPManager : MonoBehaviour {
     /// </summary>
     public virtual void GameToAwards() {
         string record = StatusManager.instance.pAwards[0] + "\t" + StatusManager.instance.pAwards[1] + "\t" + StatusManager.instance.pAwards[2] + "\t" + StatusManager.instance.pAwards[3] + "\t" + StatusManager.instance.pAwards[4] + "\t" + StatusManager.instance.pAwards[5] + "\t" + StatusManager.instance.pAwards[6] + "\t" + StatusManager.instance.pAwards[7] + "\t" + StatusManager.instance.pAwards[8] + "\t" + StatusManager.instance.pAwards[9] + "\t" + StatusManager.instance.pAwards[10] + "\t" + StatusManager.instance.pAwards[11] + "\t" + StatusManager.instance.pAwards[12] + "\t" + StatusManager.instance.pAwards[13] + "\t" + StatusManager.instance.pAwards[14] + "\t" + StatusManager.instance.pAwards[15] + "\t" + StatusManager.instance.pAwards[16] + "\t" + StatusManager.instance.pAwards[17] + "\t" + StatusManager.instance.pAwards[18] + "\t" + StatusManager.instance.pAwards[19] + "\t" + StatusManager.instance.pAwards[20] + "\t" + StatusManager.instance.pAwards[21] + "\t" + StatusManager.instance.pAwards[22] + "\t" + StatusManager.instance.pAwards[23] + "\t" + StatusManager.instance.pAwards[24] + "\t" + StatusManager.instance.pAwards[25] + "\t" + StatusManager.instance.pAwards[26] + "\t" + StatusManager.instance.pAwards[27] + "\t" + StatusManager.instance.pAwards[28] + "\t" + StatusManager.instance.pAwards[29] + "\t" + StatusManager.instance.pAwards[30] + "\t" + StatusManager.instance.pAwards[31] + "\t" + StatusManager.instance.pAwards[32] + "\t" + StatusManager.instance.pAwards[33];
-        string encrypted = PPL.DoString(record);
+        string encrypted = PPL.Encrypt(record);
         PlayerPrefs.SetString("Awards" + profileNumber, encrypted);
     }
 
@@ -391,7 +391,7 @@ public class PPManager : MonoBehaviour {
     /// </summary>
     public virtual void GameToSecrets() {
         string record = StatusManager.instance.secrets[0] + "\t" + StatusManager.instance.secrets[1] + "\t" + StatusManager.instance.secrets[2] + "\t" + StatusManager.instance.secrets[3] + "\t" + StatusManager.instance.secrets[4] + "\t" + StatusManager.instance.secrets[5] + "\t" + StatusManager.instance.secrets[6] + "\t" + StatusManager.instance.secrets[7] + "\t" + StatusManager.instance.secrets[8] + "\t" + StatusManager.instance.secrets[9] + "\t" + StatusManager.instance.secrets[10] + "\t" + StatusManager.instance.secrets[11] + "\t" + StatusManager.instance.secrets[12] + "\t" + StatusManager.instance.secrets[13] + "\t" + StatusManager.instance.secrets[14] + "\t" + StatusManager.instance.secrets[15] + "\t" + StatusManager.instance.secrets[16] + "\t" + StatusManager.instance.secrets[17] + "\t" + StatusManager.instance.secrets[18] + "\t" + StatusManager.instance.secrets[19];
-        string encrypted = PPL.DoString(record);
+        string encrypted = PPL.Encrypt(record);
         PlayerPrefs.SetString("Secrets" + profileNumber, encrypted);
     }
 

@@ -15,7 +15,7 @@ public class Testing_Race : MonoBehaviour {
 		// The half-second waits give the manager singletons time to set themselves up before use.
 		yield return new WaitForSeconds(0.5f);
 		// Only the first tab-separated field of the decoded profile is used, as the player name.
-		string[] fields1 = PPL.UndoString(PlayerPrefs.GetString("Player1")).Split("\t"[0]);
+		string[] fields1 = PPL.Decrypt(PlayerPrefs.GetString("Player1")).Split("\t"[0]);
 		string dName1 = fields1[0];
 		PPManager.instance.PlayerDataToGame(1, dName1);
 		PPManager.instance.CarPrefsToGame(0, 1);

@@ -119,7 +119,7 @@ namespace Game.Tests
 				Assert.Contains("Big Spender I Award", game.Screen());
 				Reload();
 				Assert.Equal(new[] { 1, 10000 }, new[] { SM.cPurchased1, SM.pBank });
-				Assert.StartsWith("1\t0\t", PPL.UndoString(PlayerPrefs.GetString("Car1p1")));
+				Assert.StartsWith("1\t0\t", PPL.Decrypt(PlayerPrefs.GetString("Car1p1")));
 				Assert.DoesNotContain("\t", PlayerPrefs.GetString("Car1p1"));
 
 				SM.pBank = 1000000;

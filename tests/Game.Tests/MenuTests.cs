@@ -14,7 +14,7 @@ namespace Game.Tests
 			using GameFixture game = new GameFixture();
 			game.Do("wait 2");
 			Assert.True(GameObject.Find("SplashStager").GetComponent<AudioSource>().isPlaying);
-			Assert.Equal("Name\t10000\t0\t0", PPL.UndoString(PlayerPrefs.GetString("Player3")));
+			Assert.Equal("Name\t10000\t0\t0", PPL.Decrypt(PlayerPrefs.GetString("Player3")));
 			game.Do("wait 4");
 			Assert.True(GameManager.instance.mainMusic.isPlaying);
 			Assert.DoesNotContain("Choose a profile...", game.Screen());
@@ -30,7 +30,7 @@ namespace Game.Tests
 			using GameFixture game = GameFixture.LoggedIn("Alice");
 			Assert.Equal("MainMenu", Application.loadedLevelName);
 			Assert.Contains("Label: Alice\n  Label: $10000\n", game.Screen());
-			Assert.Equal("Alice\t10000\t0\t0", PPL.UndoString(PlayerPrefs.GetString("Player1")));
+			Assert.Equal("Alice\t10000\t0\t0", PPL.Decrypt(PlayerPrefs.GetString("Player1")));
 			Assert.DoesNotContain("Alice", PlayerPrefs.GetString("Player1"));
 			game.Start();
 			game.Do("wait 10");
@@ -94,7 +94,7 @@ namespace Game.Tests
 			game.Do("click Options", "wait 1", "click #11", "click #14", "click #17", "click #21", "click #22", "click #26", "click #28", "click #31", "click #33");
 			Assert.Equal((3, 4, 0f), (StatusManager.instance.pShadowQ, QualitySettings.antiAliasing, AudioListener.volume));
 			game.Do("click Done", "wait 1");
-			Assert.Equal("3\t2\t2\t1\t0\t1\t1\t0", PPL.UndoString(PlayerPrefs.GetString("Options1")));
+			Assert.Equal("3\t2\t2\t1\t0\t1\t1\t0", PPL.Decrypt(PlayerPrefs.GetString("Options1")));
 			Assert.Equal((0, 1), (PlayerPrefs.GetInt("Music1"), PlayerPrefs.GetInt("Mute1")));
 			game.Start();
 			game.LogIn("Alice");
@@ -104,7 +104,7 @@ namespace Game.Tests
 			Assert.Equal((1, 0, true), (s.pLowQ, s.pShadowQ, GameManager.instance.lowQ));
 			Assert.Contains("Toolbar (disabled): [8] <Off>", game.Screen());
 			game.Do("click Done", "wait 1");
-			Assert.Equal("0\t0\t0\t0\t0\t1\t1\t1", PPL.UndoString(PlayerPrefs.GetString("Options1")));
+			Assert.Equal("0\t0\t0\t0\t0\t1\t1\t1", PPL.Decrypt(PlayerPrefs.GetString("Options1")));
 		}
 
 		[Fact]

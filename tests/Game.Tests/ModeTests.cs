@@ -33,7 +33,7 @@ namespace Game.Tests
 			game.Do("frames 2");
 		}
 
-		static string Saved(string key) { return PPL.UndoString(PlayerPrefs.GetString(key + "1")); }
+		static string Saved(string key) { return PPL.Decrypt(PlayerPrefs.GetString(key + "1")); }
 
 		[Fact]
 		public void HotDogMarkersPayTimeAndMoneyUntilTheResultsBankThePurse()

@@ -6,7 +6,7 @@ namespace Game.Tests
 {
 	public class ProfileTests
 	{
-		static string Record(string key) { return PPL.UndoString(PlayerPrefs.GetString(key)); }
+		static string Record(string key) { return PPL.Decrypt(PlayerPrefs.GetString(key)); }
 
 		[Fact]
 		public void FreshInstallHasThreeNewProfiles()
@@ -90,8 +90,8 @@ namespace Game.Tests
 			using GameFixture game = new GameFixture();
 			game.Do("wait 1");
 			PlayerPrefs.DeleteKey("AActive");
-			PlayerPrefs.SetString("Player1", PPL.DoString("Old\t50000\t0"));
-			PlayerPrefs.SetString("Car1p1", PPL.DoString("1\t0\t2\t1\t0\t1\t0\t0\t0\t0\t0\t0"));
+			PlayerPrefs.SetString("Player1", PPL.Encrypt("Old\t50000\t0"));
+			PlayerPrefs.SetString("Car1p1", PPL.Encrypt("1\t0\t2\t1\t0\t1\t0\t0\t0\t0\t0\t0"));
 			game.Start();
 			game.LogIn("Old");
 			StatusManager s = StatusManager.instance;

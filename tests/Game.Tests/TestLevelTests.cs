@@ -8,7 +8,7 @@ namespace Game.Tests
 {
 	public class TestLevelTests
 	{
-		static string Record(string key) { return PPL.UndoString(PlayerPrefs.GetString(key)); }
+		static string Record(string key) { return PPL.Decrypt(PlayerPrefs.GetString(key)); }
 
 		[Fact]
 		public void TestRaceRunsARaceOnProfileOneAndTheMoneyKeyAddsAndSaves()
