@@ -95,11 +95,11 @@ public class RaceTimer : MonoBehaviour
         int min = (timeInt / 60);
         int sec = (timeInt % 60);
         // Tenths come from time*10 modulo 10, so 75.34 gives 753, then 3.
-        int fraction = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply", time, 10));
-        fraction %= 10;
+        int tenths = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply", time, 10));
+        tenths %= 10;
         string text = Boo.Lang.Runtime.RuntimeServices.op_Addition(min.ToString("00"), ":");
         text = Boo.Lang.Runtime.RuntimeServices.op_Addition(text, sec.ToString("00"));
-        text = Boo.Lang.Runtime.RuntimeServices.op_Addition(text, Boo.Lang.Runtime.RuntimeServices.op_Addition(":", fraction.ToString("00")));
+        text = Boo.Lang.Runtime.RuntimeServices.op_Addition(text, Boo.Lang.Runtime.RuntimeServices.op_Addition(":", tenths.ToString("00")));
         return text;
     }
 
