@@ -43,16 +43,16 @@ public class FreeRoamManager : MonoBehaviour
             Destroy(this.gameObject);
         }
         
-        GameObject goCMO = GameObject.Find("/GM/GUI Texts/A-CenterMessageO");
-        centerMessageO = (GUIText)goCMO.GetComponent(typeof(GUIText));
+        GameObject centerMessageOObj = GameObject.Find("/GM/GUI Texts/A-CenterMessageO");
+        centerMessageO = (GUIText)centerMessageOObj.GetComponent(typeof(GUIText));
         centerMessageO.material.color = new Color(0.84f,0.98f,1,1);
         
-        GameObject goCMBK1 = GameObject.Find("/GM/GUI Texts/B-CenterMessageBK1");
-        centerMessageBK1 = (GUIText)goCMBK1.GetComponent(typeof(GUIText));
+        GameObject centerMessageBK1Obj = GameObject.Find("/GM/GUI Texts/B-CenterMessageBK1");
+        centerMessageBK1 = (GUIText)centerMessageBK1Obj.GetComponent(typeof(GUIText));
         centerMessageBK1.material.color = Color.black;
         
-        GameObject goCMLM = GameObject.Find("/GM/GUI Texts/C-LowMessage");
-        lowMessage = (GUIText)goCMLM.GetComponent(typeof(GUIText));
+        GameObject lowMessageObj = GameObject.Find("/GM/GUI Texts/C-LowMessage");
+        lowMessage = (GUIText)lowMessageObj.GetComponent(typeof(GUIText));
         lowMessage.material.color = new Color(0.84f,0.98f,1,1);
     }
 

@@ -64,14 +64,14 @@ public class HotDogManager : MonoBehaviour
         if (GameManager.instance.gameMode != 1)
             Destroy(this.gameObject);
         if (GameManager.instance.lowQ) mLowQ = 1;
-        GameObject cMOT = GameObject.Find("/GM/GUI Texts/A-CenterMessageO");
-        centerMessageO = (GUIText) cMOT.GetComponent(typeof(GUIText));
+        GameObject centerMessageOObj = GameObject.Find("/GM/GUI Texts/A-CenterMessageO");
+        centerMessageO = (GUIText) centerMessageOObj.GetComponent(typeof(GUIText));
         centerMessageO.material.color = new Color(0.84f, 0.98f, 1, 1);
-        GameObject cMBKT1 = GameObject.Find("/GM/GUI Texts/B-CenterMessageBK1");
-        centerMessageBK1 = (GUIText) cMBKT1.GetComponent(typeof(GUIText));
+        GameObject centerMessageBK1Obj = GameObject.Find("/GM/GUI Texts/B-CenterMessageBK1");
+        centerMessageBK1 = (GUIText) centerMessageBK1Obj.GetComponent(typeof(GUIText));
         centerMessageBK1.material.color = Color.black;
-        GameObject lMT = GameObject.Find("/GM/GUI Texts/C-LowMessage");
-        lowMessage = (GUIText) lMT.GetComponent(typeof(GUIText));
+        GameObject lowMessageObj = GameObject.Find("/GM/GUI Texts/C-LowMessage");
+        lowMessage = (GUIText) lowMessageObj.GetComponent(typeof(GUIText));
         lowMessage.material.color = new Color(0.84f, 0.98f, 1, 1);
         pauseMenu.enabled = false;
     }
@@ -188,14 +188,14 @@ public class HotDogManager : MonoBehaviour
             var yLoc = Random.Range(smallMarkerRangeY[aAreaNum], smallMarkerRangeY[aAreaNum + 26]);
             // The ray is cast down from height 600. If it hits nothing, the marker stays at 600
             // instead of being placed 1.6 above the ground.
-            var sTP = new Vector3(xLoc, 600, yLoc);
+            var markerPos = new Vector3(xLoc, 600, yLoc);
             RaycastHit hit;
-            if (Physics.Raycast(sTP, Vector3.down, out hit))
+            if (Physics.Raycast(markerPos, Vector3.down, out hit))
             {
-                sTP = hit.point;
-                sTP.y += 1.6f;
+                markerPos = hit.point;
+                markerPos.y += 1.6f;
             }
-            GameObject aMarker = (GameObject)Instantiate(smallMarker[mLowQ], sTP, Quaternion.identity);
+            GameObject aMarker = (GameObject)Instantiate(smallMarker[mLowQ], markerPos, Quaternion.identity);
             smallMarkers[i] = aMarker;
             // The marker's own index is sent so that MarkerHit can find it in smallMarkers by the
             // number it reports back.
@@ -256,14 +256,14 @@ public class HotDogManager : MonoBehaviour
         {
             var xLoc = Random.Range(smallMarkerRangeX[aAreaNum], smallMarkerRangeX[aAreaNum + 26]);
             var yLoc = Random.Range(smallMarkerRangeY[aAreaNum], smallMarkerRangeY[aAreaNum + 26]);
-            var sTP = new Vector3(xLoc, 600, yLoc);
+            var markerPos = new Vector3(xLoc, 600, yLoc);
             RaycastHit hit;
-            if (Physics.Raycast(sTP, Vector3.down, out hit))
+            if (Physics.Raycast(markerPos, Vector3.down, out hit))
             {
-                sTP = hit.point;
-                sTP.y += 1.6f;
+                markerPos = hit.point;
+                markerPos.y += 1.6f;
             }
-            aMarker.transform.position = sTP;
+            aMarker.transform.position = markerPos;
             // The marker may have been deactivated by MarkerHit or CleanUpMarkers, so it is
             // reactivated before Init.
             aMarker.SetActiveRecursively(true);

@@ -57,16 +57,16 @@ public class InterceptorManager : MonoBehaviour {
 			Destroy(gameObject);
 		}		
 		
-		var cO = GameObject.Find("/GM/GUI Texts/A-CenterMessageO");
-	    centerMessageO = cO.GetComponent(typeof(GUIText)) as GUIText;
+		var centerMessageOObj = GameObject.Find("/GM/GUI Texts/A-CenterMessageO");
+	    centerMessageO = centerMessageOObj.GetComponent(typeof(GUIText)) as GUIText;
 		centerMessageO.material.color = new Color(0.84f,0.98f,1,1);
 		
-		var cBK1 = GameObject.Find("/GM/GUI Texts/B-CenterMessageBK1");
-	    centerMessageBK1 = cBK1.GetComponent(typeof(GUIText)) as GUIText;
+		var centerMessageBK1Obj = GameObject.Find("/GM/GUI Texts/B-CenterMessageBK1");
+	    centerMessageBK1 = centerMessageBK1Obj.GetComponent(typeof(GUIText)) as GUIText;
 		centerMessageBK1.material.color = Color.black;
 		
-		var lM = GameObject.Find("/GM/GUI Texts/C-LowMessage");
-	    lowMessage = lM.GetComponent(typeof(GUIText)) as GUIText;
+		var lowMessageObj = GameObject.Find("/GM/GUI Texts/C-LowMessage");
+	    lowMessage = lowMessageObj.GetComponent(typeof(GUIText)) as GUIText;
 		lowMessage.material.color = new Color(0.84f,0.98f,1,1);			
 		
 		pauseMenu.enabled = false;
