@@ -46,8 +46,7 @@ public class SetupStager : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		int i;
-		for (i = 0; i < stages.Length; i++)
+		for (int i = 0; i < stages.Length; i++)
 		{
 			stages[i].active = false;
 		}
